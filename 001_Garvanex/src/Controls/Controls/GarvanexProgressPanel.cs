@@ -1,0 +1,13 @@
+using System.ComponentModel;
+using DevExpress.XtraWaitForm;
+
+namespace Garvanex.Controls.Controls
+{
+    [ToolboxItem(true)]
+    public class GarvanexProgressPanel : ProgressPanel
+    {
+        public GarvanexProgressPanel()
+        {
+        }
+    }
+}

@@ -1,0 +1,81 @@
+namespace Garvanex.Views.Grids
+{
+    partial class TreeListViewBase
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && components != null)
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this._tree = new Garvanex.Controls.Grids.CustomTreeList.GarvanexTreeList2();
+            ((System.ComponentModel.ISupportInitialize)(this._tree)).BeginInit();
+            this.SuspendLayout();
+            // 
+            // _tree
+            // 
+            this._tree.Appearance.Empty.BackColor = System.Drawing.Color.Transparent;
+            this._tree.Appearance.Empty.Options.UseBackColor = true;
+            this._tree.Appearance.Row.BackColor = System.Drawing.Color.Transparent;
+            this._tree.Appearance.Row.Options.UseBackColor = true;
+            this._tree.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
+            this._tree.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._tree.HotTrackBackColor = System.Drawing.Color.FromArgb(251, 253, 251);
+            this._tree.KeyFieldName = "Id";
+            this._tree.Location = new System.Drawing.Point(0, 0);
+            this._tree.Margin = new System.Windows.Forms.Padding(0);
+            this._tree.Name = "_tree";
+            this._tree.OptionsBehavior.AllowCopyToClipboard = false;
+            this._tree.OptionsBehavior.AutoPopulateColumns = false;
+            this._tree.OptionsBehavior.CopyToClipboardWithColumnHeaders = false;
+            this._tree.OptionsBehavior.Editable = false;
+            this._tree.OptionsBehavior.PopulateServiceColumns = true;
+            this._tree.OptionsBehavior.ReadOnly = true;
+            this._tree.OptionsCustomization.AllowBandMoving = false;
+            this._tree.OptionsCustomization.AllowBandResizing = false;
+            this._tree.OptionsCustomization.AllowColumnMoving = false;
+            this._tree.OptionsCustomization.AllowColumnResizing = false;
+            this._tree.OptionsCustomization.AllowQuickHideColumns = false;
+            this._tree.OptionsCustomization.ShowBandsInCustomizationForm = false;
+            this._tree.OptionsFilter.AllowFilterEditor = false;
+            this._tree.OptionsFilter.ShowAllValuesInCheckedFilterPopup = false;
+            this._tree.OptionsLayout.AddNewColumns = false;
+            this._tree.OptionsMenu.EnableColumnMenu = false;
+            this._tree.OptionsMenu.EnableFooterMenu = false;
+            this._tree.OptionsMenu.ShowAutoFilterRowItem = false;
+            this._tree.OptionsNavigation.AutoMoveRowFocus = true;
+            this._tree.OptionsNavigation.UseTabKey = true;
+            this._tree.OptionsSelection.EnableAppearanceFocusedCell = false;
+            this._tree.OptionsView.AllowGlyphSkinning = true;
+            this._tree.OptionsView.AllowHtmlDrawHeaders = true;
+            this._tree.OptionsView.FocusRectStyle = DevExpress.XtraTreeList.DrawFocusRectStyle.None;
+            this._tree.OptionsView.ShowBandsMode = DevExpress.Utils.DefaultBoolean.False;
+            this._tree.OptionsView.ShowFilterPanelMode = DevExpress.XtraTreeList.ShowFilterPanelMode.Never;
+            this._tree.OptionsView.ShowHorzLines = false;
+            this._tree.OptionsView.ShowIndicator = false;
+            this._tree.OptionsView.ShowVertLines = false;
+            this._tree.ParentFieldName = "ParentId";
+            this._tree.PreviewFieldName = "Preview";
+            this._tree.RowHeight = 32;
+            this._tree.Size = new System.Drawing.Size(790, 461);
+            this._tree.TabIndex = 5;
+            // 
+            // TreeListViewBase
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.Controls.Add(this._tree);
+            this.Name = "TreeListViewBase";
+            this.Size = new System.Drawing.Size(790, 461);
+            ((System.ComponentModel.ISupportInitialize)(this._tree)).EndInit();
+            this.ResumeLayout(false);
+        }
+    }
+}
