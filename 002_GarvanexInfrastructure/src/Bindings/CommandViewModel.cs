@@ -139,7 +139,7 @@ namespace Garvanex.Infrastructure.Bindings
         /// Replaces the submodel behind a property and keeps Children in step, registering it under
         /// the property name; returns early when the value is unchanged.
         /// </summary>
-        protected static void AssignSubmodel<TObject, TProperty>(TObject model,
+        protected internal static void AssignSubmodel<TObject, TProperty>(TObject model,
             Expression<Func<TObject, TProperty>> selectorExpression, TProperty submodel)
             where TObject : CommandViewModel where TProperty : CommandViewModel
         {
@@ -234,7 +234,7 @@ namespace Garvanex.Infrastructure.Bindings
             RegisterSubModel(name, model);
         }
 
-        protected static void SetCommand<TObject, TProperty>(TObject model,
+        protected internal static void SetCommand<TObject, TProperty>(TObject model,
             Expression<Func<TObject, TProperty>> selectorExpression, TProperty command) where TObject : CommandViewModel
             where TProperty : ICommand
         {

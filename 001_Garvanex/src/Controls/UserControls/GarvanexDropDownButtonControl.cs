@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
-using Garvanex.Infrastructure.Layouts;
+using Garvanex.Controls.Layouts;
 using DevExpress.LookAndFeel;
 using DevExpress.Skins;
 using DevExpress.Utils;

@@ -25,10 +25,10 @@ namespace Garvanex.Views.Passwords
 
         public EnterPasswordDialogViewModel()
         {
-            AssignSubmodel(x => x.Pass, new BaseProperty<string>(null));
+            this.AssignSubmodel(x => x.Pass, new BaseProperty<string>(null));
 
-            SetCommand(x => x.OkCommand, new HardCommand(ExecuteOkCommand));
-			SetCommand(x => x.CancelCommand, new HardCommand(ExecuteCancelCommand));
+            this.SetCommand(x => x.OkCommand, new HardCommand(ExecuteOkCommand));
+			this.SetCommand(x => x.CancelCommand, new HardCommand(ExecuteCancelCommand));
 
             // ValidationFunc runs from this handler, only after the built-in rules pass.
             Validated += SetPasswordDialogViewModel_Validated;

@@ -25,14 +25,14 @@ namespace Garvanex.Views.Passwords
         {
             // Every field starts null. Description and Hint are editable values here, unlike the
             // plain strings in the enter-password dialog.
-            AssignSubmodel(x => x.Description, new BaseProperty<string>(null));
-            AssignSubmodel(x => x.ExistingPass, new BaseProperty<string>(null));
-            AssignSubmodel(x => x.Pass1, new BaseProperty<string>(null));
-            AssignSubmodel(x => x.Pass2, new BaseProperty<string>(null));
-            AssignSubmodel(x => x.Hint, new BaseProperty<string>(null));
+            this.AssignSubmodel(x => x.Description, new BaseProperty<string>(null));
+            this.AssignSubmodel(x => x.ExistingPass, new BaseProperty<string>(null));
+            this.AssignSubmodel(x => x.Pass1, new BaseProperty<string>(null));
+            this.AssignSubmodel(x => x.Pass2, new BaseProperty<string>(null));
+            this.AssignSubmodel(x => x.Hint, new BaseProperty<string>(null));
 
-            SetCommand(x => x.OkCommand, new HardCommand(ExecuteOkCommand));
-			SetCommand(x => x.CancelCommand, new HardCommand(ExecuteCancelCommand));
+            this.SetCommand(x => x.OkCommand, new HardCommand(ExecuteOkCommand));
+			this.SetCommand(x => x.CancelCommand, new HardCommand(ExecuteCancelCommand));
 
             Caption = Resources.PasswordDialogViewModel_Set_password;
             // Heading is copied here once and does not follow later caption changes made by

@@ -282,7 +282,7 @@ namespace Garvanex.Views.PropertiesView
                     x => x.EditValue,
                     property,
                     x => x.Value,
-                    x => formatter.FormatWith(x),
+                    x => x.FormatWith(formatter),
                     null,
                     DataSourceUpdateMode.OnPropertyChanged);
 

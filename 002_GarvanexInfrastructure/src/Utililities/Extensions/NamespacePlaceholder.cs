@@ -1,0 +1,9 @@
+namespace Garvanex.Infrastructure.Utililities.Extensions
+{
+    /// <summary>
+    /// Keeps the namespace defined: files import it although they take nothing from it.
+    /// </summary>
+    internal static class NamespacePlaceholder
+    {
+    }
+}
