@@ -141,7 +141,7 @@ namespace Garvanex.Infrastructure.Bindings
 		/// Checks a control's children before the control, so the innermost match is returned; null
 		/// when nothing matches.
 		/// </summary>
-		public static Control FindControlBoundToProperty(Control.ControlCollection controls, object dataSource, string propertyName)
+		public static Control FindControlBoundToProperty(this Control.ControlCollection controls, object dataSource, string propertyName)
 		{
 			foreach (Control control in controls)
 			{

@@ -1,0 +1,9 @@
+namespace Garvanex.Infrastructure.Bindings
+{
+	/// <summary>
+	/// Marks a view model.
+	/// </summary>
+	public interface IViewModel
+	{
+	}
+}
