@@ -59,8 +59,10 @@ namespace Garvanex.Views
         protected override void BindViewModel()
         {
             var viewModel = MarqueeProgressViewModel;
-            ControlBindings.AddOneWayBinding(_text, x => x.Text, viewModel, x => x.MarqueeText);
-            ControlBindings.AddOneWayBinding(_cancelButton, x => x.Visible, viewModel, x => x.IsCancellable);
+            // Action bindings follow the view model's PropertyChanged directly, so the text and the
+            // button follow changes made while the dialog is open.
+            ControlBindings.AddActionPropertyBinding(_text, viewModel, x => x.MarqueeText, (label, text) => label.Text = text);
+            ControlBindings.AddActionPropertyBinding(_cancelButton, viewModel, x => x.IsCancellable, (button, cancellable) => button.Visible = cancellable);
             ControlBindings.AddCommandBinding(_cancelButton, viewModel.CancelCommand);
         }
 
