@@ -84,7 +84,7 @@ namespace Garvanex
         /// </summary>
         public static void SetPreferredCultureInfo(int lcid)
         {
-            Registry.SetValue(Path.Combine("HKEY_CURRENT_USER", "SOFTWARE\\CYTETIX\\LuxRiot\\Locale"), "Default", lcid, RegistryValueKind.DWord); 
+            Registry.SetValue("HKEY_CURRENT_USER\\SOFTWARE\\CYTETIX\\LuxRiot\\Locale", "Default", lcid, RegistryValueKind.DWord); 
         }
 
     }
