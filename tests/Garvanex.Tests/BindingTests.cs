@@ -24,6 +24,14 @@ namespace Garvanex.Tests
             public bool CheckAccess() { return IsAdmin; }
         }
 
+        private class MenuEntry : ICommandBindable
+        {
+            public bool Visible { get; set; }
+            public bool Enabled { get; set; }
+            public event System.EventHandler Click;
+            public void PerformClick() { Click(this, System.EventArgs.Empty); }
+        }
+
         [Fact]
         public void J19_ControlPropertyFollowsViewModelAndBack()
         {
@@ -152,6 +160,18 @@ namespace Garvanex.Tests
                 bindings.AddCommandBinding(plain, NoCommand.Disabled, BindingOptions.InvokeOnly);
                 Assert.True(plain.Enabled);
                 Assert.True(plain.Visible);
+
+                // A non-control target (a menu entry) follows the command the same way.
+                var entry = new MenuEntry();
+                bindings.AddCommandBinding(entry, save, BindingOptions.VisibleEnabled);
+                Assert.True(entry.Visible && entry.Enabled);
+                vm.Name = null;
+                save.RaiseCanExecuteChanged();
+                Assert.False(entry.Visible || entry.Enabled);
+                vm.Name = "y";
+                save.RaiseCanExecuteChanged();
+                entry.PerformClick();
+                Assert.Equal(2, runs);
             }
         }
     }

@@ -25,7 +25,7 @@ namespace Garvanex.Infrastructure.Utililities
 			return new Token(this);
 		}
 
-		public virtual void Enter()
+		private void Enter()
 		{
 			if (++_busyCount == 1)
 				OnLocked();

@@ -11,29 +11,26 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 	public class CommandBinding : BindingBase
 	{
 		private readonly Control _control;
+		private readonly ICommand _command;
+		private readonly BindingOptions _bindingOptions;
+		private readonly object _commandParameter;
 		private readonly bool _isCanExecuteChangedSubscribed;
 
 		public CommandBinding(Control control, ICommand command, BindingOptions option, object commandParameter)
 			: base(control)
 		{
 			_control = control;
-			Command = command;
-			BindingOptions = option;
-			CommandParameter = commandParameter;
+			_command = command;
+			_bindingOptions = option;
+			_commandParameter = commandParameter;
 			if (option.HasAnyFlag(BindingOptions.VisibleEnabled))
 			{
-				Command.CanExecuteChanged += command_CanExecuteChanged;
+				_command.CanExecuteChanged += command_CanExecuteChanged;
 				_isCanExecuteChangedSubscribed = true;
-				UpdateControl(_control, Command.CanExecute(CommandParameter), option);
+				UpdateControl(_control, _command.CanExecute(_commandParameter), option);
 			}
 			_control.Click += control_Click;
 		}
-
-		public ICommand Command { get; private set; }
-
-		public BindingOptions BindingOptions { get; private set; }
-
-		public object CommandParameter { get; private set; }
 
 		/// <summary>
 		/// Sets Visible and/or Enabled of the control to <paramref name="canExecute"/>, as the
@@ -50,19 +47,19 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 		protected override void OnDisposing()
 		{
 			if (_isCanExecuteChangedSubscribed)
-				Command.CanExecuteChanged -= command_CanExecuteChanged;
+				_command.CanExecuteChanged -= command_CanExecuteChanged;
 			_control.Click -= control_Click;
 		}
 
 		private void command_CanExecuteChanged(object sender, EventArgs e)
 		{
-			UpdateControl(_control, Command.CanExecute(CommandParameter), BindingOptions);
+			UpdateControl(_control, _command.CanExecute(_commandParameter), _bindingOptions);
 		}
 
 		private void control_Click(object sender, EventArgs e)
 		{
-			if (Command.CanExecute(CommandParameter))
-				Command.Execute(CommandParameter);
+			if (_command.CanExecute(_commandParameter))
+				_command.Execute(_commandParameter);
 		}
 	}
 }
