@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: namespace placeholder.
+namespace DevExpress.Office.Utils
+{
+    internal static class OfficeUtilsPlaceholder { }
+}

@@ -1,0 +1,12 @@
+// Stand-in for DevExpress WinForms: check box painter of the skinned style.
+using DevExpress.Skins;
+
+namespace DevExpress.Utils.Drawing
+{
+    public class SkinCheckObjectPainter : BaseCheckObjectPainter
+    {
+        public SkinCheckObjectPainter(ISkinProvider provider) { Provider = provider; }
+
+        public ISkinProvider Provider { get; private set; }
+    }
+}

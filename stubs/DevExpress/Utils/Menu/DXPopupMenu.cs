@@ -1,0 +1,45 @@
+// Stand-in for DevExpress WinForms: a popup menu shown through a menu manager.
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevExpress.Utils.Menu
+{
+    public class DXPopupMenu : DXSubMenuItem, IDXDropDownControl
+    {
+        public DXPopupMenu() : base(string.Empty) { }
+
+        public DXPopupMenu(EventHandler beforePopup) : this() { if (beforePopup != null) BeforePopup += beforePopup; }
+
+        public event EventHandler BeforePopup;
+        public event EventHandler CloseUp;
+
+        public MenuViewType MenuViewType { get; set; }
+
+        internal ContextMenuStrip Strip { get; set; }
+
+        bool IDXDropDownControl.Visible { get { return Strip != null; } }
+
+        public void Show(IDXMenuManager manager, Control control, Point pos)
+        {
+            (manager ?? new SkinMenuManager(null)).ShowPopupMenu(this, control, pos);
+        }
+
+        public void Hide()
+        {
+            if (Strip != null) Strip.Close();
+        }
+
+        internal void OnBeforePopup()
+        {
+            var handler = BeforePopup;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        internal void OnCloseUp()
+        {
+            var handler = CloseUp;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: namespace placeholder.
+namespace DevExpress.XtraEditors.Repository.StyleController
+{
+    internal static class StyleControllerPlaceholder { }
+}
