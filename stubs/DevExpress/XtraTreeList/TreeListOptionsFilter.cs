@@ -1,0 +1,10 @@
+// Stand-in for DevExpress WinForms: filter options of a tree list.
+namespace DevExpress.XtraTreeList
+{
+    public class TreeListOptionsFilter
+    {
+        public bool AllowFilterEditor { get; set; }
+        public bool ShowAllValuesInCheckedFilterPopup { get; set; }
+        public FilterMode FilterMode { get; set; }
+    }
+}
