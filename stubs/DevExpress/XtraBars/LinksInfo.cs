@@ -1,0 +1,20 @@
+// Stand-in for DevExpress WinForms: the item placements of a menu.
+using System.Collections;
+
+namespace DevExpress.XtraBars
+{
+    public class LinksInfo : CollectionBase
+    {
+        public LinkPersistInfo this[int index] { get { return (LinkPersistInfo)List[index]; } }
+
+        public int Add(LinkPersistInfo info)
+        {
+            return List.Add(info);
+        }
+
+        public void AddRange(LinkPersistInfo[] infos)
+        {
+            foreach (var info in infos) List.Add(info);
+        }
+    }
+}

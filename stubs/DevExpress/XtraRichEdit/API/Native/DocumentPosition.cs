@@ -1,0 +1,23 @@
+// Stand-in for DevExpress WinForms: a character position in a rich edit document.
+namespace DevExpress.XtraRichEdit.API.Native
+{
+    public class DocumentPosition
+    {
+        public DocumentPosition(int position)
+        {
+            Position = position;
+        }
+
+        internal int Position { get; private set; }
+
+        public int ToInt()
+        {
+            return Position;
+        }
+
+        public override string ToString()
+        {
+            return Position.ToString();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+// Stand-in for DevExpress WinForms: a run of characters in a rich edit document.
+namespace DevExpress.XtraRichEdit.API.Native
+{
+    public class DocumentRange
+    {
+        public DocumentRange(DocumentPosition start, DocumentPosition end)
+        {
+            Start = start;
+            End = end;
+        }
+
+        public DocumentPosition Start { get; private set; }
+        public DocumentPosition End { get; private set; }
+        public int Length { get { return End.ToInt() - Start.ToInt(); } }
+    }
+}
