@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: namespace placeholder.
+namespace DevExpress.Data.Linq
+{
+    internal static class DataLinqPlaceholder { }
+}

@@ -1,0 +1,18 @@
+// Stand-in for DevExpress WinForms: the focused row moved from one row handle to another.
+using System;
+
+namespace DevExpress.XtraGrid.Views.Base
+{
+    public class FocusedRowChangedEventArgs : EventArgs
+    {
+        public FocusedRowChangedEventArgs(int prevFocusedRowHandle, int focusedRowHandle)
+        {
+            PrevFocusedRowHandle = prevFocusedRowHandle;
+            FocusedRowHandle = focusedRowHandle;
+        }
+
+        public int PrevFocusedRowHandle { get; private set; }
+
+        public int FocusedRowHandle { get; private set; }
+    }
+}
