@@ -1,0 +1,15 @@
+// Stand-in for DevExpress WinForms: the laid-out groups of a navigation bar.
+using System.Collections;
+
+namespace DevExpress.XtraNavBar.ViewInfo
+{
+    public class NavGroupInfoCollection : CollectionBase
+    {
+        public NavGroupInfoArgs this[int index] { get { return (NavGroupInfoArgs)List[index]; } }
+
+        public int Add(NavGroupInfoArgs info)
+        {
+            return List.Add(info);
+        }
+    }
+}
