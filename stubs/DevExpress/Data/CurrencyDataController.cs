@@ -1,4 +1,6 @@
 // Stand-in for DevExpress WinForms: the grid data controller that keeps a current (focused) row.
+using DevExpress.XtraGrid.Views.Base;
+
 namespace DevExpress.Data
 {
     public class CurrencyDataController : BaseGridController

@@ -1,5 +1,4 @@
 // Stand-in for DevExpress WinForms: makes a view and its layout, painter and input handler by the view's name.
-using DevExpress.XtraGrid.Drawing;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Base.Handler;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;

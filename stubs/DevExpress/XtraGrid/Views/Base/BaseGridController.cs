@@ -1,5 +1,7 @@
 // Stand-in for DevExpress WinForms: the data controller of a grid view.
-namespace DevExpress.Data
+using DevExpress.Data;
+
+namespace DevExpress.XtraGrid.Views.Base
 {
     public class BaseGridController : DataController
     {

@@ -1,9 +1,8 @@
 // Stand-in for DevExpress WinForms: draws a view from its calculated layout.
 using DevExpress.Utils.Drawing;
-using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Base.ViewInfo;
 
-namespace DevExpress.XtraGrid.Drawing
+namespace DevExpress.XtraGrid.Views.Base
 {
     public class BaseViewPainter
     {

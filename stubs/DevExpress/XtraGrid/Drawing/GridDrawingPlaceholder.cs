@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: namespace placeholder.
+namespace DevExpress.XtraGrid.Drawing
+{
+    internal static class GridDrawingPlaceholder { }
+}
