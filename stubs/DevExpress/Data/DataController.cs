@@ -45,6 +45,9 @@ namespace DevExpress.Data
         internal int PreviousVisibleCount { get; private set; }
 
         private bool _previousCountTaken;
+        private int _updateLock;
+        private bool _keptByLock;
+        private bool _changedWhileLocked;
 
         public DataColumnInfoCollection Columns { get; private set; }
 
@@ -166,8 +169,39 @@ namespace DevExpress.Data
             DoRefresh(true);
         }
 
+        /// <summary>Until the matching EndUpdate, list changes are only noted; the rows are kept by object meanwhile.</summary>
+        internal void BeginUpdate()
+        {
+            if (_updateLock++ > 0) return;
+            TakePreviousCount();
+            RowsKeeper.Save();
+            _keptByLock = true;
+        }
+
+        internal void EndUpdate()
+        {
+            if (_updateLock == 0 || --_updateLock > 0) return;
+            DoRefresh(true);
+            _keptByLock = false;
+            if (_changedWhileLocked)
+            {
+                _changedWhileLocked = false;
+                var handler = ListChanged;
+                if (handler != null)
+                    handler(this, new ListChangedEventArgs(ListChangedType.Reset, -1));
+            }
+        }
+
         private void BindingList_ListChanged(object sender, ListChangedEventArgs e)
         {
+            if (_updateLock > 0)
+            {
+                if (e.ListChangedType == ListChangedType.PropertyDescriptorAdded || e.ListChangedType == ListChangedType.PropertyDescriptorDeleted || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
+                    PopulateColumns();
+                _changedWhileLocked = true;
+                return;
+            }
+
             TakePreviousCount();
             switch (e.ListChangedType)
             {
@@ -233,6 +267,12 @@ namespace DevExpress.Data
 
         internal void DoRefresh(bool useRowsKeeper)
         {
+            if (_updateLock > 0)
+            {
+                _changedWhileLocked = true;
+                return;
+            }
+
             if (!_previousCountTaken)
                 TakePreviousCount();
             _previousCountTaken = false;
@@ -257,7 +297,7 @@ namespace DevExpress.Data
         /// <summary>With the rows keeper, the focused and selected rows are saved by object before a refresh.</summary>
         protected virtual void OnPreRefresh(bool useRowsKeeper)
         {
-            if (useRowsKeeper)
+            if (useRowsKeeper && !_keptByLock)
                 RowsKeeper.Save();
         }
 

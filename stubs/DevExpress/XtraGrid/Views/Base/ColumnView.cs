@@ -202,6 +202,19 @@ namespace DevExpress.XtraGrid.Views.Base
             _dataController.RefreshData();
         }
 
+        /// <summary>Data changes up to EndDataUpdate are applied in one refresh, keeping the focused and selected rows by object.</summary>
+        public void BeginDataUpdate()
+        {
+            BeginUpdate();
+            _dataController.BeginUpdate();
+        }
+
+        public void EndDataUpdate()
+        {
+            _dataController.EndUpdate();
+            EndUpdate();
+        }
+
         private void DataController_RowsRebuilding(object sender, EventArgs e)
         {
             _selectionBeforeRefresh = new HashSet<int>(_dataController.SelectedListRows);
