@@ -369,13 +369,13 @@ namespace DevExpress.XtraGrid.Views.Base
             return GetRowCellDisplayText(rowHandle, _columns.ColumnByFieldName(fieldName));
         }
 
-        /// <summary>The text of a value as the column shows it: through its editor if any, else its display format.</summary>
+        /// <summary>The text of a value as the column shows it: through its editor (with the column's display format if set), else the column's display format.</summary>
         public string GetDisplayTextByColumnValue(GridColumn column, object value)
         {
             if (column == null)
                 return value == null ? string.Empty : value.ToString();
             if (column.ColumnEdit != null)
-                return column.ColumnEdit.GetDisplayText(column.DisplayFormat, value);
+                return column.ColumnEdit.GetDisplayText(column.DisplayFormat.IsEmpty ? null : column.DisplayFormat, value);
             return column.DisplayFormat.GetDisplayText(value);
         }
 
