@@ -816,8 +816,24 @@ namespace DevExpress.XtraGrid.Views.Base
             _activeEditor = CreateEditor(column);
             _activeEditor.EditValue = GetRowCellValue(FocusedRowHandle, column);
             _activeEditor.Bounds = GetEditorBounds(FocusedRowHandle, column);
+            _activeEditor.KeyDown += ActiveEditor_KeyDown;
+            _activeEditor.Leave += ActiveEditor_Leave;
             GridControl.Controls.Add(_activeEditor);
+            _activeEditor.BringToFront();
             _activeEditor.Focus();
+        }
+
+        /// <summary>The editor's keys go through the view first (KeyDown, then Enter/Escape and row moves).</summary>
+        private void ActiveEditor_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (sender == _activeEditor)
+                Handler.OnKeyDown(e);
+        }
+
+        private void ActiveEditor_Leave(object sender, EventArgs e)
+        {
+            if (sender == _activeEditor)
+                CloseEditor();
         }
 
         /// <summary>Writes the editor's value to the cell and closes the editor.</summary>
@@ -838,6 +854,8 @@ namespace DevExpress.XtraGrid.Views.Base
             var editor = _activeEditor;
             _activeEditor = null;
             _editingColumn = null;
+            editor.KeyDown -= ActiveEditor_KeyDown;
+            editor.Leave -= ActiveEditor_Leave;
             if (editor.Parent != null)
                 editor.Parent.Controls.Remove(editor);
             editor.Dispose();

@@ -279,6 +279,10 @@ namespace DevExpress.XtraGrid.Views.Grid
             var handler = RowCellStyle;
             if (handler != null)
                 handler(this, new RowCellStyleEventArgs(rowHandle, column, appearance));
+
+            // A handler may assign an appearance with no colours; the row's colours stand in for them.
+            if (appearance.BackColor.IsEmpty) appearance.BackColor = PaintAppearance.Row.BackColor;
+            if (appearance.ForeColor.IsEmpty) appearance.ForeColor = PaintAppearance.Row.ForeColor;
             return appearance;
         }
 

@@ -95,12 +95,19 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
             View.TopRowIndex -= Math.Sign(e.Delta) * SystemInformation.MouseWheelScrollLines;
         }
 
+        private static bool IsEditorNavigationKey(Keys key)
+        {
+            return key == Keys.Enter || key == Keys.Escape || key == Keys.F2 || key == Keys.Up || key == Keys.Down || key == Keys.PageUp || key == Keys.PageDown;
+        }
+
         protected internal override void OnKeyDown(KeyEventArgs e)
         {
             base.OnKeyDown(e);
             if (e.Handled) return;
 
             var view = View;
+            if (view.IsEditing && !IsEditorNavigationKey(e.KeyCode))
+                return;
             var visibleRows = view.ViewInfoCore.IsReady ? view.ViewInfoCore.FullyVisibleRows : 1;
             var old = view.FocusedRowHandle;
             switch (e.KeyCode)
