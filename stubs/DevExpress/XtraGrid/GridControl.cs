@@ -17,6 +17,7 @@ namespace DevExpress.XtraGrid
         private readonly InfoCollection _availableViews = new InfoCollection();
         private readonly ViewRepositoryCollection _views;
         private readonly VScrollBar _vScrollBar;
+        private readonly HScrollBar _hScrollBar;
         private BaseView _mainView;
         private object _dataSource;
         private int _initCount;
@@ -28,6 +29,9 @@ namespace DevExpress.XtraGrid
             _vScrollBar = new VScrollBar { Visible = false, TabStop = false };
             _vScrollBar.ValueChanged += VScrollBar_ValueChanged;
             Controls.Add(_vScrollBar);
+            _hScrollBar = new HScrollBar { Visible = false, TabStop = false };
+            _hScrollBar.ValueChanged += HScrollBar_ValueChanged;
+            Controls.Add(_hScrollBar);
             RegisterAvailableViewsCore(_availableViews);
         }
 
@@ -153,6 +157,20 @@ namespace DevExpress.XtraGrid
         internal void UpdateScrollBar(GridView view)
         {
             var viewInfo = view.ViewInfoCore;
+            if (viewInfo.IsReady && viewInfo.NeedsHScroll)
+            {
+                var area = viewInfo.ViewRects.Rows;
+                _hScrollBar.Bounds = new Rectangle(area.Left, area.Bottom, area.Width, SystemInformation.HorizontalScrollBarHeight);
+                _hScrollBar.Minimum = 0;
+                _hScrollBar.Maximum = Math.Max(0, viewInfo.ColumnsTotalWidth - 1);
+                _hScrollBar.LargeChange = Math.Max(1, area.Width);
+                _hScrollBar.SmallChange = 16;
+                _hScrollBar.Value = Math.Max(0, Math.Min(view.LeftCoord, _hScrollBar.Maximum));
+                _hScrollBar.Visible = true;
+            }
+            else
+                _hScrollBar.Visible = false;
+
             if (!viewInfo.IsReady || !viewInfo.NeedsVScroll)
             {
                 _vScrollBar.Visible = false;
@@ -166,6 +184,13 @@ namespace DevExpress.XtraGrid
             _vScrollBar.SmallChange = 1;
             _vScrollBar.Value = Math.Max(0, Math.Min(view.TopRowIndex, _vScrollBar.Maximum));
             _vScrollBar.Visible = true;
+        }
+
+        private void HScrollBar_ValueChanged(object sender, EventArgs e)
+        {
+            var gridView = _mainView as GridView;
+            if (gridView != null && gridView.LeftCoord != _hScrollBar.Value)
+                gridView.LeftCoord = _hScrollBar.Value;
         }
 
         private void VScrollBar_ValueChanged(object sender, EventArgs e)

@@ -31,22 +31,9 @@ namespace DevExpress.XtraGrid.Columns
             get { return ColumnByFieldName(fieldName); }
         }
 
-        public virtual GridColumn Add()
-        {
-            var column = CreateColumn();
-            Add(column);
-            return column;
-        }
-
         public void Add(GridColumn column)
         {
             List.Add(column);
-        }
-
-        public void AddRange(GridColumn[] columns)
-        {
-            foreach (var column in columns)
-                Add(column);
         }
 
         /// <summary>Adds a hidden column for the field, made by CreateColumn.</summary>
@@ -78,14 +65,6 @@ namespace DevExpress.XtraGrid.Columns
         {
             foreach (GridColumn column in List)
                 if (column.FieldName == fieldName)
-                    return column;
-            return null;
-        }
-
-        public GridColumn ColumnByName(string name)
-        {
-            foreach (GridColumn column in List)
-                if (column.Name == name)
                     return column;
             return null;
         }

@@ -176,7 +176,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Adds a visible column for every field of the rows.</summary>
-        public void PopulateColumns()
+        internal void PopulateColumns()
         {
             BeginUpdate();
             try
@@ -293,7 +293,7 @@ namespace DevExpress.XtraGrid.Views.Base
             return IsValidRowHandle(rowVisibleIndex) ? rowVisibleIndex : GridControl.InvalidRowHandle;
         }
 
-        public int GetVisibleIndex(int rowHandle)
+        internal int GetVisibleIndex(int rowHandle)
         {
             return IsValidRowHandle(rowHandle) ? rowHandle : -1;
         }
@@ -478,18 +478,18 @@ namespace DevExpress.XtraGrid.Views.Base
                 FocusedRowHandle = FocusedRowHandle < 0 ? 0 : FocusedRowHandle + 1;
         }
 
-        public void MovePrev()
+        internal void MovePrev()
         {
             if (FocusedRowHandle > 0)
                 FocusedRowHandle = FocusedRowHandle - 1;
         }
 
-        public void MoveFirst()
+        internal void MoveFirst()
         {
             if (RowCount > 0) FocusedRowHandle = 0;
         }
 
-        public void MoveLast()
+        internal void MoveLast()
         {
             if (RowCount > 0) FocusedRowHandle = RowCount - 1;
         }
@@ -504,11 +504,6 @@ namespace DevExpress.XtraGrid.Views.Base
             if (IsMultiSelect)
                 return _dataController.GetSelectedRowHandles();
             return IsValidRowHandle(FocusedRowHandle) ? new[] { FocusedRowHandle } : new int[0];
-        }
-
-        public int SelectedRowsCount
-        {
-            get { return GetSelectedRows().Length; }
         }
 
         public bool IsRowSelected(int rowHandle)
@@ -526,7 +521,7 @@ namespace DevExpress.XtraGrid.Views.Base
                 OnSelectionChanged(CollectionChangeAction.Add, rowHandle);
         }
 
-        public virtual void UnselectRow(int rowHandle)
+        internal void UnselectRow(int rowHandle)
         {
             if (!IsMultiSelect || !IsValidRowHandle(rowHandle)) return;
             if (_dataController.SetListRowSelected(GetDataSourceRowIndex(rowHandle), false))
@@ -556,7 +551,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
-        public void SelectRange(int startRowHandle, int endRowHandle)
+        internal void SelectRange(int startRowHandle, int endRowHandle)
         {
             BeginSelection();
             try
@@ -673,7 +668,7 @@ namespace DevExpress.XtraGrid.Views.Base
             ApplySort();
         }
 
-        public void ClearSorting()
+        internal void ClearSorting()
         {
             _sortInfo.Clear();
             ApplySort();
@@ -848,7 +843,7 @@ namespace DevExpress.XtraGrid.Views.Base
         }
 
         /// <summary>Closes the editor without writing its value.</summary>
-        public void HideEditor()
+        internal void HideEditor()
         {
             if (!IsEditing) return;
             var editor = _activeEditor;

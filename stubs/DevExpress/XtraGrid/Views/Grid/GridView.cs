@@ -19,6 +19,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private int fixedLineWidth = 2;
         private int rowHeight = -1;
         private int topRowIndex;
+        private int leftCoord;
         private bool layoutPending = true;
 
         public GridView() : this(null) { }
@@ -96,7 +97,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>The visible index of the first row shown.</summary>
-        public int TopRowIndex
+        internal int TopRowIndex
         {
             get { return topRowIndex; }
             set
@@ -111,9 +112,25 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        /// <summary>How far the columns are scrolled to the left, in pixels.</summary>
         internal int LeftCoord
         {
-            get { return 0; }
+            get { return leftCoord; }
+            set
+            {
+                ClampLeftCoord(ViewInfoCore.IsReady && ViewInfoCore.NeedsHScroll ? ViewInfoCore.ColumnsTotalWidth - ViewInfoCore.ViewRects.ColumnPanelWidth : 0, value);
+                LayoutChanged();
+            }
+        }
+
+        internal void ClampLeftCoord(int maxLeft)
+        {
+            ClampLeftCoord(maxLeft, leftCoord);
+        }
+
+        private void ClampLeftCoord(int maxLeft, int value)
+        {
+            leftCoord = Math.Max(0, Math.Min(value, Math.Max(0, maxLeft)));
         }
 
         protected override string ViewName
@@ -225,18 +242,13 @@ namespace DevExpress.XtraGrid.Views.Grid
             return ViewInfoCore.CalcHitInfo(pt);
         }
 
-        public GridHitInfo CalcHitInfo(int x, int y)
-        {
-            return CalcHitInfo(new Point(x, y));
-        }
-
         internal override Rectangle GetEditorBounds(int rowHandle, GridColumn column)
         {
             return ViewInfoCore.GetCellBounds(rowHandle, column);
         }
 
         /// <summary>Sets every visible column to its best width.</summary>
-        public void BestFitColumns()
+        internal void BestFitColumns()
         {
             BeginUpdate();
             try

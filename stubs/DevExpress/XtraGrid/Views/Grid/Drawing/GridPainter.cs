@@ -28,10 +28,13 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
             var g = cache.Graphics;
             g.FillRectangle(cache.GetSolidBrush(vi.PaintAppearance.Empty.BackColor), vi.ViewRects.Bounds);
 
-            if (view.OptionsView.ShowColumnHeaders)
-                DrawHeaders(cache, vi);
-
             var clip = g.Clip;
+            if (view.OptionsView.ShowColumnHeaders)
+            {
+                g.SetClip(vi.ViewRects.ColumnPanel);
+                DrawHeaders(cache, vi);
+            }
+
             g.SetClip(vi.ViewRects.Rows);
             var y = vi.ViewRects.Rows.Y;
             for (var index = view.TopRowIndex; index < view.RowCount && y < vi.ViewRects.Rows.Bottom; index++)

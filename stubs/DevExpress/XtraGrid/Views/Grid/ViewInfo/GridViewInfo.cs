@@ -48,6 +48,10 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
         internal bool NeedsVScroll { get; private set; }
 
+        internal bool NeedsHScroll { get; private set; }
+
+        internal int ColumnsTotalWidth { get; private set; }
+
         /// <summary>Rows that fit wholly in the rows area.</summary>
         internal int FullyVisibleRows
         {
@@ -73,9 +77,22 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             RowHeight = CalcRowHeight();
             ColumnPanelHeight = CalcColumnPanelHeight();
 
+            // Without ColumnAutoWidth, columns wider than the view scroll sideways.
+            ColumnsTotalWidth = 0;
+            if (!View.OptionsView.ColumnAutoWidth)
+                foreach (var column in View.VisibleColumns)
+                    ColumnsTotalWidth += ((GridColumn)column).Width;
             var rowsHeight = Math.Max(0, bounds.Height - ColumnPanelHeight);
+            NeedsHScroll = ColumnsTotalWidth > bounds.Width;
+            if (NeedsHScroll) rowsHeight = Math.Max(0, rowsHeight - SystemInformation.HorizontalScrollBarHeight);
             NeedsVScroll = (long)View.RowCount * RowHeight > rowsHeight;
             var width = Math.Max(0, bounds.Width - (NeedsVScroll ? SystemInformation.VerticalScrollBarWidth : 0));
+            if (!NeedsHScroll && ColumnsTotalWidth > width)
+            {
+                NeedsHScroll = true;
+                rowsHeight = Math.Max(0, rowsHeight - SystemInformation.HorizontalScrollBarHeight);
+            }
+            View.ClampLeftCoord(NeedsHScroll ? ColumnsTotalWidth - width : 0);
 
             ViewRects.Bounds = bounds;
             ViewRects.ColumnPanel = new Rectangle(bounds.X, bounds.Y, width, ColumnPanelHeight);
