@@ -1,0 +1,28 @@
+// Stand-in for DevExpress WinForms: one row of a vertical grid.
+namespace DevExpress.XtraVerticalGrid.Rows
+{
+    public class BaseRow
+    {
+        private bool _visible = true;
+
+        public BaseRow()
+        {
+            Properties = new RowProperties(this);
+        }
+
+        public RowProperties Properties { get; private set; }
+
+        public bool Visible
+        {
+            get { return _visible; }
+            set
+            {
+                if (_visible == value) return;
+                _visible = value;
+                if (Grid != null) Grid.RowsChanged();
+            }
+        }
+
+        internal VGridControlBase Grid { get; set; }
+    }
+}
