@@ -69,6 +69,31 @@ namespace DevExpress.Utils
         public Image HoverImage { get; set; }
         public Image PressedImage { get; set; }
 
+        /// <summary>Where unset colours and font are taken from (a style controller's appearance).</summary>
+        internal AppearanceObject ParentAppearance { get { return _parent; } set { _parent = value; _deltaFont = null; } }
+
+        internal Font ExplicitFont { get { return _font ?? (_parent != null ? _parent.ExplicitFont : null); } }
+
+        /// <summary>Copies the effective values (own or inherited from the parent).</summary>
+        internal void AssignEffective(AppearanceObject source)
+        {
+            if (source == null) return;
+            _backColor = source.BackColor;
+            _foreColor = source.ForeColor;
+            _font = source.ExplicitFont;
+            _deltaFont = null;
+            _fontSizeDelta = source._fontSizeDelta;
+            _fontStyleDelta = source._fontStyleDelta;
+            _image = source._image;
+            ImageAlign = source.ImageAlign;
+            DisabledImage = source.DisabledImage;
+            HoverImage = source.HoverImage;
+            PressedImage = source.PressedImage;
+            Options.Assign(source.Options);
+            Options.UseFont = _font != null;
+            TextOptions.Assign(source.TextOptions);
+        }
+
         internal void RaiseChanged()
         {
             var handler = Changed;

@@ -1,7 +1,7 @@
 // Stand-in for DevExpress WinForms: designer marker.
 using System;
 
-namespace DevExpress.Utils.Design
+namespace DevExpress.XtraEditors
 {
     [AttributeUsage(AttributeTargets.Property)]
     public class SmartTagSearchNestedPropertiesAttribute : Attribute { }

@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: editor border kind.
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum BorderStyles { Default, NoBorder, Simple, Flat, HotFlat, UltraFlat, Style3D, Office2003 }
+}

@@ -1,0 +1,12 @@
+// Stand-in for DevExpress WinForms: arguments of an editor button press.
+using System;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public class ButtonPressedEventArgs : EventArgs
+    {
+        public ButtonPressedEventArgs(EditorButton button) { Button = button; }
+
+        public EditorButton Button { get; private set; }
+    }
+}

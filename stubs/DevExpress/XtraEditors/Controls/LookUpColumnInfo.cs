@@ -1,0 +1,17 @@
+// Stand-in for DevExpress WinForms: a column of a lookup's drop-down list.
+namespace DevExpress.XtraEditors.Controls
+{
+    public class LookUpColumnInfo
+    {
+        public LookUpColumnInfo() { Visible = true; }
+
+        public LookUpColumnInfo(string fieldName) : this() { FieldName = fieldName; }
+
+        public LookUpColumnInfo(string fieldName, string caption) : this(fieldName) { Caption = caption; }
+
+        public string FieldName { get; set; }
+        public string Caption { get; set; }
+        public bool Visible { get; set; }
+        public int Width { get; set; }
+    }
+}

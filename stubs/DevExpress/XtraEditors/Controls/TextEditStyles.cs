@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: whether an editor's text can be typed.
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+}

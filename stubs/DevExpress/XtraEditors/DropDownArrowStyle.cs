@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: how a drop-down button shows its arrow.
+namespace DevExpress.XtraEditors
+{
+    public enum DropDownArrowStyle { Default, SplitButton, Show, Hide }
+}

@@ -1,0 +1,5 @@
+// Stand-in for DevExpress WinForms: how a label sizes itself to its text.
+namespace DevExpress.XtraEditors
+{
+    public enum LabelAutoSizeMode { Default, None, Horizontal, Vertical }
+}

@@ -1,0 +1,47 @@
+// Stand-in for DevExpress WinForms: registration of an editor: its control, repository item, view info and painter types.
+using System;
+using DevExpress.XtraEditors.Drawing;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraEditors.ViewInfo;
+
+namespace DevExpress.XtraEditors.Registrator
+{
+    public class EditorClassInfo
+    {
+        public EditorClassInfo(string name, Type editorType, Type propertiesType, Type viewInfoType, BaseControlPainter painter, bool designTimeVisible, EditImageIndexes imageIndex, Type accessibleType)
+        {
+            Name = name;
+            EditorType = editorType;
+            PropertiesType = propertiesType;
+            ViewInfoType = viewInfoType;
+            Painter = painter;
+            DesignTimeVisible = designTimeVisible;
+            ImageIndex = imageIndex;
+            AccessibleType = accessibleType;
+        }
+
+        public string Name { get; private set; }
+        public Type EditorType { get; private set; }
+        public Type PropertiesType { get; private set; }
+        public Type ViewInfoType { get; private set; }
+        public BaseControlPainter Painter { get; private set; }
+        public bool DesignTimeVisible { get; private set; }
+        public EditImageIndexes ImageIndex { get; private set; }
+        public Type AccessibleType { get; private set; }
+
+        public RepositoryItem CreateRepositoryItem()
+        {
+            return (RepositoryItem)Activator.CreateInstance(PropertiesType);
+        }
+
+        public BaseEdit CreateEditor()
+        {
+            return (BaseEdit)Activator.CreateInstance(EditorType);
+        }
+
+        public BaseEditViewInfo CreateViewInfo(RepositoryItem item)
+        {
+            return ViewInfoType == null ? null : (BaseEditViewInfo)Activator.CreateInstance(ViewInfoType, item);
+        }
+    }
+}

@@ -1,0 +1,13 @@
+// Stand-in for DevExpress WinForms: settings of a most-recently-used list editor.
+namespace DevExpress.XtraEditors.Repository
+{
+    public class RepositoryItemMRUEdit : RepositoryItemComboBox
+    {
+        public RepositoryItemMRUEdit() { MaxItemCount = 10; }
+
+        public override string EditorTypeName { get { return "MRUEdit"; } }
+
+        public int MaxItemCount { get; set; }
+        public bool AllowRemoveMRUItems { get; set; }
+    }
+}

@@ -1,0 +1,29 @@
+// Stand-in for DevExpress WinForms: layout of a text editor with buttons at the right.
+using System.Drawing;
+using DevExpress.Utils.Text;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    public class ButtonEditViewInfo : TextEditViewInfo
+    {
+        public const int ButtonWidth = 17;
+
+        public ButtonEditViewInfo(RepositoryItem item) : base(item) { }
+
+        protected StringInfo StringInfo { get; set; }
+
+        public Rectangle ButtonsRect { get; protected set; }
+
+        /// <summary>How many buttons the editor draws itself (0 when its inner control has its own).</summary>
+        public int ButtonCount { get; set; }
+
+        protected override Rectangle CalcMaskBoxRect(Rectangle content, ref Rectangle contextImageBounds)
+        {
+            var width = ButtonCount * ButtonWidth;
+            ButtonsRect = new Rectangle(content.Right - width, content.Y, width, content.Height);
+            content.Width -= width;
+            return base.CalcMaskBoxRect(content, ref contextImageBounds);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for DevExpress WinForms: layout of a push button.
+using DevExpress.Utils.Drawing;
+
+namespace DevExpress.XtraEditors.ViewInfo
+{
+    public class SimpleButtonViewInfo : BaseStyleControlViewInfo
+    {
+        private ObjectPainter _buttonPainter;
+
+        public SimpleButtonViewInfo(BaseStyleControl owner) : base(owner) { }
+
+        public ObjectPainter ButtonPainter { get { EnsurePainters(); return _buttonPainter; } }
+
+        protected override void UpdatePainters()
+        {
+            base.UpdatePainters();
+            _buttonPainter = new ObjectPainter();
+        }
+    }
+}
