@@ -31,6 +31,7 @@ namespace DevExpress.XtraEditors.Registrator
             Add("PictureEdit", typeof(PictureEdit), typeof(RepositoryItemPictureEdit), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, typeof(BaseAccessible));
             Add("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, typeof(BaseAccessible));
             Add("MarqueeProgressBarControl", typeof(MarqueeProgressBarControl), typeof(RepositoryItemMarqueeProgressBar), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, typeof(BaseAccessible));
+            Add("GridLookUpEdit", typeof(GridLookUpEdit), typeof(RepositoryItemGridLookUpEdit), typeof(LookUpEditViewInfo), new ButtonEditPainter(), EditImageIndexes.LookUpEdit, typeof(PopupEditAccessible));
             AddExtra();
         }
 
