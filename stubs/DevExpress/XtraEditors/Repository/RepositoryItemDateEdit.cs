@@ -10,6 +10,10 @@ namespace DevExpress.XtraEditors.Repository
             CalendarTimeProperties = new RepositoryItemTimeEdit();
             MinValue = DateTime.MinValue;
             MaxValue = DateTime.MaxValue;
+            DisplayFormat.FormatType = Utils.FormatType.DateTime;
+            DisplayFormat.FormatString = "d";
+            EditFormat.FormatType = Utils.FormatType.DateTime;
+            EditFormat.FormatString = "d";
         }
 
         public override string EditorTypeName { get { return "DateEdit"; } }
