@@ -95,8 +95,9 @@ namespace DevExpress.XtraEditors
             _sizing = true;
             try
             {
-                var size = GetPreferredSize(new Size(RealAutoSizeMode == LabelAutoSizeMode.Vertical ? Width : 0, 0));
-                if (RealAutoSizeMode == LabelAutoSizeMode.Vertical) size.Width = Width;
+                var vertical = RealAutoSizeMode == LabelAutoSizeMode.Vertical;
+                var size = CalcLabelSize(vertical ? Width : 0);
+                if (vertical) size.Width = Width;
                 if (size != Size) Size = size;
             }
             finally
@@ -108,11 +109,16 @@ namespace DevExpress.XtraEditors
         /// <summary>The size of the text and image plus padding; wrapped at the proposed width in vertical mode.</summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
+            return CalcLabelSize(proposedSize.Width);
+        }
+
+        private Size CalcLabelSize(int proposedWidth)
+        {
             var vi = ViewInfo;
             using (var g = Graphics.FromHwnd(IntPtr.Zero))
             {
                 if (!vi.IsReady) vi.CalcViewInfo(g);
-                var wrapWidth = RealAutoSizeMode == LabelAutoSizeMode.Vertical ? (proposedSize.Width > 0 ? proposedSize.Width : Width) - Padding.Horizontal : 0;
+                var wrapWidth = RealAutoSizeMode == LabelAutoSizeMode.Vertical ? (proposedWidth > 0 ? proposedWidth : Width) - Padding.Horizontal : 0;
                 var content = vi.CalcContentSize(g, wrapWidth);
                 return new Size(content.Width + Padding.Horizontal, Math.Max(content.Height, Font.Height) + Padding.Vertical);
             }
