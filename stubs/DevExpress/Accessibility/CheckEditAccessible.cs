@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms: accessible object type of check editors.
 namespace DevExpress.Accessibility
 {
-    public class CheckEditAccessible : BaseAccessible { }
+    public class CheckEditAccessible { }
 }

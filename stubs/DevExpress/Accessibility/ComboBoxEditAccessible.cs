@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms: accessible object type of combo editors.
 namespace DevExpress.Accessibility
 {
-    public class ComboBoxEditAccessible : PopupEditAccessible { }
+    public class ComboBoxEditAccessible { }
 }

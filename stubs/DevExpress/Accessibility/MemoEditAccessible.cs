@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms: accessible object type of memo editors.
 namespace DevExpress.Accessibility
 {
-    public class MemoEditAccessible : TextEditAccessible { }
+    public class MemoEditAccessible { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms: accessible object type of popup editors.
 namespace DevExpress.Accessibility
 {
-    public class PopupEditAccessible : TextEditAccessible { }
+    public class PopupEditAccessible { }
 }

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms: accessible object type of text editors.
 namespace DevExpress.Accessibility
 {
-    public class TextEditAccessible : BaseAccessible { }
+    public class TextEditAccessible { }
 }

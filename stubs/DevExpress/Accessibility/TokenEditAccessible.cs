@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms: accessible object type of token editors.
 namespace DevExpress.Accessibility
 {
-    public class TokenEditAccessible : BaseAccessible { }
+    public class TokenEditAccessible { }
 }

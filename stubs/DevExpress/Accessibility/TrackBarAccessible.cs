@@ -1,5 +1,5 @@
 // Stand-in for DevExpress WinForms: accessible object type of track bars.
 namespace DevExpress.Accessibility
 {
-    public class TrackBarAccessible : BaseAccessible { }
+    public class TrackBarAccessible { }
 }

@@ -4,7 +4,7 @@ using DevExpress.Skins;
 
 namespace DevExpress.LookAndFeel
 {
-    public partial class UserLookAndFeel : ISkinProvider, IDisposable
+    public partial class UserLookAndFeel : ISkinProvider
     {
         private static readonly UserLookAndFeel DefaultLookAndFeel = new UserLookAndFeel(null) { _skinName = "DevExpress Style", _style = ActiveLookAndFeelStyle.Skin, _useDefault = false };
         private readonly object _owner;
@@ -21,14 +21,10 @@ namespace DevExpress.LookAndFeel
 
         public event EventHandler StyleChanged;
 
-        public object Owner { get { return _owner; } }
-
         /// <summary>Either this object or, while it follows the default, the application-wide one.</summary>
         public UserLookAndFeel ActiveLookAndFeel { get { return _useDefault && this != DefaultLookAndFeel ? DefaultLookAndFeel : this; } }
 
         public ActiveLookAndFeelStyle ActiveStyle { get { return ActiveLookAndFeel._style; } }
-
-        public ActiveLookAndFeelStyle Style { get { return _style; } set { _style = value; _useDefault = false; OnStyleChanged(); } }
 
         public bool UseDefaultLookAndFeel { get { return _useDefault; } set { _useDefault = value; OnStyleChanged(); } }
 
@@ -37,10 +33,6 @@ namespace DevExpress.LookAndFeel
             get { return ActiveLookAndFeel == this ? _skinName : ActiveLookAndFeel.SkinName; }
             set { _skinName = value; _style = ActiveLookAndFeelStyle.Skin; _useDefault = false; OnStyleChanged(); }
         }
-
-        public string ActiveSkinName { get { return SkinName; } }
-
-        public void SetSkinStyle(string skinName) { SkinName = skinName; }
 
         public void Assign(UserLookAndFeel source)
         {
@@ -56,7 +48,5 @@ namespace DevExpress.LookAndFeel
             var handler = StyleChanged;
             if (handler != null) handler(this, EventArgs.Empty);
         }
-
-        public void Dispose() { }
     }
 }

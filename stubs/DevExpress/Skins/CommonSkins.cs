@@ -6,7 +6,6 @@ namespace DevExpress.Skins
     public class CommonSkins
     {
         public const string SkinDropDownButton2 = "DropDownButton2";
-        public const string SkinButton = "Button";
         public const string SkinGroupPanel = "GroupPanel";
 
         public static Skin GetSkin(ISkinProvider provider)

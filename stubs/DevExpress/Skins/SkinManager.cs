@@ -12,8 +12,6 @@ namespace DevExpress.Skins
 
         public static SkinManager Default { get { return DefaultManager; } }
 
-        public IList<Assembly> RegisteredAssemblies { get { return _assemblies; } }
-
         public void RegisterAssembly(Assembly assembly)
         {
             if (assembly != null && !_assemblies.Contains(assembly)) _assemblies.Add(assembly);

@@ -6,7 +6,7 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
-    public partial class AppearanceObject : IDisposable
+    public partial class AppearanceObject
     {
         private Color _backColor = Color.Empty;
         private Color _foreColor = Color.Empty;
@@ -63,7 +63,7 @@ namespace DevExpress.Utils
         public int FontSizeDelta { get { return _fontSizeDelta; } set { _fontSizeDelta = value; _deltaFont = null; RaiseChanged(); } }
         public FontStyle FontStyleDelta { get { return _fontStyleDelta; } set { _fontStyleDelta = value; _deltaFont = null; RaiseChanged(); } }
 
-        public Image Image { get { return _image; } set { _image = value; Options.UseImage = value != null; RaiseChanged(); } }
+        public Image Image { get { return _image; } set { _image = value; RaiseChanged(); } }
         public ContentAlignment ImageAlign { get; set; }
         public Image DisabledImage { get; set; }
         public Image HoverImage { get; set; }
@@ -139,19 +139,9 @@ namespace DevExpress.Utils
             return cache.GetSolidBrush(ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor);
         }
 
-        public Brush GetBackBrush(GraphicsCache cache)
-        {
-            return cache.GetSolidBrush(BackColor);
-        }
-
         public void DrawString(GraphicsCache cache, string text, Rectangle bounds, Brush foreBrush, StringFormat format)
         {
             cache.Graphics.DrawString(text ?? string.Empty, Font, foreBrush, bounds, format);
-        }
-
-        public void DrawString(GraphicsCache cache, string text, Rectangle bounds)
-        {
-            DrawString(cache, text, bounds, GetForeBrush(cache), GetStringFormat());
         }
 
         public void DrawBackground(GraphicsCache cache, Rectangle bounds)
@@ -159,11 +149,5 @@ namespace DevExpress.Utils
             if (!BackColor.IsEmpty) cache.Graphics.FillRectangle(cache.GetSolidBrush(BackColor), bounds);
         }
 
-        public SizeF CalcTextSize(Graphics g, string text, int width)
-        {
-            return g.MeasureString(text ?? string.Empty, Font, width > 0 ? width : int.MaxValue, GetStringFormat());
-        }
-
-        public void Dispose() { }
     }
 }

@@ -7,8 +7,6 @@ namespace DevExpress.Utils
         public bool UseForeColor { get; set; }
         public bool UseFont { get; set; }
         public bool UseTextOptions { get; set; }
-        public bool UseImage { get; set; }
-        public bool UseBorderColor { get; set; }
 
         public void Assign(AppearanceOptions source)
         {
@@ -17,8 +15,6 @@ namespace DevExpress.Utils
             UseForeColor = source.UseForeColor;
             UseFont = source.UseFont;
             UseTextOptions = source.UseTextOptions;
-            UseImage = source.UseImage;
-            UseBorderColor = source.UseBorderColor;
         }
     }
 }

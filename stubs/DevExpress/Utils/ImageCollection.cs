@@ -14,21 +14,11 @@ namespace DevExpress.Utils
 
         public ImageCollection(IContainer container) { if (container != null) container.Add(this); }
 
-        public Size ImageSize { get; set; }
-
-        public List<Image> Images { get { return _images; } }
-
-        public int Count { get { return _images.Count; } }
-
-        public void AddImage(Image image) { AddImage(image, null); }
-
         public void AddImage(Image image, string name)
         {
             _images.Add(image);
             _names.Add(name);
         }
-
-        public void Clear() { _images.Clear(); _names.Clear(); }
 
         /// <summary>Looks an image up by its name, or by its index written as a number.</summary>
         public Image GetImage(string name)

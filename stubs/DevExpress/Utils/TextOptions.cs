@@ -7,9 +7,7 @@ namespace DevExpress.Utils
     {
         private readonly AppearanceObject _owner;
         private HorzAlignment _hAlignment;
-        private VertAlignment _vAlignment;
         private WordWrap _wordWrap;
-        private Trimming _trimming;
 
         public TextOptions() { }
 
@@ -18,9 +16,7 @@ namespace DevExpress.Utils
         public static readonly TextOptions DefaultOptions = new TextOptions();
 
         public HorzAlignment HAlignment { get { return _hAlignment; } set { _hAlignment = value; Changed(); } }
-        public VertAlignment VAlignment { get { return _vAlignment; } set { _vAlignment = value; Changed(); } }
         public WordWrap WordWrap { get { return _wordWrap; } set { _wordWrap = value; Changed(); } }
-        public Trimming Trimming { get { return _trimming; } set { _trimming = value; Changed(); } }
 
         private void Changed()
         {
@@ -33,9 +29,7 @@ namespace DevExpress.Utils
         {
             if (source == null) return;
             _hAlignment = source._hAlignment;
-            _vAlignment = source._vAlignment;
             _wordWrap = source._wordWrap;
-            _trimming = source._trimming;
         }
 
         public StringFormat GetStringFormat()
@@ -48,13 +42,12 @@ namespace DevExpress.Utils
         {
             defaultOptions = defaultOptions ?? DefaultOptions;
             var h = _hAlignment == HorzAlignment.Default ? defaultOptions._hAlignment : _hAlignment;
-            var v = _vAlignment == VertAlignment.Default ? defaultOptions._vAlignment : _vAlignment;
             var w = _wordWrap == WordWrap.Default ? defaultOptions._wordWrap : _wordWrap;
             var format = new StringFormat();
             format.Alignment = h == HorzAlignment.Center ? StringAlignment.Center : h == HorzAlignment.Far ? StringAlignment.Far : StringAlignment.Near;
-            format.LineAlignment = v == VertAlignment.Top ? StringAlignment.Near : v == VertAlignment.Bottom ? StringAlignment.Far : StringAlignment.Center;
+            format.LineAlignment = w == WordWrap.Wrap ? StringAlignment.Near : StringAlignment.Center;
             if (w != WordWrap.Wrap) format.FormatFlags |= StringFormatFlags.NoWrap;
-            format.Trimming = _trimming == Trimming.None ? StringTrimming.None : StringTrimming.EllipsisCharacter;
+            format.Trimming = StringTrimming.EllipsisCharacter;
             return format;
         }
     }

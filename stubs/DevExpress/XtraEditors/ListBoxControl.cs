@@ -34,14 +34,6 @@ namespace DevExpress.XtraEditors
         public int SelectedIndex { get { return _list.SelectedIndex; } set { _list.SelectedIndex = value; } }
         public object SelectedItem { get { return _list.SelectedItem; } set { _list.SelectedItem = value; } }
         public object SelectedValue { get { return _list.SelectedValue; } set { _list.SelectedValue = value; } }
-        public SelectionMode SelectionMode { get { return _list.SelectionMode; } set { _list.SelectionMode = value; } }
-        public ListBox.SelectedObjectCollection SelectedItems { get { return _list.SelectedItems; } }
-        public int TopIndex { get { return _list.TopIndex; } set { _list.TopIndex = value; } }
-        public int ItemHeight { get { return _list.ItemHeight; } set { _list.ItemHeight = value; } }
-
-        public int IndexFromPoint(Point p) { return _list.IndexFromPoint(p); }
-
-        public string GetItemText(object item) { return _list.GetItemText(item); }
 
         protected virtual void OnSelectedIndexChanged(EventArgs e)
         {

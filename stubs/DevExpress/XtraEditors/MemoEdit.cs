@@ -30,7 +30,6 @@ namespace DevExpress.XtraEditors
             base.ApplyPropertiesCore();
             MaskBox.ScrollBars = Properties.ScrollBars;
             MaskBox.WordWrap = Properties.WordWrap;
-            MaskBox.AcceptsTab = Properties.AcceptsTab;
         }
     }
 }

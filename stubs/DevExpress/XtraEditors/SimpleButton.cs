@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using DevExpress.Utils;
-using DevExpress.Utils.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
 
 namespace DevExpress.XtraEditors
@@ -24,7 +23,6 @@ namespace DevExpress.XtraEditors
             SetStyle(ControlStyles.Selectable | ControlStyles.StandardClick, true);
             SetStyle(ControlStyles.StandardDoubleClick, false);
             ImageToTextIndent = 4;
-            ImageToTextAlignment = ImageAlignToText.LeftCenter;
         }
 
         public new SimpleButtonViewInfo ViewInfo { get { return base.ViewInfo as SimpleButtonViewInfo; } }
@@ -43,14 +41,8 @@ namespace DevExpress.XtraEditors
         public DefaultBoolean ShowFocusRectangle { get; set; }
         public ImageLocation ImageLocation { get; set; }
         public int ImageToTextIndent { get; set; }
-        public ImageAlignToText ImageToTextAlignment { get; set; }
-
-        public ImageAlignToText ImageAlignToText
-        {
-            get { return ImageToTextAlignment; }
-            set { ImageToTextAlignment = value; LayoutChanged(); }
-        }
-
+        public ImageAlignToText ImageToTextAlignment { get { return ImageAlignToText; } }
+        public ImageAlignToText ImageAlignToText { get; set; }
         public Image Image { get { return _image; } set { _image = value; LayoutChanged(); } }
         public ImageList ImageList { get { return _imageList; } set { _imageList = value; LayoutChanged(); } }
         public int ImageIndex { get { return _imageIndex; } set { _imageIndex = value; LayoutChanged(); } }
@@ -65,17 +57,13 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public override string Text
-        {
-            get { return base.Text; }
-            set { base.Text = value; LayoutChanged(); }
-        }
+        private Font ButtonFont { get { return Appearance.ExplicitFont ?? Font; } }
 
-        public override bool AutoSize
-        {
-            get { return base.AutoSize; }
-            set { base.AutoSize = value; LayoutChanged(); }
-        }
+        private bool ImageAbove { get { return ImageLocation == ImageLocation.TopCenter || ImageAlignToText == ImageAlignToText.TopCenter; } }
+
+        public override string Text { get { return base.Text; } set { base.Text = value; LayoutChanged(); } }
+
+        public override bool AutoSize { get { return base.AutoSize; } set { base.AutoSize = value; LayoutChanged(); } }
 
         public void NotifyDefault(bool value)
         {
@@ -85,7 +73,7 @@ namespace DevExpress.XtraEditors
 
         public void PerformClick()
         {
-            if (CanSelect || Enabled) OnClick(EventArgs.Empty);
+            if (Enabled) OnClick(EventArgs.Empty);
         }
 
         protected override void OnClick(EventArgs e)
@@ -98,24 +86,12 @@ namespace DevExpress.XtraEditors
         /// <summary>The caption plus the image and padding.</summary>
         public override Size CalcBestSize()
         {
-            var text = TextRenderer.MeasureText(Text ?? string.Empty, Appearance.ExplicitFont ?? Font);
+            var text = string.IsNullOrEmpty(Text) ? Size.Empty : TextRenderer.MeasureText(Text, ButtonFont);
             var image = CurrentImage;
-            var width = text.Width + 16;
-            var height = Math.Max(text.Height + 10, 23);
-            if (image != null)
-            {
-                if (ImageLocation == ImageLocation.TopCenter || ImageLocation == ImageLocation.BottomCenter)
-                {
-                    width = Math.Max(width, image.Width + 12);
-                    height += image.Height + ImageToTextIndent;
-                }
-                else
-                {
-                    width += image.Width + (string.IsNullOrEmpty(Text) ? 0 : ImageToTextIndent);
-                    height = Math.Max(height, image.Height + 8);
-                }
-            }
-            return new Size(width + Padding.Horizontal, height + Padding.Vertical);
+            var size = new Size(text.Width + 16, Math.Max(text.Height + 10, 23));
+            if (image != null && ImageAbove) size = new Size(Math.Max(size.Width, image.Width + 12), size.Height + image.Height + ImageToTextIndent);
+            else if (image != null) size = new Size(size.Width + image.Width + (text.Width > 0 ? ImageToTextIndent : 0), Math.Max(size.Height, image.Height + 8));
+            return size + Padding.Size;
         }
 
         public override Size GetPreferredSize(Size proposedSize) { return CalcBestSize(); }
@@ -123,45 +99,40 @@ namespace DevExpress.XtraEditors
         protected override void LayoutChanged()
         {
             base.LayoutChanged();
-            if (AutoSize && !IsLoading)
-            {
-                var best = CalcBestSize();
-                if (best != Size) Size = best;
-            }
+            if (!AutoSize || IsLoading) return;
+            var best = CalcBestSize();
+            if (best != Size) Size = best;
         }
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            var state = !Enabled ? PushButtonState.Disabled : _pressed ? PushButtonState.Pressed : _hot ? PushButtonState.Hot : _isDefault ? PushButtonState.Default : PushButtonState.Normal;
-            DrawButton(e.Graphics, ClientRectangle, state);
+            DrawButton(e.Graphics, ClientRectangle, !Enabled ? PushButtonState.Disabled : _pressed ? PushButtonState.Pressed : _hot ? PushButtonState.Hot : _isDefault ? PushButtonState.Default : PushButtonState.Normal);
             var content = Rectangle.Inflate(ClientRectangle, -4, -3);
             content = new Rectangle(content.X + Padding.Left, content.Y + Padding.Top, content.Width - Padding.Horizontal, content.Height - Padding.Vertical);
             var image = CurrentImage;
             var text = Text ?? string.Empty;
-            var font = Appearance.ExplicitFont ?? Font;
-            var fore = !Enabled ? SystemColors.GrayText : Appearance.ForeColor.IsEmpty ? ForeColor : Appearance.ForeColor;
+            var flags = TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis;
             if (image != null)
             {
-                var textSize = text.Length == 0 ? Size.Empty : TextRenderer.MeasureText(text, font);
-                Rectangle imageRect;
-                if (text.Length == 0 || ImageLocation == ImageLocation.MiddleCenter)
-                    imageRect = new Rectangle(content.X + (content.Width - image.Width) / 2, content.Y + (content.Height - image.Height) / 2, image.Width, image.Height);
+                var textSize = text.Length == 0 ? Size.Empty : TextRenderer.MeasureText(text, ButtonFont);
+                Point at;
+                if (ImageAbove)
+                {
+                    at = new Point(content.X + (content.Width - image.Width) / 2, content.Y);
+                    content = new Rectangle(content.X, at.Y + image.Height + ImageToTextIndent, content.Width, Math.Max(0, content.Bottom - at.Y - image.Height - ImageToTextIndent));
+                }
                 else
                 {
-                    var total = image.Width + ImageToTextIndent + textSize.Width;
-                    var x = content.X + Math.Max(0, (content.Width - total) / 2);
-                    imageRect = new Rectangle(x, content.Y + (content.Height - image.Height) / 2, image.Width, image.Height);
-                    content = new Rectangle(imageRect.Right + ImageToTextIndent, content.Y, Math.Max(0, content.Right - imageRect.Right - ImageToTextIndent), content.Height);
+                    var total = image.Width + (textSize.Width > 0 ? ImageToTextIndent + textSize.Width : 0);
+                    at = new Point(content.X + Math.Max(0, (content.Width - total) / 2), content.Y + (content.Height - image.Height) / 2);
+                    content = new Rectangle(at.X + image.Width + ImageToTextIndent, content.Y, Math.Max(0, content.Right - at.X - image.Width - ImageToTextIndent), content.Height);
+                    flags = TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis;
                 }
-                if (Enabled) e.Graphics.DrawImage(image, imageRect);
-                else ControlPaint.DrawImageDisabled(e.Graphics, image, imageRect.X, imageRect.Y, BackColor);
-                if (text.Length > 0 && ImageLocation != ImageLocation.MiddleCenter)
-                    TextRenderer.DrawText(e.Graphics, text, font, content, fore, TextFormatFlags.Left | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+                if (Enabled) e.Graphics.DrawImage(image, new Rectangle(at, image.Size));
+                else ControlPaint.DrawImageDisabled(e.Graphics, image, at.X, at.Y, BackColor);
             }
-            else
-            {
-                TextRenderer.DrawText(e.Graphics, text, font, content, fore, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
-            }
+            var fore = !Enabled ? SystemColors.GrayText : Appearance.ForeColor.IsEmpty ? ForeColor : Appearance.ForeColor;
+            if (text.Length > 0) TextRenderer.DrawText(e.Graphics, text, ButtonFont, content, fore, flags);
             if (Focused && ShowFocusCues && ShowFocusRectangle != DefaultBoolean.False)
                 ControlPaint.DrawFocusRectangle(e.Graphics, Rectangle.Inflate(ClientRectangle, -3, -3));
         }
@@ -169,20 +140,18 @@ namespace DevExpress.XtraEditors
         internal virtual void DrawButton(Graphics g, Rectangle bounds, PushButtonState state)
         {
             var back = Appearance.BackColor;
-            if (!back.IsEmpty)
-            {
-                using (var brush = new SolidBrush(back)) g.FillRectangle(brush, bounds);
-                ControlPaint.DrawBorder(g, bounds, SystemColors.ControlDark, state == PushButtonState.Pressed ? ButtonBorderStyle.Inset : ButtonBorderStyle.Solid);
-            }
-            else
+            if (back.IsEmpty)
             {
                 ControlPaint.DrawButton(g, bounds, state == PushButtonState.Pressed ? ButtonState.Pushed : state == PushButtonState.Disabled ? ButtonState.Inactive : ButtonState.Normal);
+                return;
             }
+            using (var brush = new SolidBrush(back)) g.FillRectangle(brush, bounds);
+            ControlPaint.DrawBorder(g, bounds, SystemColors.ControlDark, state == PushButtonState.Pressed ? ButtonBorderStyle.Inset : ButtonBorderStyle.Solid);
         }
 
         protected override void OnMouseEnter(EventArgs e) { base.OnMouseEnter(e); _hot = true; Invalidate(); }
 
-        protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); _hot = false; _pressed = false; Invalidate(); }
+        protected override void OnMouseLeave(EventArgs e) { base.OnMouseLeave(e); _hot = _pressed = false; Invalidate(); }
 
         protected override void OnMouseDown(MouseEventArgs e)
         {
@@ -201,22 +170,10 @@ namespace DevExpress.XtraEditors
 
         protected override void OnLostFocus(EventArgs e) { base.OnLostFocus(e); Invalidate(); }
 
-        protected override bool IsInputKey(Keys keyData) { return keyData == Keys.Space || keyData == Keys.Enter || base.IsInputKey(keyData); }
-
         protected override void OnKeyUp(KeyEventArgs e)
         {
             base.OnKeyUp(e);
-            if ((e.KeyCode == Keys.Space || e.KeyCode == Keys.Enter) && !e.Handled) PerformClick();
-        }
-
-        protected override bool ProcessMnemonic(char charCode)
-        {
-            if (Enabled && Visible && IsMnemonic(charCode, Text))
-            {
-                PerformClick();
-                return true;
-            }
-            return base.ProcessMnemonic(charCode);
+            if (e.KeyCode == Keys.Space && !e.Handled) PerformClick();
         }
     }
 }

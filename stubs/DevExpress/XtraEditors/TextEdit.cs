@@ -74,10 +74,6 @@ namespace DevExpress.XtraEditors
 
         public void SelectAll() { _maskBox.SelectAll(); }
 
-        public void Select(int start, int length) { _maskBox.Select(start, length); }
-
-        public void DeselectAll() { _maskBox.DeselectAll(); }
-
         public bool ShowToolTips { get { return _showToolTips; } set { _showToolTips = value; UpdateToolTip(); } }
 
         public string ToolTip { get { return _toolTip; } set { _toolTip = value; UpdateToolTip(); } }

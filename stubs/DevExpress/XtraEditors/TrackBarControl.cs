@@ -63,7 +63,6 @@ namespace DevExpress.XtraEditors
                 _bar.LargeChange = p.LargeChange;
                 _bar.TickFrequency = Math.Max(1, p.TickFrequency);
                 _bar.TickStyle = p.TickStyle;
-                _bar.Orientation = p.Orientation;
                 _bar.Enabled = Enabled && !p.ReadOnly;
                 _bar.BackColor = BackColor;
             }

@@ -18,12 +18,9 @@ namespace DevExpress.XtraEditors
         public XtraForm()
         {
             LookAndFeel = new UserLookAndFeel(this);
-            Appearance = new AppearanceObject();
         }
 
         public UserLookAndFeel LookAndFeel { get; private set; }
-
-        public AppearanceObject Appearance { get; private set; }
 
         public FormBorderEffect FormBorderEffect { get; set; }
 
@@ -69,15 +66,5 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        protected override void OnClosing(CancelEventArgs e)
-        {
-            base.OnClosing(e);
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing) LookAndFeel.Dispose();
-            base.Dispose(disposing);
-        }
     }
 }

@@ -13,9 +13,5 @@ namespace DevExpress.XtraEditors
         public bool Visible { get { return visible; } set { visible = value; if (_source != null) _source.Visible = value; } }
         public bool Enabled { get { return _source == null || _source.Enabled; } set { if (_source != null) _source.Enabled = value; } }
         public int Value { get { return _source == null ? 0 : _source.Value; } set { if (_source != null) _source.Value = value; } }
-        public int Minimum { get { return _source == null ? 0 : _source.Minimum; } set { if (_source != null) _source.Minimum = value; } }
-        public int Maximum { get { return _source == null ? 0 : _source.Maximum; } set { if (_source != null) _source.Maximum = value; } }
-        public int SmallChange { get { return _source == null ? 0 : _source.SmallChange; } set { if (_source != null) _source.SmallChange = value; } }
-        public int LargeChange { get { return _source == null ? 0 : _source.LargeChange; } set { if (_source != null) _source.LargeChange = value; } }
     }
 }

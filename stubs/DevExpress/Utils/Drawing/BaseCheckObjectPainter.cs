@@ -12,7 +12,7 @@ namespace DevExpress.Utils.Drawing
         public override Rectangle CalcObjectMinBounds(ObjectInfoArgs e)
         {
             var info = (BaseCheckObjectInfoArgs)e;
-            var text = info.Graphics == null ? Size.Empty : Size.Ceiling(info.Appearance.CalcTextSize(info.Graphics, info.Caption, 0));
+            var text = info.Graphics == null ? Size.Empty : Size.Ceiling(info.Graphics.MeasureString(info.Caption ?? string.Empty, info.Appearance.Font));
             return new Rectangle(Point.Empty, new Size(CheckSize + (text.Width > 0 ? TextGlyphIndent + text.Width : 0), System.Math.Max(CheckSize, text.Height)));
         }
 

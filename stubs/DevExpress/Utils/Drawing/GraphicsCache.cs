@@ -18,10 +18,9 @@ namespace DevExpress.Utils.Drawing
             Graphics = g;
         }
 
-        public GraphicsCache(PaintEventArgs e) : this(e.Graphics) { PaintArgs = e; }
+        public GraphicsCache(PaintEventArgs e) : this(e.Graphics) { }
 
         public Graphics Graphics { get; private set; }
-        public PaintEventArgs PaintArgs { get; private set; }
         public XPaint Paint { get { return DefaultPaint; } }
 
         public Brush GetSolidBrush(Color color)
@@ -44,13 +43,6 @@ namespace DevExpress.Utils.Drawing
         public void DrawRectangle(Pen pen, Rectangle r) { Graphics.DrawRectangle(pen, r); }
         public void FillRectangle(Brush brush, Rectangle r) { Graphics.FillRectangle(brush, r); }
         public void FillRectangle(Color color, Rectangle r) { Graphics.FillRectangle(GetSolidBrush(color), r); }
-        public void DrawImage(Image image, Rectangle r) { if (image != null) Graphics.DrawImage(image, r); }
-        public void DrawString(string text, Font font, Brush brush, Rectangle r, StringFormat format) { Graphics.DrawString(text ?? string.Empty, font, brush, r, format); }
-
-        public SizeF CalcTextSize(string text, Font font, StringFormat format, int maxWidth)
-        {
-            return Graphics.MeasureString(text ?? string.Empty, font, maxWidth > 0 ? maxWidth : int.MaxValue, format);
-        }
 
         public void Dispose()
         {

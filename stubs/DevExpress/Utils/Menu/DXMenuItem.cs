@@ -18,8 +18,6 @@ namespace DevExpress.Utils.Menu
             if (click != null) Click += click;
         }
 
-        public DXMenuItem(string caption, EventHandler click, Image image) : this(caption, click) { Image = image; }
-
         public event EventHandler Click;
 
         public string Caption { get; set; }
@@ -28,7 +26,6 @@ namespace DevExpress.Utils.Menu
         public bool Enabled { get { return _enabled; } set { _enabled = value; } }
         public bool Visible { get { return _visible; } set { _visible = value; } }
         public object Tag { get; set; }
-        public DXSubMenuItem Collection { get; internal set; }
 
         public virtual void OnClick()
         {

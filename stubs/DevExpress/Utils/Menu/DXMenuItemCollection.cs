@@ -13,23 +13,12 @@ namespace DevExpress.Utils.Menu
 
         public int Add(DXMenuItem item)
         {
-            item.Collection = _owner;
             return List.Add(item);
-        }
-
-        public void Insert(int index, DXMenuItem item)
-        {
-            item.Collection = _owner;
-            List.Insert(index, item);
         }
 
         public void Remove(DXMenuItem item)
         {
             if (List.Contains(item)) List.Remove(item);
         }
-
-        public bool Contains(DXMenuItem item) { return List.Contains(item); }
-
-        public int IndexOf(DXMenuItem item) { return List.IndexOf(item); }
     }
 }

@@ -9,16 +9,11 @@ namespace DevExpress.Utils.Menu
     {
         public DXPopupMenu() : base(string.Empty) { }
 
-        public DXPopupMenu(EventHandler beforePopup) : this() { if (beforePopup != null) BeforePopup += beforePopup; }
-
-        public event EventHandler BeforePopup;
         public event EventHandler CloseUp;
 
         public MenuViewType MenuViewType { get; set; }
 
         internal ContextMenuStrip Strip { get; set; }
-
-        bool IDXDropDownControl.Visible { get { return Strip != null; } }
 
         public void Show(IDXMenuManager manager, Control control, Point pos)
         {
@@ -28,12 +23,6 @@ namespace DevExpress.Utils.Menu
         public void Hide()
         {
             if (Strip != null) Strip.Close();
-        }
-
-        internal void OnBeforePopup()
-        {
-            var handler = BeforePopup;
-            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         internal void OnCloseUp()

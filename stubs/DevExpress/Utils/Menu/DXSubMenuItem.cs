@@ -12,8 +12,6 @@ namespace DevExpress.Utils.Menu
             Items = new DXMenuItemCollection(this);
         }
 
-        public DXSubMenuItem(string caption, EventHandler click) : this(caption) { if (click != null) Click += click; }
-
         public DXMenuItemCollection Items { get; private set; }
 
         public override void Dispose()

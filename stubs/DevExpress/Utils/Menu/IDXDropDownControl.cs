@@ -7,7 +7,5 @@ namespace DevExpress.Utils.Menu
     public interface IDXDropDownControl
     {
         void Show(IDXMenuManager manager, Control control, Point pos);
-        void Hide();
-        bool Visible { get; }
     }
 }

@@ -23,7 +23,6 @@ namespace DevExpress.Utils.Menu
                 menu.OnCloseUp();
                 control.BeginInvokeIfCreated(strip.Dispose);
             };
-            menu.OnBeforePopup();
             strip.Show(control, pos);
         }
 

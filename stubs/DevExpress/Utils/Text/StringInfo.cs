@@ -22,8 +22,6 @@ namespace DevExpress.Utils.Text
         public StringFormat Format { get; internal set; }
         public Color ForeColor { get; internal set; }
 
-        public bool IsEmpty { get { return Blocks.Count == 0; } }
-
         /// <summary>The link block under the point, or null.</summary>
         public StringBlock GetLinkByPoint(Point pt)
         {

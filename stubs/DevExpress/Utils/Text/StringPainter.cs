@@ -33,7 +33,6 @@ namespace DevExpress.Utils.Text
             var defaults = e.DefaultOptions ?? TextOptions.DefaultOptions;
             var wrap = (options.WordWrap == WordWrap.Default ? defaults.WordWrap : options.WordWrap) == WordWrap.Wrap;
             var hAlign = options.HAlignment == HorzAlignment.Default ? defaults.HAlignment : options.HAlignment;
-            var vAlign = options.VAlignment == VertAlignment.Default ? defaults.VAlignment : options.VAlignment;
             info.Blocks = Parse(e.Appearance, e.Text);
             info.Format = e.Appearance.GetStringFormat(defaults);
             var g = e.Graphics;
@@ -85,7 +84,7 @@ namespace DevExpress.Utils.Text
                     lineHeights.Add(lineHeight);
                     y += lineHeight;
                 }
-                var dy = vAlign == VertAlignment.Center ? Math.Max(0, (e.Bounds.Height - y) / 2) : vAlign == VertAlignment.Bottom ? Math.Max(0, e.Bounds.Height - y) : 0;
+                var dy = wrap ? 0 : Math.Max(0, (e.Bounds.Height - y) / 2);
                 for (var i = 0; i < bounds.Length; i++)
                 {
                     bounds[i].Offset(0, dy);

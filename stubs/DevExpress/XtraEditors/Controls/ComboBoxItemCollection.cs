@@ -17,13 +17,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public void Remove(object item) { List.Remove(item); }
 
-        public bool Contains(object item) { return List.Contains(item); }
-
         public int IndexOf(object item) { return List.IndexOf(item); }
-
-        public void BeginUpdate() { }
-
-        public void EndUpdate() { OnCollectionChanged(); }
 
         protected override void OnClearComplete() { OnCollectionChanged(); }
         protected override void OnInsertComplete(int index, object value) { OnCollectionChanged(); }

@@ -15,11 +15,7 @@ namespace DevExpress.XtraEditors.Controls
         }
 
         public ButtonPredefines Kind { get; set; }
-        public string Caption { get; set; }
-        public Image Image { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; }
-        public object Tag { get; set; }
-        public int Width { get; set; }
     }
 }

@@ -7,11 +7,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public LookUpColumnInfo(string fieldName) : this() { FieldName = fieldName; }
 
-        public LookUpColumnInfo(string fieldName, string caption) : this(fieldName) { Caption = caption; }
-
         public string FieldName { get; set; }
-        public string Caption { get; set; }
         public bool Visible { get; set; }
-        public int Width { get; set; }
     }
 }

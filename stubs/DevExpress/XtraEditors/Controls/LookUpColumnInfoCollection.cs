@@ -8,7 +8,5 @@ namespace DevExpress.XtraEditors.Controls
         public LookUpColumnInfo this[int index] { get { return (LookUpColumnInfo)List[index]; } }
 
         public int Add(LookUpColumnInfo column) { return List.Add(column); }
-
-        public void AddRange(LookUpColumnInfo[] columns) { foreach (var c in columns) List.Add(c); }
     }
 }

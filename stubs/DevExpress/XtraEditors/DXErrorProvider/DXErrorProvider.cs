@@ -13,19 +13,13 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         private object _dataSource;
         private string _dataMember;
 
-        public DXErrorProvider() { }
-
         public DXErrorProvider(ContainerControl parentControl) { ContainerControl = parentControl; }
-
-        public DXErrorProvider(IContainer container) { if (container != null) container.Add(this); }
 
         public ContainerControl ContainerControl { get; set; }
 
         public object DataSource { get { return _dataSource; } set { _dataSource = value; RefreshControls(); } }
 
         public string DataMember { get { return _dataMember; } set { _dataMember = value; RefreshControls(); } }
-
-        public bool HasErrors { get { return _errors.Count > 0; } }
 
         public void SetError(Control control, string errorText) { SetError(control, errorText, ErrorType.Default); }
 
@@ -48,12 +42,6 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         {
             ErrorInfo info;
             return control != null && _errors.TryGetValue(control, out info) ? info.ErrorText : string.Empty;
-        }
-
-        public ErrorType GetErrorType(Control control)
-        {
-            ErrorInfo info;
-            return control != null && _errors.TryGetValue(control, out info) ? info.ErrorType : ErrorType.None;
         }
 
         public void ClearErrors()

@@ -28,9 +28,9 @@ namespace DevExpress.XtraEditors.Registrator
             Add("ColorEdit", typeof(ColorEdit), typeof(RepositoryItemColorEdit), typeof(ColorEditViewInfo), new ColorEditPainter(), EditImageIndexes.ColorPickEdit, typeof(PopupEditAccessible));
             Add("TokenEdit", typeof(TokenEdit), typeof(RepositoryItemTokenEdit), typeof(TokenEditViewInfo), new TokenEditPainter(), EditImageIndexes.Default, typeof(TokenEditAccessible));
             Add("TrackBarControl", typeof(TrackBarControl), typeof(RepositoryItemTrackBar), typeof(TrackBarViewInfo), new TrackBarPainter(), EditImageIndexes.TrackBarControl, typeof(TrackBarAccessible));
-            Add("PictureEdit", typeof(PictureEdit), typeof(RepositoryItemPictureEdit), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, typeof(BaseAccessible));
-            Add("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, typeof(BaseAccessible));
-            Add("MarqueeProgressBarControl", typeof(MarqueeProgressBarControl), typeof(RepositoryItemMarqueeProgressBar), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, typeof(BaseAccessible));
+            Add("PictureEdit", typeof(PictureEdit), typeof(RepositoryItemPictureEdit), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, null);
+            Add("ProgressBarControl", typeof(ProgressBarControl), typeof(RepositoryItemProgressBar), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, null);
+            Add("MarqueeProgressBarControl", typeof(MarqueeProgressBarControl), typeof(RepositoryItemMarqueeProgressBar), typeof(BaseEditViewInfo), new BaseEditPainter(), EditImageIndexes.Default, null);
             Add("GridLookUpEdit", typeof(GridLookUpEdit), typeof(RepositoryItemGridLookUpEdit), typeof(LookUpEditViewInfo), new ButtonEditPainter(), EditImageIndexes.LookUpEdit, typeof(PopupEditAccessible));
             AddExtra();
         }

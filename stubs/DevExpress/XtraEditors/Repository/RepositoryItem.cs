@@ -45,7 +45,6 @@ namespace DevExpress.XtraEditors.Repository
         public FormatInfo DisplayFormat { get; private set; }
         public FormatInfo EditFormat { get; private set; }
         public string Name { get; set; }
-        public object Tag { get; set; }
         public bool AllowFocused { get; set; }
         public bool AllowMouseWheel { get; set; }
         public string NullText { get; set; }

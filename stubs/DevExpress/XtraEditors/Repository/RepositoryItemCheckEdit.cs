@@ -28,8 +28,6 @@ namespace DevExpress.XtraEditors.Repository
         public object ValueChecked { get; set; }
         public object ValueUnchecked { get; set; }
         public object ValueGrayed { get; set; }
-        public System.Drawing.Image PictureChecked { get; set; }
-        public System.Drawing.Image PictureUnchecked { get; set; }
 
         internal override object FormatValue(object editValue)
         {

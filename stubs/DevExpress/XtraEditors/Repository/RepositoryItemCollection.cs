@@ -26,18 +26,5 @@ namespace DevExpress.XtraEditors.Repository
             return i >= 0 ? i : List.Add(item);
         }
 
-        public RepositoryItem Add(string editorTypeName)
-        {
-            var info = Registrator.EditorRegistrationInfo.Default.Editors[editorTypeName];
-            var item = info.CreateRepositoryItem();
-            List.Add(item);
-            return item;
-        }
-
-        public void AddRange(RepositoryItem[] items) { foreach (var item in items) Add(item); }
-
-        public void Remove(RepositoryItem item) { List.Remove(item); }
-
-        public bool Contains(RepositoryItem item) { return List.Contains(item); }
     }
 }

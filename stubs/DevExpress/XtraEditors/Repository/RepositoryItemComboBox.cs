@@ -18,7 +18,6 @@ namespace DevExpress.XtraEditors.Repository
         public ComboBoxItemCollection Items { get; private set; }
         public int DropDownRows { get { return _dropDownRows; } set { _dropDownRows = value; OnPropertiesChanged(); } }
         public int DropDownItemHeight { get; set; }
-        public bool CaseSensitiveSearch { get; set; }
 
         internal override void AssignCore(RepositoryItem item)
         {

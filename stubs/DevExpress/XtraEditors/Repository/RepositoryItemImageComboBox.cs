@@ -10,7 +10,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "ImageComboBoxEdit"; } }
 
         public object SmallImages { get; set; }
-        public object LargeImages { get; set; }
 
         /// <summary>The item holding that value, or null.</summary>
         public ImageComboBoxItem GetItem(object value)

@@ -8,6 +8,5 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "MRUEdit"; } }
 
         public int MaxItemCount { get; set; }
-        public bool AllowRemoveMRUItems { get; set; }
     }
 }

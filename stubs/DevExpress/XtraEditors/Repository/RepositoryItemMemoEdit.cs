@@ -14,7 +14,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public ScrollBars ScrollBars { get { return _scrollBars; } set { if (_scrollBars == value) return; _scrollBars = value; OnPropertiesChanged(); } }
         public bool WordWrap { get { return _wordWrap; } set { _wordWrap = value; OnPropertiesChanged(); } }
-        public bool AcceptsTab { get; set; }
 
         internal override void AssignCore(RepositoryItem item)
         {

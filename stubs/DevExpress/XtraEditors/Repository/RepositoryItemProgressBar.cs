@@ -17,7 +17,6 @@ namespace DevExpress.XtraEditors.Repository
         public int Maximum { get { return _maximum; } set { _maximum = value; OnPropertiesChanged(); } }
         public int Step { get; set; }
         public bool ShowTitle { get { return _showTitle; } set { _showTitle = value; OnPropertiesChanged(); } }
-        public bool PercentView { get; set; }
         public bool FlowAnimationEnabled { get; set; }
         public Padding ProgressPadding { get; set; }
     }

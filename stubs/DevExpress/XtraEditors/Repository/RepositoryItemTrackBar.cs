@@ -35,7 +35,6 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowLabels { get { return _showLabels; } set { _showLabels = value; OnPropertiesChanged(); } }
         public bool ShowValueToolTip { get; set; }
         public bool AutoSize { get; set; }
-        public Orientation Orientation { get; set; }
 
         internal override void AssignCore(RepositoryItem item)
         {
