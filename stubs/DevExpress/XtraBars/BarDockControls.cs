@@ -7,12 +7,10 @@ namespace DevExpress.XtraBars
     {
         private readonly BarManager _manager;
 
-        public BarDockControls(BarManager manager)
+        internal BarDockControls(BarManager manager)
         {
             _manager = manager;
         }
-
-        public BarDockControl this[int index] { get { return (BarDockControl)List[index]; } }
 
         public int Add(BarDockControl control)
         {

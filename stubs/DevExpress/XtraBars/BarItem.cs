@@ -15,11 +15,11 @@ namespace DevExpress.XtraBars
         public int Id { get; set; }
         public string Name { get; set; }
         public string Caption { get; set; }
-        public bool Enabled { get; set; }
-        public BarManager Manager { get; internal set; }
+        internal bool Enabled { get; set; }
+        internal BarManager Manager { get; set; }
 
         /// <summary>Raises ItemClick, as a click on the item's entry does.</summary>
-        public void PerformClick()
+        internal void PerformClick()
         {
             var handler = ItemClick;
             if (handler != null) handler(this, new ItemClickEventArgs(this));

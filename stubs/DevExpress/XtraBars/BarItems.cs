@@ -7,14 +7,12 @@ namespace DevExpress.XtraBars
     {
         private readonly BarManager _manager;
 
-        public BarItems(BarManager manager)
+        internal BarItems(BarManager manager)
         {
             _manager = manager;
         }
 
-        public BarItem this[int index] { get { return (BarItem)List[index]; } }
-
-        public int Add(BarItem item)
+        internal int Add(BarItem item)
         {
             return List.Add(item);
         }

@@ -14,11 +14,6 @@ namespace DevExpress.XtraBars
             DockControls = new BarDockControls(this);
         }
 
-        public BarManager(IContainer container) : this()
-        {
-            if (container != null) container.Add(this);
-        }
-
         public BarItems Items { get; private set; }
         public BarDockControls DockControls { get; private set; }
         public int MaxItemId { get; set; }

@@ -8,12 +8,6 @@ namespace DevExpress.XtraBars
             Item = item;
         }
 
-        public LinkPersistInfo(BarItem item, bool beginGroup) : this(item)
-        {
-            BeginGroup = beginGroup;
-        }
-
-        public BarItem Item { get; private set; }
-        public bool BeginGroup { get; set; }
+        internal BarItem Item { get; private set; }
     }
 }

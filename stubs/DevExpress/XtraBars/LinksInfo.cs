@@ -5,9 +5,7 @@ namespace DevExpress.XtraBars
 {
     public class LinksInfo : CollectionBase
     {
-        public LinkPersistInfo this[int index] { get { return (LinkPersistInfo)List[index]; } }
-
-        public int Add(LinkPersistInfo info)
+        internal int Add(LinkPersistInfo info)
         {
             return List.Add(info);
         }

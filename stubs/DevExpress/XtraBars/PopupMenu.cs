@@ -14,17 +14,12 @@ namespace DevExpress.XtraBars
             LinksPersistInfo = new LinksInfo();
         }
 
-        public PopupMenu(IContainer container) : this()
-        {
-            if (container != null) container.Add(this);
-        }
-
         public LinksInfo LinksPersistInfo { get; private set; }
         public BarManager Manager { get; set; }
         public string Name { get; set; }
 
         /// <summary>Shows the menu at a screen point.</summary>
-        public void ShowPopup(Point screenPoint)
+        internal void ShowPopup(Point screenPoint)
         {
             GetContextMenuStrip().Show(screenPoint);
         }
@@ -49,7 +44,6 @@ namespace DevExpress.XtraBars
             {
                 var item = link.Item;
                 if (item == null) continue;
-                if (link.BeginGroup && _strip.Items.Count > 0) _strip.Items.Add(new ToolStripSeparator());
                 var entry = new ToolStripMenuItem(item.Caption ?? item.Name) { Enabled = item.Enabled };
                 entry.Click += (s, e) => item.PerformClick();
                 _strip.Items.Add(entry);

@@ -20,6 +20,6 @@ namespace DevExpress.XtraNavBar
         public string Caption { get; set; }
         public bool Visible { get; set; }
         public Collection<NavBarItem> Items { get; private set; }
-        public NavBarControl NavBar { get; internal set; }
+        internal NavBarControl NavBar { get; set; }
     }
 }

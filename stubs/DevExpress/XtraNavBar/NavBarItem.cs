@@ -22,7 +22,6 @@ namespace DevExpress.XtraNavBar
         public string Caption { get; set; }
         public bool Visible { get; set; }
         public bool Enabled { get; set; }
-        public object Tag { get; set; }
 
         internal void RaiseLinkClicked(NavBarLinkEventArgs e)
         {

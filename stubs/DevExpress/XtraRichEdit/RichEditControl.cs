@@ -25,12 +25,6 @@ namespace DevExpress.XtraRichEdit
 
         public RichEditViewType ActiveViewType { get; set; }
 
-        public bool ReadOnly
-        {
-            get { return _box.ReadOnly; }
-            set { _box.ReadOnly = value; }
-        }
-
         public override string Text
         {
             get { return _box.Text; }

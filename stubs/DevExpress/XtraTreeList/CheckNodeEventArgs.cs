@@ -14,7 +14,7 @@ namespace DevExpress.XtraTreeList
         }
 
         public bool CanCheck { get; set; }
-        public CheckState PrevState { get; private set; }
+        internal CheckState PrevState { get; private set; }
         public CheckState State { get; set; }
     }
 }

@@ -15,7 +15,7 @@ namespace DevExpress.XtraTreeList
 
         public int NodeID { get; private set; }
         public TreeListNodes Owner { get; private set; }
-        public object Tag { get; private set; }
+        internal object Tag { get; private set; }
 
         /// <summary>The node to use; null leaves the default node.</summary>
         public TreeListNode Node { get; set; }

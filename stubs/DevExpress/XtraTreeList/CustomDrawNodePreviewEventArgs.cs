@@ -16,6 +16,6 @@ namespace DevExpress.XtraTreeList
         }
 
         public TreeListNode Node { get; private set; }
-        public string PreviewText { get; set; }
+        internal string PreviewText { get; set; }
     }
 }

@@ -10,6 +10,6 @@ namespace DevExpress.XtraTreeList
             OldNode = oldNode;
         }
 
-        public TreeListNode OldNode { get; private set; }
+        internal TreeListNode OldNode { get; private set; }
     }
 }

@@ -16,7 +16,6 @@ namespace DevExpress.XtraTreeList
             SelectedRow = Create();
             HideSelectionRow = Create();
             HeaderPanel = Create();
-            Preview = Create();
         }
 
         /// <summary>Raised when one of the appearances changes (not again while its handlers run).</summary>
@@ -28,7 +27,6 @@ namespace DevExpress.XtraTreeList
         public AppearanceObject SelectedRow { get; private set; }
         public AppearanceObject HideSelectionRow { get; private set; }
         public AppearanceObject HeaderPanel { get; private set; }
-        public AppearanceObject Preview { get; private set; }
 
         private AppearanceObject Create()
         {

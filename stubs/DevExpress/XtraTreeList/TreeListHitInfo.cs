@@ -7,7 +7,7 @@ namespace DevExpress.XtraTreeList
 {
     public class TreeListHitInfo
     {
-        public TreeListHitInfo(TreeListHitTest hitTest)
+        internal TreeListHitInfo(TreeListHitTest hitTest)
         {
             HitTest = hitTest ?? new TreeListHitTest();
         }
@@ -16,6 +16,6 @@ namespace DevExpress.XtraTreeList
 
         public HitInfoType HitInfoType { get { return HitTest.HitInfoType; } }
         public TreeListNode Node { get { return HitTest.Node; } }
-        public TreeListColumn Column { get { return HitTest.Column; } }
+        internal TreeListColumn Column { get { return HitTest.Column; } }
     }
 }

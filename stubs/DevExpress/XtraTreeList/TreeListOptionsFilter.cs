@@ -5,6 +5,6 @@ namespace DevExpress.XtraTreeList
     {
         public bool AllowFilterEditor { get; set; }
         public bool ShowAllValuesInCheckedFilterPopup { get; set; }
-        public FilterMode FilterMode { get; set; }
+        internal FilterMode FilterMode { get; set; }
     }
 }

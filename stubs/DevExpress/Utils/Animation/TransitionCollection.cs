@@ -6,8 +6,6 @@ namespace DevExpress.Utils.Animation
 {
     public class TransitionCollection : CollectionBase
     {
-        public Transition this[int index] { get { return (Transition)List[index]; } }
-
         /// <summary>The transition of the control, or null.</summary>
         public Transition this[Control control]
         {
@@ -22,11 +20,6 @@ namespace DevExpress.Utils.Animation
         public int Add(Transition transition)
         {
             return List.Add(transition);
-        }
-
-        public void Remove(Transition transition)
-        {
-            List.Remove(transition);
         }
     }
 }

@@ -15,11 +15,6 @@ namespace DevExpress.Utils.Animation
             ShowWaitingIndicator = true;
         }
 
-        public TransitionManager(IContainer container) : this()
-        {
-            if (container != null) container.Add(this);
-        }
-
         /// <summary>Raised when a transition starts, to take its start and end pictures.</summary>
         public event CustomTransitionEventHandler CustomTransition;
 

@@ -10,17 +10,17 @@ namespace DevExpress.XtraNavBar.ViewInfo
             NavBar = navBar;
         }
 
-        public NavBarControl NavBar { get; private set; }
-        public Point HitPoint { get; private set; }
-        public NavBarHitTest HitTest { get; private set; }
-        public NavBarGroup Group { get; private set; }
-        public NavBarItem Item { get; private set; }
+        internal NavBarControl NavBar { get; private set; }
+        internal Point HitPoint { get; private set; }
+        internal NavBarHitTest HitTest { get; private set; }
+        internal NavBarGroup Group { get; private set; }
+        internal NavBarItem Item { get; private set; }
 
         public bool InGroupCaption { get { return HitTest == NavBarHitTest.GroupCaption; } }
-        public bool InLink { get { return HitTest == NavBarHitTest.Link; } }
+        internal bool InLink { get { return HitTest == NavBarHitTest.Link; } }
 
         /// <summary>True when the element under the point is one of the hot-trackable kinds given.</summary>
-        public bool IsHotTrack { get; private set; }
+        internal bool IsHotTrack { get; private set; }
 
         /// <summary>Finds the header, group caption, group area or item under the point.</summary>
         public virtual void CalcHitInfo(Point p, NavBarHitTest[] validHotTracks)

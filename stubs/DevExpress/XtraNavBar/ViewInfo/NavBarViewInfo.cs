@@ -42,7 +42,7 @@ namespace DevExpress.XtraNavBar.ViewInfo
 
         internal bool IsReady { get; set; }
 
-        public void CalcViewInfo(Rectangle bounds)
+        internal void CalcViewInfo(Rectangle bounds)
         {
             BorderInfo.Bounds = bounds;
             CalcGroupsViewInfo(CalcClientRectangle(bounds));

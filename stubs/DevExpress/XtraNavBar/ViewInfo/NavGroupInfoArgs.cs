@@ -8,7 +8,7 @@ namespace DevExpress.XtraNavBar.ViewInfo
 {
     public class NavGroupInfoArgs : StyleObjectInfoArgs
     {
-        public NavGroupInfoArgs(NavBarGroup group, Rectangle captionBounds, AppearanceObject appearance)
+        internal NavGroupInfoArgs(NavBarGroup group, Rectangle captionBounds, AppearanceObject appearance)
             : base(null, captionBounds, appearance, ObjectState.Normal)
         {
             Group = group;
@@ -21,8 +21,8 @@ namespace DevExpress.XtraNavBar.ViewInfo
         /// <summary>The area of the group's items; empty unless the group is expanded.</summary>
         public ObjectInfoArgs ClientInfo { get; private set; }
 
-        public bool Expanded { get; internal set; }
+        internal bool Expanded { get; set; }
 
-        public List<NavLinkInfoArgs> Links { get; private set; }
+        internal List<NavLinkInfoArgs> Links { get; private set; }
     }
 }

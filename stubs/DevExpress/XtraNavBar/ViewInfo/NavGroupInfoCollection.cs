@@ -5,9 +5,7 @@ namespace DevExpress.XtraNavBar.ViewInfo
 {
     public class NavGroupInfoCollection : CollectionBase
     {
-        public NavGroupInfoArgs this[int index] { get { return (NavGroupInfoArgs)List[index]; } }
-
-        public int Add(NavGroupInfoArgs info)
+        internal int Add(NavGroupInfoArgs info)
         {
             return List.Add(info);
         }

@@ -7,7 +7,7 @@ namespace DevExpress.XtraNavBar.ViewInfo
 {
     public class NavLinkInfoArgs : StyleObjectInfoArgs
     {
-        public NavLinkInfoArgs(NavBarItem item, Rectangle bounds, AppearanceObject appearance)
+        internal NavLinkInfoArgs(NavBarItem item, Rectangle bounds, AppearanceObject appearance)
             : base(null, bounds, appearance, item.Enabled ? ObjectState.Normal : ObjectState.Disabled)
         {
             Item = item;

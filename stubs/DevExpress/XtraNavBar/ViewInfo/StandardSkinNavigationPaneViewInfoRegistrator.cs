@@ -8,7 +8,7 @@ namespace DevExpress.XtraNavBar.ViewInfo
             SkinName = skinName;
         }
 
-        public string SkinName { get; private set; }
+        internal string SkinName { get; private set; }
 
         public virtual NavBarViewInfo CreateViewInfo(NavBarControl navBar)
         {

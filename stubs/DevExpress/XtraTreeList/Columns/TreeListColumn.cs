@@ -19,7 +19,7 @@ namespace DevExpress.XtraTreeList.Columns
             AllowIncrementalSearch = true;
         }
 
-        public TreeList TreeList { get; internal set; }
+        internal TreeList TreeList { get; set; }
 
         public string Name { get; set; }
 
@@ -42,7 +42,7 @@ namespace DevExpress.XtraTreeList.Columns
 
         public bool AllowIncrementalSearch { get; set; }
 
-        public int Width
+        internal int Width
         {
             get { return _width; }
             set { _width = value < _minWidth ? _minWidth : value; Changed(); }
@@ -82,8 +82,6 @@ namespace DevExpress.XtraTreeList.Columns
             get { return _visibleIndex; }
             set { _visibleIndex = value < 0 ? -1 : value; Changed(); }
         }
-
-        public int AbsoluteIndex { get { return TreeList != null ? TreeList.Columns.IndexOf(this) : -1; } }
 
         /// <summary>Tells the owning tree list to lay out and draw again.</summary>
         protected void Changed()

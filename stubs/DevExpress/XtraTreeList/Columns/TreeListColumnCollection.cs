@@ -12,25 +12,25 @@ namespace DevExpress.XtraTreeList.Columns
             TreeList = treeList;
         }
 
-        public TreeList TreeList { get; private set; }
+        internal TreeList TreeList { get; private set; }
 
-        public TreeListColumn this[int index] { get { return (TreeListColumn)List[index]; } }
+        internal TreeListColumn this[int index] { get { return (TreeListColumn)List[index]; } }
 
         /// <summary>The column bound to the field, or null.</summary>
-        public TreeListColumn this[string fieldName]
+        internal TreeListColumn this[string fieldName]
         {
             get { return this.FirstOrDefault(c => c.FieldName == fieldName); }
         }
 
         /// <summary>Creates a column of the collection's kind and adds it.</summary>
-        public TreeListColumn Add()
+        internal TreeListColumn Add()
         {
             var column = CreateColumn();
             List.Add(column);
             return column;
         }
 
-        public void Add(TreeListColumn column)
+        internal void Add(TreeListColumn column)
         {
             List.Add(column);
         }
@@ -41,7 +41,7 @@ namespace DevExpress.XtraTreeList.Columns
                 List.Add(column);
         }
 
-        public TreeListColumn AddField(string fieldName)
+        internal TreeListColumn AddField(string fieldName)
         {
             var column = CreateColumn();
             column.FieldName = fieldName;
@@ -50,12 +50,12 @@ namespace DevExpress.XtraTreeList.Columns
             return column;
         }
 
-        public int IndexOf(TreeListColumn column)
+        internal int IndexOf(TreeListColumn column)
         {
             return List.IndexOf(column);
         }
 
-        public void Remove(TreeListColumn column)
+        internal void Remove(TreeListColumn column)
         {
             List.Remove(column);
         }

@@ -5,14 +5,13 @@ namespace DevExpress.XtraTreeList.Data
 {
     public class DataColumnInfo
     {
-        public DataColumnInfo(PropertyDescriptor descriptor)
+        internal DataColumnInfo(PropertyDescriptor descriptor)
         {
             Descriptor = descriptor;
         }
 
         public PropertyDescriptor Descriptor { get; private set; }
         public PropertyDescriptor PropertyDescriptor { get { return Descriptor; } }
-        public string ColumnName { get { return Descriptor.Name; } }
-        public System.Type Type { get { return Descriptor.PropertyType; } }
+        internal string ColumnName { get { return Descriptor.Name; } }
     }
 }

@@ -10,8 +10,6 @@ namespace DevExpress.XtraTreeList.Data
 
         public int Count { get { return _list.Count; } }
 
-        public DataColumnInfo this[int index] { get { return _list[index]; } }
-
         /// <summary>The field of that name, or null.</summary>
         public DataColumnInfo this[string name]
         {

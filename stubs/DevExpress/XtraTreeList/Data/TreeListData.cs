@@ -10,35 +10,26 @@ namespace DevExpress.XtraTreeList.Data
     {
         private readonly DataColumnInfoCollection _columns = new DataColumnInfoCollection();
 
-        public TreeListData(TreeList treeList)
+        internal TreeListData(TreeList treeList)
         {
             TreeList = treeList;
         }
 
-        public TreeList TreeList { get; private set; }
+        internal TreeList TreeList { get; private set; }
 
         /// <summary>The bound list (the list of an IListSource), or null.</summary>
-        public IList DataList { get; private set; }
+        internal IList DataList { get; private set; }
 
-        public DataColumnInfoCollection Columns { get { return _columns; } }
-
-        public int RecordCount { get { return DataList != null ? DataList.Count : 0; } }
+        internal DataColumnInfoCollection Columns { get { return _columns; } }
 
         public DataColumnInfo GetDataColumnInfo(string fieldName)
         {
             return string.IsNullOrEmpty(fieldName) ? null : _columns[fieldName];
         }
 
-        public object GetDataRow(int recordIndex)
+        internal object GetDataRow(int recordIndex)
         {
             return DataList != null && recordIndex >= 0 && recordIndex < DataList.Count ? DataList[recordIndex] : null;
-        }
-
-        public object GetValue(int recordIndex, string fieldName)
-        {
-            var row = GetDataRow(recordIndex);
-            var info = GetDataColumnInfo(fieldName);
-            return row == null || info == null ? null : info.Descriptor.GetValue(row);
         }
 
         internal void SetDataSource(object dataSource)

@@ -20,7 +20,7 @@ namespace DevExpress.XtraTreeList.Nodes
         public int Id { get; internal set; }
 
         /// <summary>The collection that holds this node.</summary>
-        public TreeListNodes Owner { get { return _owner; } }
+        internal TreeListNodes Owner { get { return _owner; } }
 
         public TreeList TreeList { get { return _owner != null ? _owner.TreeList : null; } }
 
@@ -33,9 +33,9 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public bool HasChildren { get { return _nodes != null && _nodes.Count > 0; } }
 
-        public int Level { get { return ParentNode == null ? 0 : ParentNode.Level + 1; } }
+        internal int Level { get { return ParentNode == null ? 0 : ParentNode.Level + 1; } }
 
-        public object Tag { get; set; }
+        internal object Tag { get; set; }
 
         public bool Expanded
         {

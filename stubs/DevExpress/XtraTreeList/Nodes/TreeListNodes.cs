@@ -8,11 +8,11 @@ namespace DevExpress.XtraTreeList.Nodes
     {
         private readonly List<TreeListNode> _list = new List<TreeListNode>();
 
-        public TreeListNodes(TreeList treeList) : this(treeList, null)
+        internal TreeListNodes(TreeList treeList) : this(treeList, null)
         {
         }
 
-        public TreeListNodes(TreeList treeList, TreeListNode parentNode)
+        internal TreeListNodes(TreeList treeList, TreeListNode parentNode)
         {
             TreeList = treeList;
             ParentNode = parentNode;
@@ -20,17 +20,13 @@ namespace DevExpress.XtraTreeList.Nodes
 
         public TreeList TreeList { get; private set; }
 
-        public TreeListNode ParentNode { get; private set; }
+        internal TreeListNode ParentNode { get; private set; }
 
         public int Count { get { return _list.Count; } }
 
         public TreeListNode this[int index] { get { return _list[index]; } }
 
-        public TreeListNode FirstNode { get { return _list.Count > 0 ? _list[0] : null; } }
-
-        public TreeListNode LastNode { get { return _list.Count > 0 ? _list[_list.Count - 1] : null; } }
-
-        public int IndexOf(TreeListNode node)
+        internal int IndexOf(TreeListNode node)
         {
             return _list.IndexOf(node);
         }

@@ -7,15 +7,15 @@ namespace DevExpress.XtraTreeList.ViewInfo
 {
     public class ColumnInfo : StyleObjectInfoArgs
     {
-        public ColumnInfo(TreeListColumn column)
+        internal ColumnInfo(TreeListColumn column)
         {
             Column = column;
         }
 
         /// <summary>The column; null for the empty header shown when there is no visible column.</summary>
-        public TreeListColumn Column { get; private set; }
+        internal TreeListColumn Column { get; private set; }
 
-        public string Caption { get { return Column != null ? Column.Caption : string.Empty; } }
+        internal string Caption { get { return Column != null ? Column.Caption : string.Empty; } }
 
         public Rectangle CaptionRect { get; set; }
     }

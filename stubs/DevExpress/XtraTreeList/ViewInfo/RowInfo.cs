@@ -10,7 +10,7 @@ namespace DevExpress.XtraTreeList.ViewInfo
     {
         internal readonly List<KeyValuePair<TreeListColumn, Rectangle>> Cells = new List<KeyValuePair<TreeListColumn, Rectangle>>();
 
-        public RowInfo(TreeListNode node, Rectangle bounds)
+        internal RowInfo(TreeListNode node, Rectangle bounds)
         {
             Node = node;
             Bounds = bounds;
@@ -31,6 +31,6 @@ namespace DevExpress.XtraTreeList.ViewInfo
         public bool TopMostIndicator { get; set; }
 
         /// <summary>Where the cells start: from the data location to the row's right edge.</summary>
-        public Rectangle DataBounds { get; internal set; }
+        internal Rectangle DataBounds { get; set; }
     }
 }

@@ -12,10 +12,10 @@ namespace DevExpress.XtraTreeList.ViewInfo
             HitInfoType = HitInfoType.None;
         }
 
-        public HitInfoType HitInfoType { get; set; }
-        public TreeListNode Node { get; set; }
-        public TreeListColumn Column { get; set; }
-        public RowInfo RowInfo { get; set; }
-        public Point MousePoint { get; set; }
+        internal HitInfoType HitInfoType { get; set; }
+        internal TreeListNode Node { get; set; }
+        internal TreeListColumn Column { get; set; }
+        internal RowInfo RowInfo { get; set; }
+        internal Point MousePoint { get; set; }
     }
 }

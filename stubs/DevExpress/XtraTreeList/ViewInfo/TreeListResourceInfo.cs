@@ -7,7 +7,7 @@ namespace DevExpress.XtraTreeList.ViewInfo
     {
         private readonly TreeList _treeList;
 
-        public TreeListResourceInfo(TreeList treeList)
+        internal TreeListResourceInfo(TreeList treeList)
         {
             _treeList = treeList;
         }

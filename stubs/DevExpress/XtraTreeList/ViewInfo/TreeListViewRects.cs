@@ -5,9 +5,9 @@ namespace DevExpress.XtraTreeList.ViewInfo
 {
     public class TreeListViewRects
     {
-        public Rectangle Client { get; internal set; }
-        public Rectangle ColumnPanel { get; internal set; }
-        public Rectangle Rows { get; internal set; }
+        internal Rectangle Client { get; set; }
+        internal Rectangle ColumnPanel { get; set; }
+        internal Rectangle Rows { get; set; }
         public int IndicatorWidth { get; internal set; }
     }
 }

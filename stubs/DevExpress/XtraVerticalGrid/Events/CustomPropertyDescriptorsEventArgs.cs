@@ -6,13 +6,13 @@ namespace DevExpress.XtraVerticalGrid.Events
 {
     public class CustomPropertyDescriptorsEventArgs : EventArgs
     {
-        public CustomPropertyDescriptorsEventArgs(object source, PropertyDescriptorCollection properties)
+        internal CustomPropertyDescriptorsEventArgs(object source, PropertyDescriptorCollection properties)
         {
             Source = source;
             Properties = properties;
         }
 
-        public object Source { get; private set; }
+        internal object Source { get; private set; }
         public PropertyDescriptorCollection Properties { get; set; }
     }
 }

@@ -7,13 +7,13 @@ namespace DevExpress.XtraVerticalGrid.Events
 {
     public class GetCustomRowCellEditEventArgs : EventArgs
     {
-        public GetCustomRowCellEditEventArgs(BaseRow row, RepositoryItem repositoryItem)
+        internal GetCustomRowCellEditEventArgs(BaseRow row, RepositoryItem repositoryItem)
         {
             Row = row;
             RepositoryItem = repositoryItem;
         }
 
-        public BaseRow Row { get; private set; }
+        internal BaseRow Row { get; private set; }
         public RepositoryItem RepositoryItem { get; set; }
     }
 }

@@ -5,12 +5,12 @@ namespace DevExpress.XtraVerticalGrid.Rows
     {
         private bool _visible = true;
 
-        public BaseRow()
+        internal BaseRow()
         {
             Properties = new RowProperties(this);
         }
 
-        public RowProperties Properties { get; private set; }
+        internal RowProperties Properties { get; private set; }
 
         public bool Visible
         {

@@ -6,7 +6,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
 {
     public class RowProperties
     {
-        public RowProperties(BaseRow row)
+        internal RowProperties(BaseRow row)
         {
             Row = row;
         }
@@ -17,7 +17,7 @@ namespace DevExpress.XtraVerticalGrid.Rows
         public bool ReadOnly { get; set; }
 
         /// <summary>The editor the row's value is shown and edited with.</summary>
-        public RepositoryItem RowEdit { get; set; }
+        internal RepositoryItem RowEdit { get; set; }
 
         internal PropertyDescriptor Descriptor { get; set; }
     }

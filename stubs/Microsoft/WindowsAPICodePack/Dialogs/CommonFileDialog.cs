@@ -4,13 +4,12 @@ using System.Windows.Forms;
 
 namespace Microsoft.WindowsAPICodePack.Dialogs
 {
-    public abstract class CommonFileDialog : IDisposable
+    public abstract class CommonFileDialog
     {
         /// <summary>False: the stand-in has no shell dialog, so callers take their WinForms dialog instead.</summary>
         public static bool IsPlatformSupported { get { return false; } }
 
         public string InitialDirectory { get; set; }
-        public string Title { get; set; }
         public string FileName { get; protected set; }
 
         public CommonFileDialogResult ShowDialog()
@@ -24,10 +23,6 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         }
 
         protected abstract CommonFileDialogResult ShowCore(IWin32Window owner);
-
-        public void Dispose()
-        {
-        }
 
         private sealed class WindowHandle : IWin32Window
         {

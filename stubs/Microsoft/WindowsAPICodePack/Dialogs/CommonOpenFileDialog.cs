@@ -12,14 +12,14 @@ namespace Microsoft.WindowsAPICodePack.Dialogs
         {
             if (IsFolderPicker)
             {
-                using (var dialog = new FolderBrowserDialog { SelectedPath = InitialDirectory ?? string.Empty, Description = Title ?? string.Empty })
+                using (var dialog = new FolderBrowserDialog { SelectedPath = InitialDirectory ?? string.Empty })
                 {
                     if (dialog.ShowDialog(owner) != DialogResult.OK) return CommonFileDialogResult.Cancel;
                     FileName = dialog.SelectedPath;
                     return CommonFileDialogResult.Ok;
                 }
             }
-            using (var dialog = new OpenFileDialog { InitialDirectory = InitialDirectory ?? string.Empty, Multiselect = Multiselect, Title = Title ?? string.Empty })
+            using (var dialog = new OpenFileDialog { InitialDirectory = InitialDirectory ?? string.Empty, Multiselect = Multiselect })
             {
                 if (dialog.ShowDialog(owner) != DialogResult.OK) return CommonFileDialogResult.Cancel;
                 FileName = dialog.FileName;

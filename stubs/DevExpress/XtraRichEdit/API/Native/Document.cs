@@ -13,7 +13,7 @@ namespace DevExpress.XtraRichEdit.API.Native
             _box = box;
         }
 
-        public string Text
+        internal string Text
         {
             get { return _box.Text; }
             set { _box.Text = value ?? string.Empty; }
@@ -30,9 +30,9 @@ namespace DevExpress.XtraRichEdit.API.Native
             }
         }
 
-        public DocumentRange Range { get { return CreateRange(0, _box.TextLength); } }
+        internal DocumentRange Range { get { return CreateRange(0, _box.TextLength); } }
 
-        public DocumentRange CreateRange(int start, int length)
+        internal DocumentRange CreateRange(int start, int length)
         {
             return new DocumentRange(new DocumentPosition(start), new DocumentPosition(start + length));
         }

@@ -3,14 +3,14 @@ namespace DevExpress.XtraRichEdit.API.Native
 {
     public class DocumentPosition
     {
-        public DocumentPosition(int position)
+        internal DocumentPosition(int position)
         {
             Position = position;
         }
 
         internal int Position { get; private set; }
 
-        public int ToInt()
+        internal int ToInt()
         {
             return Position;
         }

@@ -3,7 +3,7 @@ namespace DevExpress.XtraRichEdit.API.Native
 {
     public class DocumentRange
     {
-        public DocumentRange(DocumentPosition start, DocumentPosition end)
+        internal DocumentRange(DocumentPosition start, DocumentPosition end)
         {
             Start = start;
             End = end;
@@ -11,6 +11,6 @@ namespace DevExpress.XtraRichEdit.API.Native
 
         public DocumentPosition Start { get; private set; }
         public DocumentPosition End { get; private set; }
-        public int Length { get { return End.ToInt() - Start.ToInt(); } }
+        internal int Length { get { return End.ToInt() - Start.ToInt(); } }
     }
 }

@@ -8,13 +8,13 @@ namespace DevExpress.XtraTreeList.Nodes.Operations
     {
         private readonly TreeList _treeList;
 
-        public TreeListNodesIterator(TreeList treeList)
+        internal TreeListNodesIterator(TreeList treeList)
         {
             _treeList = treeList;
         }
 
         /// <summary>Runs the operation on every node of the tree, parents before children.</summary>
-        public void DoOperation(Action<TreeListNode> operation)
+        internal void DoOperation(Action<TreeListNode> operation)
         {
             DoLocalOperation(operation, _treeList.Nodes);
         }
