@@ -128,7 +128,7 @@ namespace Garvanex.Views
             // 
             resources.ApplyResources(this._panel, "_panel");
             this._panel.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
-            this._panel.ContentImage = global::Garvanex.Views.Images.bg_150_alert;
+            this._panel.ContentImage = global::Garvanex.Images.bg_150_alert;
             this._panel.ContentImageAlignment = System.Drawing.ContentAlignment.TopLeft;
             this._panel.ContentImageOffset = new System.Drawing.Point(-25, 15);
             this._panel.Controls.Add(this._table);

@@ -1,5 +1,5 @@
 using Garvanex.Controls.Helpers;
-using Garvanex.Resources;
+using Garvanex.Properties;
 using DevExpress.LookAndFeel;
 
 namespace Garvanex.Controls.Controls

@@ -5,7 +5,7 @@ namespace Garvanex.Controls.Controls
     using System.ComponentModel;
     using System.Windows.Forms;
     using DevExpress.XtraEditors;
-    using Helpers.StyleControllers;
+    using static Helpers.StyleControllers;
     using Infrastructure.Annotations;
     using Infrastructure.Bindings;
 

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.CustomRepositoryItem;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using DevExpress.Utils.Design;
 using DevExpress.XtraEditors;
@@ -12,7 +12,7 @@ using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.XtraEditors.Registrator;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.Accessibility;
-using Garvanex.Resources;
+using Garvanex.Properties;
 using Garvanex.Infrastructure.Bindings;
 
 namespace Garvanex.Controls.Controls

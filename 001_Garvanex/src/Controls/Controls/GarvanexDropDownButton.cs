@@ -4,7 +4,7 @@ namespace Garvanex.Controls.Controls
     using System.Drawing;
     using Contracts;
     using DevExpress.XtraEditors;
-    using Helpers.StyleControllers;
+    using static Helpers.StyleControllers;
     using Infrastructure.Annotations;
 
     [ToolboxItem(true)]

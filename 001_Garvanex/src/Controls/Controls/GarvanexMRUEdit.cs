@@ -11,9 +11,9 @@ using Garvanex.Controls.Helpers.Events;
 using Garvanex.Infrastructure.Bindings;
 using DevExpress.XtraEditors.Drawing;
 using DevExpress.XtraEditors.ViewInfo;
-using Helpers;
+using Garvanex.Controls.Helpers;
 using System.Linq;
-using Helpers.Editors;
+using Garvanex.Controls.Helpers.Editors;
 
 
 namespace Garvanex.Controls.Controls

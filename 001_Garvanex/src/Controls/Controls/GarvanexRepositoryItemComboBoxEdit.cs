@@ -3,9 +3,9 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
-using Garvanex.Resources;
+using Garvanex.Properties;
 using DevExpress.Utils.Design;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Drawing;
@@ -16,7 +16,7 @@ using DevExpress.XtraEditors.ViewInfo;
 using DevExpress.Accessibility;
 using DevExpress.Utils;
 using Garvanex.Controls.Helpers;
-using Garvanex.Resources;
+using Garvanex.Properties;
 using Garvanex.Infrastructure.Bindings;
 
 namespace Garvanex.Controls.Controls

@@ -1,6 +1,6 @@
 using System;
 using System.ComponentModel;
-using Garvanex.Controls.Helpers.LookupHelpers;
+using static Garvanex.Controls.Helpers.LookupHelpers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;
 using DevExpress.XtraEditors.Repository;

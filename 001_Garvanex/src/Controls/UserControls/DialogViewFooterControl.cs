@@ -2,7 +2,7 @@ using Garvanex.Controls.Layouts;
 using Garvanex.Controls.Controls;
 using DevExpress.Utils;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 
 namespace  Garvanex.Controls.UserControls
 {

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Layouts;
 using DevExpress.LookAndFeel;

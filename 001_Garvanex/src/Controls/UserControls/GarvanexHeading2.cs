@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Controls.Layouts;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Garvanex.Controls.BaseUserControls;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Infrastructure.Annotations;
 using DevExpress.XtraEditors;
 

@@ -6,7 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
-using Garvanex.Controls.Helpers.StyleControllers;
+using static Garvanex.Controls.Helpers.StyleControllers;
 using Garvanex.Controls.Layouts;
 using Garvanex.Controls.Properties;
 using Garvanex.Infrastructure.Utililities;

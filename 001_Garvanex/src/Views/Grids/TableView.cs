@@ -8,6 +8,7 @@ using Garvanex.Controls.Controls;
 using Garvanex.Controls.Grids.CustomGrid;
 using Garvanex.Controls.Grids.Heplers;
 using Garvanex.Controls.UserControls;
+using GarvanexTableHeaderControl = Garvanex.Controls.UserControls.GarvanexTableHeaderControl2;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Utililities.Controls;
 using DevExpress.XtraEditors.Controls;

@@ -15,7 +15,7 @@ namespace Garvanex.Views.Grids
 
         private void InitializeComponent()
         {
-            this._header = new Garvanex.Controls.UserControls.GarvanexTableHeaderControl();
+            this._header = new Garvanex.Controls.UserControls.GarvanexTableHeaderControl2();
             this._tree = new Garvanex.Controls.Grids.CustomTreeList.GarvanexTreeList2();
             ((System.ComponentModel.ISupportInitialize)(this._tree)).BeginInit();
             this.SuspendLayout();

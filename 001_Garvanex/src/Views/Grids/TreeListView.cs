@@ -1,6 +1,7 @@
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Grids.CustomTreeList;
 using Garvanex.Controls.UserControls;
+using GarvanexTableHeaderControl = Garvanex.Controls.UserControls.GarvanexTableHeaderControl2;
 using Garvanex.Infrastructure.Bindings;
 using DevExpress.Utils;
 using DevExpress.XtraTreeList;
