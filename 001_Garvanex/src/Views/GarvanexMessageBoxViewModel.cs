@@ -449,7 +449,7 @@ namespace Garvanex.Views
                                                    ViewModel = InfoViewModel
                                                };
 
-            DialogUtils.ShowDialogView(simpleInfoView, new DialogOptions(fixedScreenSize: true, startPosition: FormStartPosition.CenterParent));
+            DialogUtils.ShowDialogView(simpleInfoView, new DialogOptions(formStartPosition: FormStartPosition.CenterParent));
         }
 
         private DialogResult GetDialogResult(int buttonIndex)

@@ -120,7 +120,7 @@ namespace Garvanex.Infrastructure.Bindings
             Register(binding);
         }
 
-        public Binding AddBinding<TControl, TControlProperty, TViewModel, TViewModelProperty>(TControl control,
+        public ComponentBindings AddBinding<TControl, TControlProperty, TViewModel, TViewModelProperty>(TControl control,
             Expression<Func<TControl, TControlProperty>> controlPropertySelector, TViewModel viewModel,
             Expression<Func<TViewModel, TViewModelProperty>> viewModelPropertySelector,
             Func<TViewModelProperty, object> format = null,
@@ -156,7 +156,7 @@ namespace Garvanex.Infrastructure.Bindings
                         e.Binding.ReadValue();
                 };
             AddBinding(control, binding);
-            return binding;
+            return this;
         }
 
         public ActionBinding AddCommandBinding<TControl, TViewModel, TViewModelProperty>(TControl control,
@@ -202,7 +202,7 @@ namespace Garvanex.Infrastructure.Bindings
             return binding;
         }
 
-        public NotifyPropertyChangedBinding AddNotifyPropertyChangedBinding<TTarget, TTargetProperty, TSource, TSourceProperty>(TTarget target,
+        public ComponentBindings AddNotifyPropertyChangedBinding<TTarget, TTargetProperty, TSource, TSourceProperty>(TTarget target,
             Expression<Func<TTarget, TTargetProperty>> targetPropertySelector,
             TSource source, Expression<Func<TSource, TSourceProperty>> sourcePropertySelector,
             Func<TSourceProperty, TTargetProperty> format = null, Func<TTargetProperty, TSourceProperty> parse =
@@ -221,10 +221,10 @@ namespace Garvanex.Infrastructure.Bindings
                                                                                    ? (Func<object, object>)null
                                                                                    : x => parse((TTargetProperty)x));
             Register(binding);
-            return binding;
+            return this;
         }
 
-        public Binding AddOneWayBinding<TControl, TControlProperty, TViewModel, TViewModelProperty>(
+        public ComponentBindings AddOneWayBinding<TControl, TControlProperty, TViewModel, TViewModelProperty>(
             TControl control, Expression<Func<TControl, TControlProperty>> controlPropertySelector,
             TViewModel viewModel, Expression<Func<TViewModel, TViewModelProperty>> viewModelPropertySelector,
             Func<TViewModelProperty, object> format = null)
@@ -235,7 +235,7 @@ namespace Garvanex.Infrastructure.Bindings
             return AddBinding(control, controlPropertySelector, viewModel, viewModelPropertySelector, format, dataSourceUpdateMode: DataSourceUpdateMode.Never);
         }
 
-        public NotifyPropertyChangedBinding AddOneWayNotifyPropertyChangedBinding<TTarget, TTargetProperty, TSource, TSourceProperty>(
+        public ComponentBindings AddOneWayNotifyPropertyChangedBinding<TTarget, TTargetProperty, TSource, TSourceProperty>(
             TTarget target, Expression<Func<TTarget, TTargetProperty>> targetPropertySelector,
             TSource source, Expression<Func<TSource, TSourceProperty>> sourcePropertySelector,
             Func<TSourceProperty, TTargetProperty> format = null)

@@ -53,7 +53,7 @@ namespace Garvanex.Controls.Controls
                 _uiStyleControllerStyle = value;
                 // Replaces the owner's StyleController on every set, even with an unchanged value.
                 // The controller is looked up in the shared Helpers.Ui.StyleControllers table.
-                _owner.StyleController = Helpers.Ui.StyleControllers[_uiStyleControllerStyle];
+                _owner.StyleController = Garvanex.Controls.Helpers.Ui.StyleControllers[_uiStyleControllerStyle];
             }
         }
 

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ControlStyles = System.Windows.Forms.ControlStyles;
 using Garvanex.Controls.CustomRepositoryItem;
 using Garvanex.Controls.Helpers;
 using static Garvanex.Controls.Helpers.StyleControllers;

@@ -2,6 +2,7 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
+using ControlStyles = System.Windows.Forms.ControlStyles;
 using Garvanex.Controls.Editors.CustomIconTextEdit;
 using Garvanex.Infrastructure.Annotations;
 using Garvanex.Infrastructure.Bindings;

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ControlStyles = System.Windows.Forms.ControlStyles;
 using Garvanex.Controls.Editors;
 using Garvanex.Infrastructure.Annotations;
 using DevExpress.Utils.Design;

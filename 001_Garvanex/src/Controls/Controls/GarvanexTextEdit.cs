@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ControlStyles = System.Windows.Forms.ControlStyles;
 using DevExpress.Accessibility;
 using DevExpress.Utils;
 using DevExpress.Utils.Design;

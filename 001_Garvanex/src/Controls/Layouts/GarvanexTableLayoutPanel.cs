@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using ControlStyles = System.Windows.Forms.ControlStyles;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Helpers;
 using Garvanex.Infrastructure.Annotations;
@@ -59,7 +60,7 @@ namespace Garvanex.Controls.Layouts
 		/// or style indexes out of range, are ignored.
 		/// </summary>
 		public static EventHandler CreateColumnMinMaxWidthHandler(int column, float minWidth, float maxWidth,
-			SizeType sizeType, float width, int lastColumn = -1, bool updateLastColumn = false)
+			SizeType sizeType = SizeType.Percent, float width = 100f, int lastColumn = -1, bool updateLastColumn = false)
 		{
 			return (sender, args) =>
 			{

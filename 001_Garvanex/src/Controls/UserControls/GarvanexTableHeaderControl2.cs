@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using ControlStyles = System.Windows.Forms.ControlStyles;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Editors;
 using Garvanex.Controls.Helpers;

@@ -49,7 +49,7 @@ namespace Garvanex.Infrastructure.Tools
             var container = parent.GetContainerControl() as ContainerControl;
             if (container != null)
             {
-                Ui.ScaleToContainer(_popup, container);
+                Garvanex.Controls.Helpers.Ui.ScaleToContainer(_popup, container);
             }
 
             popup.ShowDropDownControl += popup_ShowDropDownControl;

@@ -270,6 +270,15 @@ namespace Garvanex.Controls.Grids.CustomGrid
             return TextExportFormatter ?? DisplayFormatter;
         }
 
+        /// <summary>
+        /// Runs the action on this column and returns it, so settings can follow a constructor.
+        /// </summary>
+        public GarvanexGridColumn Do(Action<GarvanexGridColumn> action)
+        {
+            action(this);
+            return this;
+        }
+
         #endregion Methods
     }
 }

@@ -13,7 +13,7 @@ namespace Garvanex.Infrastructure.Tools.Formatters
         private readonly String _nullText;
         private readonly String _trueText;
 
-        public BoolFormatter(String trueText, String falseText, String nullText)
+        public BoolFormatter(String trueText, String falseText, String nullText = "")
         {
             _trueText = trueText;
             _falseText = falseText;

@@ -17,7 +17,7 @@ namespace Garvanex.Infrastructure.Tools.Formatters
             }
 
             // Draws the built-in colour rectangle image tinted with the colour.
-            return DxHtmlTools.Color("".AppendImageTag(GetBuiltInImageTag(ImageType.ColorRect), DxHtmlTools.ImageVerticalAlignment.Center), value);
+            return DxHtmlTools.Color("".AppendImageTag(GetBuiltInImageTag(ImageType.BlackSquare), DxHtmlTools.ImageVerticalAlignment.Center), value);
         }
 
         public static string GetBuiltInImageTag(ImageType imageType)
