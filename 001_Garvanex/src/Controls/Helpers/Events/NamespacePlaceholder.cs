@@ -4,7 +4,7 @@ namespace Garvanex.Controls.Helpers.Events
 	/// Keeps the namespace Garvanex.Controls.Helpers.Events in existence: GarvanexMRUEdit imports it
 	/// but takes no type from it.
 	/// </summary>
-	internal static class NamespaceDoc
+	internal static class NamespacePlaceholder
 	{
 	}
 }

@@ -5,7 +5,7 @@ namespace Garvanex.Controls.Contracts
 	/// GarvanexDropDownButton, GarvanexImageButton, GarvanexListBox, GarvanexMarqueeProgressbar and
 	/// GarvanexSpinEdit import it but take no type from it.
 	/// </summary>
-	internal static class NamespaceDoc
+	internal static class NamespacePlaceholder
 	{
 	}
 }

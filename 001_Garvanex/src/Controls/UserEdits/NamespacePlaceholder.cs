@@ -4,7 +4,7 @@ namespace Garvanex.Controls.UserEdits
 	/// Keeps the namespace Garvanex.Controls.UserEdits in existence: GarvanexDateEdit imports it but
 	/// takes no type from it.
 	/// </summary>
-	internal static class NamespaceDoc
+	internal static class NamespacePlaceholder
 	{
 	}
 }

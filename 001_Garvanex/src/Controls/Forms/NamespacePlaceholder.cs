@@ -4,7 +4,7 @@ namespace Garvanex.Controls.Forms
 	/// Keeps the namespace Garvanex.Controls.Forms in existence: GarvanexGridLookupEdit imports it but
 	/// takes no type from it.
 	/// </summary>
-	internal static class NamespaceDoc
+	internal static class NamespacePlaceholder
 	{
 	}
 }

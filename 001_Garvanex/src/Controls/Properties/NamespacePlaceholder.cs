@@ -4,7 +4,7 @@ namespace Garvanex.Controls.Properties
 	/// Keeps the namespace Garvanex.Controls.Properties in existence: GarvanexRadioList and
 	/// GarvanexSimpleInfoImageButton import it but take no type from it.
 	/// </summary>
-	internal static class NamespaceDoc
+	internal static class NamespacePlaceholder
 	{
 	}
 }

@@ -4,7 +4,7 @@ namespace Garvanex.Controls.Collections.Generic
 	/// Keeps the namespace Garvanex.Controls.Collections.Generic in existence: NavBarGroupViewModel and
 	/// NavBarItemViewModel import it but take no type from it.
 	/// </summary>
-	internal static class NamespaceDoc
+	internal static class NamespacePlaceholder
 	{
 	}
 }
