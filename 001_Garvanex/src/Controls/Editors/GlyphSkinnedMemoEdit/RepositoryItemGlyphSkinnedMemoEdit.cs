@@ -18,21 +18,6 @@ namespace Garvanex.Controls.Editors.GlyphSkinnedMemoEdit
                 typeof(RepositoryItemGlyphSkinnedMemoEdit), typeof(GlyphSkinnedButtonEditViewInfo), new GlyphSkinnedButtonEditPainter(), true,
                 EditImageIndexes.MemoEdit, typeof(MemoEditAccessible));
 
-        private DefaultBoolean _allowGlyphSkinning = DefaultBoolean.Default;
-
-        [DXCategory("Appearance")]
-        public DefaultBoolean AllowGlyphSkinning
-        {
-            get { return _allowGlyphSkinning; }
-            set
-            {
-                if (_allowGlyphSkinning == value) return;
-
-                _allowGlyphSkinning = value;
-                OnPropertiesChanged();
-            }
-        }
-
         protected override EditorClassInfo EditorClassInfo
         {
             get { return AllowGlyphSkinning == DefaultBoolean.True ? GlyphSkinnedMemoEditEditorClassInfo : base.EditorClassInfo; }

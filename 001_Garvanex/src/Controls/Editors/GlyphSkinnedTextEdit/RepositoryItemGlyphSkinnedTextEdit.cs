@@ -18,21 +18,6 @@ namespace Garvanex.Controls.Editors.GlyphSkinnedTextEdit
                 typeof(RepositoryItemGlyphSkinnedTextEdit), typeof(GlyphSkinnedButtonEditViewInfo), new GlyphSkinnedButtonEditPainter(), true,
                 EditImageIndexes.TextEdit, typeof(TextEditAccessible));
 
-        private DefaultBoolean _allowGlyphSkinning = DefaultBoolean.Default;
-
-        [DXCategory("Appearance")]
-        public DefaultBoolean AllowGlyphSkinning
-        {
-            get { return _allowGlyphSkinning; }
-            set
-            {
-                if (_allowGlyphSkinning == value) return;
-
-                _allowGlyphSkinning = value;
-                OnPropertiesChanged();
-            }
-        }
-
         protected override EditorClassInfo EditorClassInfo
         {
             get { return AllowGlyphSkinning == DefaultBoolean.True ? GlyphSkinnedTextEditEditorClassInfo : base.EditorClassInfo; }
