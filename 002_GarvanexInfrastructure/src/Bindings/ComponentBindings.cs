@@ -159,6 +159,14 @@ namespace Garvanex.Infrastructure.Bindings
             return this;
         }
 
+        public ComponentBindings AddBinding<TControl, TControlProperty, TViewModel, TViewModelProperty>(TControl control,
+            Expression<Func<TControl, TControlProperty>> controlPropertySelector, TViewModel viewModel,
+            Expression<Func<TViewModel, TViewModelProperty>> viewModelPropertySelector, DataSourceUpdateMode dataSourceUpdateMode)
+            where TControl : Control
+        {
+            return AddBinding(control, controlPropertySelector, viewModel, viewModelPropertySelector, null, null, dataSourceUpdateMode);
+        }
+
         public ActionBinding AddCommandBinding<TControl, TViewModel, TViewModelProperty>(TControl control,
             TViewModel viewModel, Expression<Func<TViewModel, TViewModelProperty>> commandPropertySelector, BindingOptions bindingOption = BindingOptions.Visible, BindingOptions commandBindingOption = BindingOptions.Enabled)
             where TControl : Control

@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 
 namespace Garvanex.Infrastructure.Bindings
@@ -6,8 +7,10 @@ namespace Garvanex.Infrastructure.Bindings
     /// <summary>
     /// What a dialog window needs from the view model of the view it hosts.
     /// </summary>
-    public interface IDialogViewModel
+    public interface IDialogViewModel : INotifyPropertyChanged
     {
+        bool CanClose { get; }
+
         string Caption { get; }
 
         Bitmap IconBitmap { get; }

@@ -56,6 +56,14 @@ namespace Garvanex.Infrastructure.Utililities
             return Color.FromArgb(255, color);
         }
 
+        /// <summary>
+        /// Black or white, whichever reads better on the colour (by its perceived brightness).
+        /// </summary>
+        public static Color CalculateContrastingBlackOrWhiteColor(this Color color)
+        {
+            return (color.R * 299 + color.G * 587 + color.B * 114) / 1000 >= 128 ? Color.Black : Color.White;
+        }
+
         private static int Mix(int from, int to, float amount)
         {
             return ToByte(from + (to - from) * amount);

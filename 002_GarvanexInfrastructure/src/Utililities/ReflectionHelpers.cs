@@ -124,7 +124,7 @@ namespace Garvanex.Infrastructure.Utililities
         /// Follows each dot-separated segment through PropertyType; returns null as soon as any
         /// segment is not found.
         /// </summary>
-        public static PropertyInfo GetPropertyInfo(Type type, string path)
+        public static PropertyInfo GetPropertyInfo(this Type type, string path)
         {
             PropertyInfo value = null;
             string[] pathItems = path.Split('.');

@@ -728,6 +728,31 @@ namespace Garvanex.Controls.Grids.CustomGrid
         }
 
         /// <summary>
+        /// Colours a group row in the same layers as a data row: selected (with at least one
+        /// selected child unless AllowGroupSelectionWhenNoChildrenSelected), then focus or hot
+        /// tracking on top.
+        /// </summary>
+        private void CustomGridView_CustomDrawGroupRow(object sender, RowObjectCustomDrawEventArgs e)
+        {
+            var c = Color.Empty;
+
+            if (IsRowSelected(e.RowHandle) &&
+                (AllowGroupSelectionWhenNoChildrenSelected || GetGroupSelectedCount(e.RowHandle, GetSelectedRows()) > 0))
+                c = BlendBackColor(c, PaintAppearance.SelectedRow.BackColor);
+
+            if (IsRowFocused(e.RowHandle) && OptionsSelection.EnableAppearanceFocusedRow)
+                c = BlendBackColor(c, PaintAppearance.FocusedRow.BackColor);
+            else if (IsGroupRowHotTracked(e.RowHandle))
+                c = BlendBackColor(c, HotTrackBackColor);
+
+            if (!c.IsEmpty)
+            {
+                e.Appearance.BackColor = ColorTools.RemoveAlpha(c);
+                e.Appearance.Options.UseBackColor = true;
+            }
+        }
+
+        /// <summary>
         /// Counts selected data rows in a group, going down through nested groups. Contains on the
         /// list is linear, so cost grows with group size times selection size.
         /// </summary>

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
 using System.Drawing;
 using System.Linq;
+using BoundsSpecified = System.Windows.Forms.BoundsSpecified;
 using Garvanex.Controls.CustomRepositoryItem;
 using Garvanex.Controls.Helpers;
 using Garvanex.Infrastructure.Bindings;
