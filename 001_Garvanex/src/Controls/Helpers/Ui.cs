@@ -39,10 +39,10 @@ namespace Garvanex.Controls.Helpers
         {
             using (var graphics = Graphics.FromHwnd(IntPtr.Zero))
             {
-                IntPtr desktop = graphics.GetHdc();
-                // The ratio to 96 gives the scale factor, for example 144 dpi gives 1.5.
-                var dpiX = GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSX);
-                var dpiY = GetDeviceCaps(desktop, (int)DeviceCap.LOGPIXELSY);
+                // The ratio to 96 gives the scale factor, for example 144 dpi gives 1.5. The
+                // screen's DPI is read from the Graphics, which also works where gdi32 is absent.
+                var dpiX = graphics.DpiX;
+                var dpiY = graphics.DpiY;
 
                 DafaultScaleFactor = new SizeF(dpiX / 96f, dpiY / 96f);
             }
