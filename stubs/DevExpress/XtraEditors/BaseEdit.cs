@@ -22,6 +22,8 @@ namespace DevExpress.XtraEditors
             TabStop = true;
         }
 
+        protected override Size DefaultSize { get { return new Size(100, 20); } }
+
         public event ChangingEventHandler EditValueChanging;
         public event EventHandler EditValueChanged;
 
@@ -59,16 +61,21 @@ namespace DevExpress.XtraEditors
 
         public BaseEditViewInfo GetViewInfo() { return ViewInfo; }
 
+        /// <summary>The view info type the editor's registration names (else the repository item's).</summary>
         internal override BaseControlViewInfo CreateViewInfoCore()
         {
-            var vi = Properties.CreateViewInfo();
-            if (vi != null) vi.OwnerEdit = this;
+            var info = EditorClassInfo;
+            var vi = (info != null ? info.CreateViewInfo(Properties) : null) ?? Properties.CreateViewInfo() ?? CreateDefaultViewInfo();
+            vi.OwnerEdit = this;
             return vi;
         }
 
+        internal virtual BaseEditViewInfo CreateDefaultViewInfo() { return new BaseEditViewInfo(Properties); }
+
         protected override BaseControlPainter CreatePainter()
         {
-            return Properties.CreatePainter();
+            var info = EditorClassInfo;
+            return info != null && info.Painter != null ? info.Painter : Properties.CreatePainter();
         }
 
         public virtual object EditValue

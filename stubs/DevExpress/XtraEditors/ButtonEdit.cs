@@ -13,6 +13,8 @@ namespace DevExpress.XtraEditors
 
         public new RepositoryItemButtonEdit Properties { get { return (RepositoryItemButtonEdit)base.Properties; } }
 
+        internal override BaseEditViewInfo CreateDefaultViewInfo() { return new ButtonEditViewInfo(Properties); }
+
         /// <summary>How many buttons the editor draws; none when the inner control brings its own.</summary>
         internal virtual int DrawnButtonCount { get { return UsesMaskBox ? Properties.Buttons.VisibleCount : 0; } }
 

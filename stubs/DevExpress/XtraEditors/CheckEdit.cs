@@ -17,6 +17,8 @@ namespace DevExpress.XtraEditors
             InitValue(false);
         }
 
+        protected override Size DefaultSize { get { return new Size(75, 19); } }
+
         public event EventHandler CheckedChanged;
         public event EventHandler CheckStateChanged;
 
@@ -25,6 +27,8 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
 
         public new CheckEditViewInfo ViewInfo { get { return base.ViewInfo as CheckEditViewInfo; } }
+
+        internal override BaseEditViewInfo CreateDefaultViewInfo() { return new CheckEditViewInfo(Properties); }
 
         /// <summary>The caption (the repository item's Caption).</summary>
         public override string Text

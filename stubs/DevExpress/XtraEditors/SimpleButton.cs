@@ -25,6 +25,8 @@ namespace DevExpress.XtraEditors
             ImageToTextIndent = 4;
         }
 
+        protected override Size DefaultSize { get { return new Size(75, 23); } }
+
         public new SimpleButtonViewInfo ViewInfo { get { return base.ViewInfo as SimpleButtonViewInfo; } }
 
         protected override BaseStyleControlViewInfo CreateViewInfo() { return new SimpleButtonViewInfo(this); }

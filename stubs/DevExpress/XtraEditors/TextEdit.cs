@@ -47,6 +47,8 @@ namespace DevExpress.XtraEditors
 
         public TextBoxMaskBox MaskBox { get { return _maskBox; } }
 
+        internal override BaseEditViewInfo CreateDefaultViewInfo() { return new TextEditViewInfo(Properties); }
+
         internal override Control InnerControl { get { return UsesMaskBox ? _maskBox : null; } }
 
         internal override Rectangle InnerBounds

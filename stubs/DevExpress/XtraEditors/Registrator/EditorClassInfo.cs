@@ -39,9 +39,11 @@ namespace DevExpress.XtraEditors.Registrator
             return (BaseEdit)Activator.CreateInstance(EditorType);
         }
 
+        /// <summary>A view info of the registered type, or null when that type is no editor view info.</summary>
         public BaseEditViewInfo CreateViewInfo(RepositoryItem item)
         {
-            return ViewInfoType == null ? null : (BaseEditViewInfo)Activator.CreateInstance(ViewInfoType, item);
+            if (ViewInfoType == null || !typeof(BaseEditViewInfo).IsAssignableFrom(ViewInfoType)) return null;
+            return (BaseEditViewInfo)Activator.CreateInstance(ViewInfoType, item);
         }
     }
 }

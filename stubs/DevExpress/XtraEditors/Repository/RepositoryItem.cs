@@ -130,7 +130,7 @@ namespace DevExpress.XtraEditors.Repository
         public virtual BaseEditViewInfo CreateViewInfo()
         {
             var info = EditorClassInfo;
-            return info == null ? new BaseEditViewInfo(this) : info.CreateViewInfo(this);
+            return info == null ? null : info.CreateViewInfo(this);
         }
 
         public virtual BaseControlPainter CreatePainter()

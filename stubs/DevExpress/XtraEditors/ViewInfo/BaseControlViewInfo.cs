@@ -37,14 +37,24 @@ namespace DevExpress.XtraEditors.ViewInfo
             }
         }
 
-        /// <summary>Looks up the painters for the current look-and-feel.</summary>
-        protected virtual void UpdatePainters() { }
+        /// <summary>
+        /// The shared part of the painter look-up. Not virtual: a subclass reaches it by reflection and calls it
+        /// directly; each view info adds its own painters through UpdatePaintersInternal.
+        /// </summary>
+        protected void UpdatePainters()
+        {
+            PaintersStyle = LookAndFeel.ActiveStyle;
+        }
+
+        internal LookAndFeel.ActiveLookAndFeelStyle PaintersStyle { get; private set; }
+
+        internal virtual void UpdatePaintersInternal() { UpdatePainters(); }
 
         internal void EnsurePainters()
         {
             if (_paintersReady) return;
             _paintersReady = true;
-            UpdatePainters();
+            UpdatePaintersInternal();
         }
 
         internal void ResetPainters() { _paintersReady = false; }

@@ -27,9 +27,9 @@ namespace DevExpress.XtraEditors.ViewInfo
 
         protected override int BorderWidth { get { return 0; } }
 
-        protected override void UpdatePainters()
+        internal override void UpdatePaintersInternal()
         {
-            base.UpdatePainters();
+            base.UpdatePaintersInternal();
             _checkPainter = CreateCheckPainter();
         }
 

@@ -30,7 +30,10 @@ namespace DevExpress.XtraEditors.ViewInfo
 
         internal LabelControlObjectPainter LabelPainter { get { EnsurePainters(); return labelPainter ?? (labelPainter = new LabelControlObjectPainter()); } }
 
-        protected override void UpdatePainters()
+        internal override void UpdatePaintersInternal() { UpdatePainters(); }
+
+        /// <summary>Picks the label painter for the look-and-feel style.</summary>
+        protected new virtual void UpdatePainters()
         {
             base.UpdatePainters();
             var lookAndFeel = LookAndFeel;

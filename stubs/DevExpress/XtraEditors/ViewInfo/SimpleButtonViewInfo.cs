@@ -11,9 +11,9 @@ namespace DevExpress.XtraEditors.ViewInfo
 
         public ObjectPainter ButtonPainter { get { EnsurePainters(); return _buttonPainter; } }
 
-        protected override void UpdatePainters()
+        internal override void UpdatePaintersInternal()
         {
-            base.UpdatePainters();
+            base.UpdatePaintersInternal();
             _buttonPainter = new ObjectPainter();
         }
     }
