@@ -19,14 +19,14 @@ namespace DevExpress.LookAndFeel
 
         public static UserLookAndFeel Default { get { return DefaultLookAndFeel; } }
 
-        public event EventHandler StyleChanged;
+        internal event EventHandler StyleChanged;
 
         /// <summary>Either this object or, while it follows the default, the application-wide one.</summary>
         public UserLookAndFeel ActiveLookAndFeel { get { return _useDefault && this != DefaultLookAndFeel ? DefaultLookAndFeel : this; } }
 
         public ActiveLookAndFeelStyle ActiveStyle { get { return ActiveLookAndFeel._style; } }
 
-        public bool UseDefaultLookAndFeel { get { return _useDefault; } set { _useDefault = value; OnStyleChanged(); } }
+        internal bool UseDefaultLookAndFeel { get { return _useDefault; } set { _useDefault = value; OnStyleChanged(); } }
 
         public string SkinName
         {

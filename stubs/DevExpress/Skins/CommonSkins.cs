@@ -6,7 +6,7 @@ namespace DevExpress.Skins
     public class CommonSkins
     {
         public const string SkinDropDownButton2 = "DropDownButton2";
-        public const string SkinGroupPanel = "GroupPanel";
+        internal const string SkinGroupPanel = "GroupPanel";
 
         public static Skin GetSkin(ISkinProvider provider)
         {

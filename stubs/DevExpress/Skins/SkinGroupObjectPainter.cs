@@ -14,8 +14,8 @@ namespace DevExpress.Skins
             ElementName = groupPanelSkinElementName;
         }
 
-        public ISkinProvider Provider { get; private set; }
-        public string ElementName { get; private set; }
+        internal ISkinProvider Provider { get; private set; }
+        internal string ElementName { get; private set; }
 
         public override Rectangle CalcContentImageRectangle(GroupObjectInfoArgs info)
         {

@@ -144,7 +144,7 @@ namespace DevExpress.Utils
             cache.Graphics.DrawString(text ?? string.Empty, Font, foreBrush, bounds, format);
         }
 
-        public void DrawBackground(GraphicsCache cache, Rectangle bounds)
+        internal void DrawBackground(GraphicsCache cache, Rectangle bounds)
         {
             if (!BackColor.IsEmpty) cache.Graphics.FillRectangle(cache.GetSolidBrush(BackColor), bounds);
         }

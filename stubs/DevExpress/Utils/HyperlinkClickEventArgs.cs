@@ -8,6 +8,6 @@ namespace DevExpress.Utils
     {
         public string Link { get; set; }
         public string Text { get; set; }
-        public MouseEventArgs MouseArgs { get; set; }
+        internal MouseEventArgs MouseArgs { get; set; }
     }
 }

@@ -14,7 +14,7 @@ namespace DevExpress.Utils
 
         public ImageCollection(IContainer container) { if (container != null) container.Add(this); }
 
-        public void AddImage(Image image, string name)
+        internal void AddImage(Image image, string name)
         {
             _images.Add(image);
             _names.Add(name);

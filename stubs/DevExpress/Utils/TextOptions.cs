@@ -13,7 +13,7 @@ namespace DevExpress.Utils
 
         public TextOptions(AppearanceObject owner) { _owner = owner; }
 
-        public static readonly TextOptions DefaultOptions = new TextOptions();
+        internal static readonly TextOptions DefaultOptions = new TextOptions();
 
         public HorzAlignment HAlignment { get { return _hAlignment; } set { _hAlignment = value; Changed(); } }
         public WordWrap WordWrap { get { return _wordWrap; } set { _wordWrap = value; Changed(); } }

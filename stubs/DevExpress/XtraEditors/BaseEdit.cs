@@ -53,7 +53,7 @@ namespace DevExpress.XtraEditors
 
         protected bool IsDisposing { get; private set; }
 
-        public bool IsModified { get; set; }
+        internal bool IsModified { get; set; }
 
         public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
 
@@ -277,7 +277,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>Copies a repository item's settings into this editor's own.</summary>
-        public void ApplyRepositoryItem(RepositoryItem item) { Properties.Assign(item); }
+        internal void ApplyRepositoryItem(RepositoryItem item) { Properties.Assign(item); }
 
         protected override void Dispose(bool disposing)
         {

@@ -9,7 +9,7 @@ namespace DevExpress.XtraEditors
     {
         private bool _checked;
 
-        public event EventHandler CheckedChanged;
+        internal event EventHandler CheckedChanged;
 
         public bool Checked
         {
@@ -24,7 +24,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        public int GroupIndex { get; set; }
+        internal int GroupIndex { get; set; }
 
         protected override void OnClick(EventArgs e)
         {

@@ -19,7 +19,7 @@ namespace DevExpress.XtraEditors
 
         protected override Size DefaultSize { get { return new Size(75, 19); } }
 
-        public event EventHandler CheckedChanged;
+        internal event EventHandler CheckedChanged;
         public event EventHandler CheckStateChanged;
 
         public override string EditorTypeName { get { return "CheckEdit"; } }
@@ -82,7 +82,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>A click toggles the state (a radio-group member only turns on).</summary>
-        public void Toggle()
+        internal void Toggle()
         {
             if (Properties.ReadOnly) return;
             if (Properties.RadioGroupIndex >= 0 && Checked) return;

@@ -53,7 +53,7 @@ namespace DevExpress.XtraEditors
             set { if (value >= 0 && value < _entries.Count) SetEditValue(_entries[value].Value); else SetEditValue(null); }
         }
 
-        public object SelectedItem
+        internal object SelectedItem
         {
             get { var i = _combo.SelectedIndex; return i >= 0 && i < _entries.Count ? _entries[i].Value : null; }
             set { SetEditValue(value); }

@@ -28,8 +28,8 @@ namespace DevExpress.XtraEditors
             };
         }
 
-        public bool TimeOnly { get; private set; }
-        public DateTimePicker Picker { get; private set; }
+        internal bool TimeOnly { get; private set; }
+        internal DateTimePicker Picker { get; private set; }
 
         public void Show(object value)
         {

@@ -16,12 +16,12 @@ namespace DevExpress.XtraEditors
 
         public IDXDropDownControl DropDownControl { get; set; }
 
-        public IDXMenuManager MenuManager { get; set; }
+        internal IDXMenuManager MenuManager { get; set; }
 
         public DropDownArrowStyle DropDownArrowStyle { get { return _arrowStyle; } set { _arrowStyle = value; LayoutChanged(); } }
 
         /// <summary>With the arrow hidden the whole button opens the drop-down.</summary>
-        public bool ActAsDropDown { get { return _arrowStyle == DropDownArrowStyle.Hide; } }
+        internal bool ActAsDropDown { get { return _arrowStyle == DropDownArrowStyle.Hide; } }
 
         internal Rectangle ArrowBounds
         {
@@ -58,7 +58,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>Raises ShowDropDownControl, then shows the drop-down control below the button.</summary>
-        public void ShowDropDown()
+        internal void ShowDropDown()
         {
             var args = new ShowDropDownControlEventArgs(DropDownControl);
             var handler = ShowDropDownControl;

@@ -48,7 +48,7 @@ namespace DevExpress.XtraEditors
             base.ShowPopup();
         }
 
-        public object GetSelectedDataRow() { return Properties.GetDataSourceRowByKeyValue(EditValue); }
+        internal object GetSelectedDataRow() { return Properties.GetDataSourceRowByKeyValue(EditValue); }
 
         protected override void Dispose(bool disposing)
         {

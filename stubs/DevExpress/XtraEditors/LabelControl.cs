@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors
         }
 
         public event HyperlinkClickEventHandler HyperlinkClick;
-        public event EventHandler SizeableChanged;
+        internal event EventHandler SizeableChanged;
 
         public new LabelControlViewInfo ViewInfo { get { return base.ViewInfo as LabelControlViewInfo; } }
 

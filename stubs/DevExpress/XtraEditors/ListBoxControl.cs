@@ -22,7 +22,7 @@ namespace DevExpress.XtraEditors
             Controls.Add(_list);
         }
 
-        public event EventHandler SelectedIndexChanged;
+        internal event EventHandler SelectedIndexChanged;
         public event EventHandler SelectedValueChanged;
 
         protected override BaseStyleControlViewInfo CreateViewInfo() { return new BaseListBoxViewInfo(this); }
@@ -32,7 +32,7 @@ namespace DevExpress.XtraEditors
         public string DisplayMember { get { return _list.DisplayMember; } set { _list.DisplayMember = value; } }
         public string ValueMember { get { return _list.ValueMember; } set { _list.ValueMember = value; } }
         public int SelectedIndex { get { return _list.SelectedIndex; } set { _list.SelectedIndex = value; } }
-        public object SelectedItem { get { return _list.SelectedItem; } set { _list.SelectedItem = value; } }
+        internal object SelectedItem { get { return _list.SelectedItem; } set { _list.SelectedItem = value; } }
         public object SelectedValue { get { return _list.SelectedValue; } set { _list.SelectedValue = value; } }
 
         protected virtual void OnSelectedIndexChanged(EventArgs e)

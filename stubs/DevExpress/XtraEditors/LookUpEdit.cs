@@ -50,7 +50,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>The data source row of the current value, or null.</summary>
-        public object GetSelectedDataRow() { return Properties.GetDataSourceRowByKeyValue(EditValue); }
+        internal object GetSelectedDataRow() { return Properties.GetDataSourceRowByKeyValue(EditValue); }
 
         public object GetColumnValue(string fieldName) { return Properties.GetRowValue(GetSelectedDataRow(), fieldName); }
 

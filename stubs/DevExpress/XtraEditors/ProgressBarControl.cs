@@ -42,9 +42,9 @@ namespace DevExpress.XtraEditors
             set { EditValue = value; }
         }
 
-        public void Increment(int value) { Position = Math.Min(Properties.Maximum, Position + value); }
+        internal void Increment(int value) { Position = Math.Min(Properties.Maximum, Position + value); }
 
-        public void PerformStep() { Increment(Properties.Step); }
+        internal void PerformStep() { Increment(Properties.Step); }
 
         internal override void ApplyPropertiesCore()
         {

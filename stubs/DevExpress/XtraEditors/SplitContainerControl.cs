@@ -22,14 +22,14 @@ namespace DevExpress.XtraEditors
             SetStyle(ControlStyles.ResizeRedraw, true);
         }
 
-        public SplitGroupPanel Panel1 { get; private set; }
-        public SplitGroupPanel Panel2 { get; private set; }
+        internal SplitGroupPanel Panel1 { get; private set; }
+        internal SplitGroupPanel Panel2 { get; private set; }
 
         public bool Horizontal { get { return _horizontal; } set { _horizontal = value; OnPropertiesChanged(); } }
 
-        public int SplitterPosition { get { return _splitterPosition; } set { _splitterPosition = Math.Max(0, value); OnPropertiesChanged(); } }
+        internal int SplitterPosition { get { return _splitterPosition; } set { _splitterPosition = Math.Max(0, value); OnPropertiesChanged(); } }
 
-        public event EventHandler SplitterPositionChanged;
+        internal event EventHandler SplitterPositionChanged;
 
         protected SplitContainerViewInfo ContainerInfo { get { return _containerInfo ?? (_containerInfo = CreateContainerInfo()); } }
 

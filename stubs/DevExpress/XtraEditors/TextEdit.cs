@@ -71,8 +71,8 @@ namespace DevExpress.XtraEditors
         }
 
         public int SelectionStart { get { return _maskBox.SelectionStart; } set { _maskBox.SelectionStart = value; } }
-        public int SelectionLength { get { return _maskBox.SelectionLength; } set { _maskBox.SelectionLength = value; } }
-        public string SelectedText { get { return _maskBox.SelectedText; } set { _maskBox.SelectedText = value; } }
+        internal int SelectionLength { get { return _maskBox.SelectionLength; } set { _maskBox.SelectionLength = value; } }
+        internal string SelectedText { get { return _maskBox.SelectedText; } set { _maskBox.SelectedText = value; } }
 
         public void SelectAll() { _maskBox.SelectAll(); }
 

@@ -35,7 +35,7 @@ namespace DevExpress.XtraEditors
         internal override Control InnerControl { get { return _box; } }
 
         /// <summary>The tokens of the current value.</summary>
-        public IList<string> GetTokens()
+        internal IList<string> GetTokens()
         {
             var text = EditValue as string ?? string.Empty;
             var result = new List<string>();

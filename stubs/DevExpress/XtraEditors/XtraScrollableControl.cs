@@ -28,9 +28,9 @@ namespace DevExpress.XtraEditors
 
         public new XtraScrollProperties VerticalScroll { get { return _vertical; } }
 
-        public Size ScrollMargin { get { return requestedScrollMargin; } set { requestedScrollMargin = value; PerformLayout(); } }
+        internal Size ScrollMargin { get { return requestedScrollMargin; } set { requestedScrollMargin = value; PerformLayout(); } }
 
-        public new Size AutoScrollMinSize
+        internal new Size AutoScrollMinSize
         {
             get { return userAutoScrollMinSize; }
             set

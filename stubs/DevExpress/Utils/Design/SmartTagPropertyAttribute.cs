@@ -15,6 +15,6 @@ namespace DevExpress.Utils.Design
 
         public string Name { get; private set; }
         public string Category { get; private set; }
-        public SmartTagActionType FinalAction { get; private set; }
+        internal SmartTagActionType FinalAction { get; private set; }
     }
 }

@@ -12,7 +12,7 @@ namespace DevExpress.Utils.Drawing
 
         public string Caption { get; set; }
         public Rectangle CaptionRect { get; set; }
-        public Rectangle GlyphRect { get; set; }
+        internal Rectangle GlyphRect { get; set; }
         public bool AllowHtmlString { get; set; }
         public StringInfo StringInfo { get; set; }
         public object HtmlContext { get; set; }

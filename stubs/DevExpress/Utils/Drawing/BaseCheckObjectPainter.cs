@@ -7,7 +7,7 @@ namespace DevExpress.Utils.Drawing
 {
     public class BaseCheckObjectPainter : ObjectPainter
     {
-        public const int CheckSize = 13;
+        internal const int CheckSize = 13;
 
         public override Rectangle CalcObjectMinBounds(ObjectInfoArgs e)
         {

@@ -7,7 +7,7 @@ namespace DevExpress.Utils.Drawing
     {
         public string Caption { get; set; }
         public bool ShowCaption { get; set; }
-        public int BorderWidth { get; set; }
+        internal int BorderWidth { get; set; }
         public Rectangle ClientBounds { get; set; }
         public Image ContentImage { get; set; }
         public ContentAlignment ContentImageAlignment { get; set; }

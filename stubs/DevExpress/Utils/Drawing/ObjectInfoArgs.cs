@@ -33,7 +33,7 @@ namespace DevExpress.Utils.Drawing
             _graphics = null;
         }
 
-        public virtual void OffsetContent(int x, int y)
+        internal virtual void OffsetContent(int x, int y)
         {
             var b = Bounds;
             b.Offset(x, y);

@@ -15,7 +15,7 @@ namespace DevExpress.Utils.Drawing
 
         public virtual Rectangle CalcObjectMinBounds(ObjectInfoArgs e) { return new Rectangle(Point.Empty, new Size(4, 4)); }
 
-        public virtual Rectangle CalcBoundsByClientRectangle(ObjectInfoArgs e, Rectangle client) { return client; }
+        internal virtual Rectangle CalcBoundsByClientRectangle(ObjectInfoArgs e, Rectangle client) { return client; }
 
         public static Rectangle CalcObjectMinBounds(Graphics g, ObjectPainter painter, ObjectInfoArgs e)
         {

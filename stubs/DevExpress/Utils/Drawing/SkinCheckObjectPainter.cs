@@ -7,6 +7,6 @@ namespace DevExpress.Utils.Drawing
     {
         public SkinCheckObjectPainter(ISkinProvider provider) { Provider = provider; }
 
-        public ISkinProvider Provider { get; private set; }
+        internal ISkinProvider Provider { get; private set; }
     }
 }

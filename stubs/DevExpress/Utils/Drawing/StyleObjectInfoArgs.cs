@@ -17,6 +17,6 @@ namespace DevExpress.Utils.Drawing
 
         public AppearanceObject Appearance { get { return _appearance ?? (_appearance = new AppearanceObject()); } set { _appearance = value; } }
 
-        public void SetAppearance(AppearanceObject appearance) { _appearance = appearance; }
+        internal void SetAppearance(AppearanceObject appearance) { _appearance = appearance; }
     }
 }

@@ -18,11 +18,11 @@ namespace DevExpress.Utils.Text
 
         public Graphics Graphics { get; private set; }
         public AppearanceObject Appearance { get; private set; }
-        public TextOptions DefaultOptions { get; private set; }
+        internal TextOptions DefaultOptions { get; private set; }
         public string Text { get; private set; }
         public Rectangle Bounds { get; private set; }
         public object Painter { get; private set; }
-        public object Context { get; private set; }
+        internal object Context { get; private set; }
         public bool AllowBaselineAlignment { get; set; }
         public bool RoundTextHeight { get; set; }
     }

@@ -18,7 +18,7 @@ namespace DevExpress.Utils.Text
         public string SourceString { get; internal set; }
         public Rectangle OriginalBounds { get; internal set; }
         public Rectangle Bounds { get; internal set; }
-        public object Context { get; internal set; }
+        internal object Context { get; set; }
         public StringFormat Format { get; internal set; }
         public Color ForeColor { get; internal set; }
 

@@ -15,6 +15,6 @@ namespace DevExpress.XtraEditors.Controls
 
         public DXPopupMenu Menu { get; private set; }
         public Point Location { get; private set; }
-        public bool RestoreMenu { get; set; }
+        internal bool RestoreMenu { get; set; }
     }
 }

@@ -16,7 +16,7 @@ namespace DevExpress.XtraEditors.Controls
 
         public void Remove(EditorButton button) { List.Remove(button); }
 
-        public int VisibleCount
+        internal int VisibleCount
         {
             get
             {

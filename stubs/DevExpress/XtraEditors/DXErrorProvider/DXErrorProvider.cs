@@ -21,10 +21,10 @@ namespace DevExpress.XtraEditors.DXErrorProvider
 
         public string DataMember { get { return _dataMember; } set { _dataMember = value; RefreshControls(); } }
 
-        public void SetError(Control control, string errorText) { SetError(control, errorText, ErrorType.Default); }
+        internal void SetError(Control control, string errorText) { SetError(control, errorText, ErrorType.Default); }
 
         /// <summary>Shows (or, with an empty text or ErrorType.None, clears) the error icon next to the control.</summary>
-        public void SetError(Control control, string errorText, ErrorType errorType)
+        internal void SetError(Control control, string errorText, ErrorType errorType)
         {
             if (control == null) return;
             if (string.IsNullOrEmpty(errorText) || errorType == ErrorType.None)
@@ -44,7 +44,7 @@ namespace DevExpress.XtraEditors.DXErrorProvider
             return control != null && _errors.TryGetValue(control, out info) ? info.ErrorText : string.Empty;
         }
 
-        public void ClearErrors()
+        internal void ClearErrors()
         {
             foreach (var control in new List<Control>(_errors.Keys)) _provider.SetError(control, string.Empty);
             _errors.Clear();

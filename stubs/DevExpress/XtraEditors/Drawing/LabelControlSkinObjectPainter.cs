@@ -7,6 +7,6 @@ namespace DevExpress.XtraEditors.Drawing
     {
         public LabelControlSkinObjectPainter(ISkinProvider provider) { Provider = provider; }
 
-        public ISkinProvider Provider { get; private set; }
+        internal ISkinProvider Provider { get; private set; }
     }
 }

@@ -21,7 +21,7 @@ namespace DevExpress.XtraEditors.Drawing
 
         public LabelControlViewInfo ViewInfo { get; private set; }
         public Rectangle TextRect { get; set; }
-        public Rectangle ImageRect { get; set; }
+        internal Rectangle ImageRect { get; set; }
         public StringInfo StringInfo { get; set; }
         public string Text { get; set; }
     }

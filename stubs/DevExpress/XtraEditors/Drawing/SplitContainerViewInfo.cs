@@ -19,7 +19,7 @@ namespace DevExpress.XtraEditors.Drawing
         public SplitterOrientationHelper Helper { get; private set; }
 
         /// <summary>The splitter's width (or height) the container uses.</summary>
-        public int SplitterSize
+        internal int SplitterSize
         {
             get
             {

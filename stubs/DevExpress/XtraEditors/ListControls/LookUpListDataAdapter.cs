@@ -30,7 +30,7 @@ namespace DevExpress.XtraEditors.ListControls
             }
         }
 
-        public string FilterExpression { get; private set; }
+        internal string FilterExpression { get; private set; }
 
         protected virtual string CreateFilterExpression()
         {
@@ -40,7 +40,7 @@ namespace DevExpress.XtraEditors.ListControls
         }
 
         /// <summary>The rows whose display text matches the prefix as the filter mode says.</summary>
-        public IList GetFilteredRows()
+        internal IList GetFilteredRows()
         {
             var rows = Item.GetRows();
             if (string.IsNullOrEmpty(FilterPrefix)) return rows;

@@ -20,6 +20,6 @@ namespace DevExpress.XtraEditors.Mask
             }
         }
 
-        public bool UseMaskAsDisplayFormat { get; set; }
+        internal bool UseMaskAsDisplayFormat { get; set; }
     }
 }

@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors.Popup
             IntegralHeight = false;
         }
 
-        public Color SelectedColor { get { return SelectedItem is Color ? (Color)SelectedItem : Color.Empty; } }
+        internal Color SelectedColor { get { return SelectedItem is Color ? (Color)SelectedItem : Color.Empty; } }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
         {

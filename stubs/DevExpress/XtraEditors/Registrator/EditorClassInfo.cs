@@ -22,19 +22,19 @@ namespace DevExpress.XtraEditors.Registrator
 
         public string Name { get; private set; }
         public Type EditorType { get; private set; }
-        public Type PropertiesType { get; private set; }
-        public Type ViewInfoType { get; private set; }
+        internal Type PropertiesType { get; private set; }
+        internal Type ViewInfoType { get; private set; }
         public BaseControlPainter Painter { get; private set; }
-        public bool DesignTimeVisible { get; private set; }
+        internal bool DesignTimeVisible { get; private set; }
         public EditImageIndexes ImageIndex { get; private set; }
-        public Type AccessibleType { get; private set; }
+        internal Type AccessibleType { get; private set; }
 
-        public RepositoryItem CreateRepositoryItem()
+        internal RepositoryItem CreateRepositoryItem()
         {
             return (RepositoryItem)Activator.CreateInstance(PropertiesType);
         }
 
-        public BaseEdit CreateEditor()
+        internal BaseEdit CreateEditor()
         {
             return (BaseEdit)Activator.CreateInstance(EditorType);
         }

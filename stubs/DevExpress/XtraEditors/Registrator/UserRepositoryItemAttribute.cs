@@ -8,6 +8,6 @@ namespace DevExpress.XtraEditors.Registrator
     {
         public UserRepositoryItemAttribute(string registrationMethodName) { RegistrationMethodName = registrationMethodName; }
 
-        public string RegistrationMethodName { get; private set; }
+        internal string RegistrationMethodName { get; private set; }
     }
 }

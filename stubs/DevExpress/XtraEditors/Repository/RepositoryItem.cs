@@ -43,7 +43,7 @@ namespace DevExpress.XtraEditors.Repository
         public AppearanceObject AppearanceFocused { get; private set; }
         public AppearanceObject AppearanceReadOnly { get; private set; }
         public FormatInfo DisplayFormat { get; private set; }
-        public FormatInfo EditFormat { get; private set; }
+        internal FormatInfo EditFormat { get; private set; }
         public string Name { get; set; }
         public bool AllowFocused { get; set; }
         public bool AllowMouseWheel { get; set; }
@@ -140,7 +140,7 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         /// <summary>A new editor of this item's kind, holding a copy of these settings.</summary>
-        public virtual BaseEdit CreateEditor()
+        internal virtual BaseEdit CreateEditor()
         {
             var info = EditorClassInfo;
             var editor = info != null ? info.CreateEditor() : new TextEdit();

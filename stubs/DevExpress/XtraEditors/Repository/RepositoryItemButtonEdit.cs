@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors.Repository
             Buttons = new EditorButtonCollection();
         }
 
-        public event ButtonPressedEventHandler ButtonClick;
+        internal event ButtonPressedEventHandler ButtonClick;
 
         public override string EditorTypeName { get { return "ButtonEdit"; } }
 

@@ -23,11 +23,11 @@ namespace DevExpress.XtraEditors.Repository
         public bool AutoWidth { get { return _autoWidth; } set { _autoWidth = value; OnPropertiesChanged(); } }
         public CheckStyles CheckStyle { get { return _checkStyle; } set { _checkStyle = value; OnPropertiesChanged(); } }
         public int RadioGroupIndex { get { return _radioGroupIndex; } set { _radioGroupIndex = value; OnPropertiesChanged(); } }
-        public bool AllowGrayed { get { return _allowGrayed; } set { _allowGrayed = value; OnPropertiesChanged(); } }
+        internal bool AllowGrayed { get { return _allowGrayed; } set { _allowGrayed = value; OnPropertiesChanged(); } }
         public bool FullFocusRect { get; set; }
-        public object ValueChecked { get; set; }
-        public object ValueUnchecked { get; set; }
-        public object ValueGrayed { get; set; }
+        internal object ValueChecked { get; set; }
+        internal object ValueUnchecked { get; set; }
+        internal object ValueGrayed { get; set; }
 
         internal override object FormatValue(object editValue)
         {

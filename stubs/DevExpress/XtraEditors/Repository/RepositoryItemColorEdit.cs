@@ -10,8 +10,8 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "ColorEdit"; } }
 
         public HorzAlignment ColorAlignment { get { return _colorAlignment; } set { _colorAlignment = value; OnPropertiesChanged(); } }
-        public bool StoreColorAsInteger { get; set; }
-        public bool ShowSystemColors { get; set; }
+        internal bool StoreColorAsInteger { get; set; }
+        internal bool ShowSystemColors { get; set; }
 
         internal override object FormatValue(object editValue)
         {

@@ -9,10 +9,10 @@ namespace DevExpress.XtraEditors.Repository
 
         public override string EditorTypeName { get { return "ImageComboBoxEdit"; } }
 
-        public object SmallImages { get; set; }
+        internal object SmallImages { get; set; }
 
         /// <summary>The item holding that value, or null.</summary>
-        public ImageComboBoxItem GetItem(object value)
+        internal ImageComboBoxItem GetItem(object value)
         {
             foreach (var item in Items)
             {

@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors.Repository
         public bool ShowHeader { get; set; }
 
         /// <summary>Filters the list by the typed text; made on first use.</summary>
-        public LookUpListDataAdapter DataAdapter { get { return _dataAdapter ?? (_dataAdapter = CreateDataAdapter()); } }
+        internal LookUpListDataAdapter DataAdapter { get { return _dataAdapter ?? (_dataAdapter = CreateDataAdapter()); } }
 
         protected virtual LookUpListDataAdapter CreateDataAdapter()
         {

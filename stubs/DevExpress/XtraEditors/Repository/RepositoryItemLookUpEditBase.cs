@@ -38,7 +38,7 @@ namespace DevExpress.XtraEditors.Repository
         protected virtual void OnDataSourceChanged() { OnPropertiesChanged(); }
 
         /// <summary>The rows of the data source.</summary>
-        public IList GetRows()
+        internal IList GetRows()
         {
             var list = _dataSource as IList;
             if (list != null) return list;
@@ -50,7 +50,7 @@ namespace DevExpress.XtraEditors.Repository
             return result;
         }
 
-        public object GetRowValue(object row, string member)
+        internal object GetRowValue(object row, string member)
         {
             if (row == null || string.IsNullOrEmpty(member)) return row;
             var property = TypeDescriptor.GetProperties(row).Find(member, true);
@@ -65,13 +65,13 @@ namespace DevExpress.XtraEditors.Repository
             return null;
         }
 
-        public object GetDisplayValueByKeyValue(object keyValue)
+        internal object GetDisplayValueByKeyValue(object keyValue)
         {
             var row = GetDataSourceRowByKeyValue(keyValue);
             return row == null ? null : GetRowValue(row, DisplayMember);
         }
 
-        public object GetKeyValueByDisplayText(string text)
+        internal object GetKeyValueByDisplayText(string text)
         {
             foreach (var row in GetRows())
             {

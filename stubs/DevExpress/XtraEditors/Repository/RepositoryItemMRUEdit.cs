@@ -7,6 +7,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public override string EditorTypeName { get { return "MRUEdit"; } }
 
-        public int MaxItemCount { get; set; }
+        internal int MaxItemCount { get; set; }
     }
 }

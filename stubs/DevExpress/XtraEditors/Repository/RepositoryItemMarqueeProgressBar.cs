@@ -12,6 +12,6 @@ namespace DevExpress.XtraEditors.Repository
 
         public bool Paused { get { return _paused; } set { _paused = value; OnPropertiesChanged(); } }
         public bool Stopped { get { return _stopped; } set { _stopped = value; OnPropertiesChanged(); } }
-        public int MarqueeAnimationSpeed { get; set; }
+        internal int MarqueeAnimationSpeed { get; set; }
     }
 }

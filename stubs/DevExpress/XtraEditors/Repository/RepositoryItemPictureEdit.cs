@@ -12,7 +12,7 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "PictureEdit"; } }
 
         public ContentAlignment PictureAlignment { get { return _pictureAlignment; } set { _pictureAlignment = value; OnPropertiesChanged(); } }
-        public PictureBoxSizeMode SizeMode { get { return _sizeMode; } set { _sizeMode = value; OnPropertiesChanged(); } }
+        internal PictureBoxSizeMode SizeMode { get { return _sizeMode; } set { _sizeMode = value; OnPropertiesChanged(); } }
         public bool ShowMenu { get; set; }
     }
 }

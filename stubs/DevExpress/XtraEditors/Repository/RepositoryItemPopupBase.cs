@@ -11,7 +11,7 @@ namespace DevExpress.XtraEditors.Repository
         public event System.EventHandler Closed;
 
         public Size PopupFormMinSize { get; set; }
-        public Size PopupFormSize { get; set; }
+        internal Size PopupFormSize { get; set; }
         public bool ImmediatePopup { get; set; }
 
         internal bool RaiseQueryPopUp(object sender)

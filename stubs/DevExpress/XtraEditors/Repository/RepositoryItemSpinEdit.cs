@@ -10,8 +10,8 @@ namespace DevExpress.XtraEditors.Repository
 
         public decimal MinValue { get { return _minValue; } set { _minValue = value; OnPropertiesChanged(); } }
         public decimal MaxValue { get { return _maxValue; } set { _maxValue = value; OnPropertiesChanged(); } }
-        public decimal Increment { get; set; }
-        public bool IsFloatValue { get; set; }
+        internal decimal Increment { get; set; }
+        internal bool IsFloatValue { get; set; }
 
         internal override void AssignCore(RepositoryItem item)
         {

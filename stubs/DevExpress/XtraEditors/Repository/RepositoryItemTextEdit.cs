@@ -30,14 +30,14 @@ namespace DevExpress.XtraEditors.Repository
         public MaskProperties Mask { get; private set; }
 
         public int MaxLength { get { return _maxLength; } set { _maxLength = value; OnPropertiesChanged(); } }
-        public char PasswordChar { get { return _passwordChar; } set { _passwordChar = value; OnPropertiesChanged(); } }
+        internal char PasswordChar { get { return _passwordChar; } set { _passwordChar = value; OnPropertiesChanged(); } }
         public bool UseSystemPasswordChar { get { return _useSystemPasswordChar; } set { _useSystemPasswordChar = value; OnPropertiesChanged(); } }
         public string NullValuePrompt { get { return _nullValuePrompt; } set { _nullValuePrompt = value; OnPropertiesChanged(); } }
         public bool NullValuePromptShowForEmptyValue { get { return _nullValuePromptShowForEmptyValue; } set { _nullValuePromptShowForEmptyValue = value; OnPropertiesChanged(); } }
         public bool UseReadOnlyAppearance { get { return _useReadOnlyAppearance; } set { _useReadOnlyAppearance = value; OnPropertiesChanged(); } }
-        public CharacterCasing CharacterCasing { get { return _characterCasing; } set { _characterCasing = value; OnPropertiesChanged(); } }
+        internal CharacterCasing CharacterCasing { get { return _characterCasing; } set { _characterCasing = value; OnPropertiesChanged(); } }
         public DefaultBoolean AllowGlyphSkinning { get { return _allowGlyphSkinning; } set { _allowGlyphSkinning = value; OnPropertiesChanged(); } }
-        public bool AllowNullInput { get; set; }
+        internal bool AllowNullInput { get; set; }
 
         internal void RaiseBeforeShowMenu(object sender, BeforeShowMenuEventArgs e)
         {

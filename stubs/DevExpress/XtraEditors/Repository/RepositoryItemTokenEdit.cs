@@ -8,6 +8,6 @@ namespace DevExpress.XtraEditors.Repository
         public override string EditorTypeName { get { return "TokenEdit"; } }
 
         /// <summary>Separates the tokens in the editor's text and EditValue.</summary>
-        public string Separator { get; set; }
+        internal string Separator { get; set; }
     }
 }

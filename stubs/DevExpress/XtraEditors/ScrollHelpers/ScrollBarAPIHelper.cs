@@ -14,7 +14,7 @@ namespace DevExpress.XtraEditors.ScrollHelpers
 
         public bool IsLockUpdate { get { return _lockUpdate > 0; } }
 
-        public event EventHandler ScrollBarsUpdated;
+        internal event EventHandler ScrollBarsUpdated;
 
         public virtual void Init(Control control, Control parent)
         {

@@ -18,9 +18,9 @@ namespace DevExpress.XtraEditors.ViewInfo
         internal Control OwnerControlCore { get; set; }
 
         public Rectangle Bounds { get; set; }
-        public Rectangle ClientRect { get; protected set; }
+        internal Rectangle ClientRect { get; set; }
         public ObjectState State { get; set; }
-        public bool IsReady { get; protected set; }
+        internal bool IsReady { get; set; }
         public virtual bool AllowHtmlString { get { return false; } }
 
         public TextOptions DefaultTextOptions { get; private set; } = new TextOptions();

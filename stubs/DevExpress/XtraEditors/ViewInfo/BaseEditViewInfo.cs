@@ -25,12 +25,12 @@ namespace DevExpress.XtraEditors.ViewInfo
         public string DisplayText { get; set; }
         public bool IsPrinting { get; set; }
         public Rectangle ContentRect { get; protected set; }
-        public Rectangle BorderRect { get; protected set; }
+        internal Rectangle BorderRect { get; set; }
         public Rectangle ErrorIconBounds { get; protected set; }
-        public bool ShowErrorIcon { get; set; }
+        internal bool ShowErrorIcon { get; set; }
 
         /// <summary>True when the painter draws the text (no inner text control shows it).</summary>
-        public bool DrawTextByPainter { get; set; }
+        internal bool DrawTextByPainter { get; set; }
 
         public bool Enabled { get { return OwnerControlCore == null || OwnerControlCore.Enabled; } }
         public bool AllowDrawFocusRect { get { return Item == null || Item.AllowFocused; } }
@@ -84,7 +84,7 @@ namespace DevExpress.XtraEditors.ViewInfo
             return PaintAppearance.Font.Height + 2 * BorderWidth + 4;
         }
 
-        public int CalcMinHeight(Graphics g) { return CalcMinHeightCore(g); }
+        internal int CalcMinHeight(Graphics g) { return CalcMinHeightCore(g); }
 
         public virtual Size CalcBestFit(Graphics g)
         {

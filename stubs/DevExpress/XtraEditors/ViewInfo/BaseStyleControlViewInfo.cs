@@ -9,7 +9,7 @@ namespace DevExpress.XtraEditors.ViewInfo
 
         public BaseStyleControlViewInfo(BaseStyleControl owner) : base(owner) { }
 
-        public BaseStyleControl OwnerStyleControl { get { return OwnerControlCore as BaseStyleControl; } }
+        internal BaseStyleControl OwnerStyleControl { get { return OwnerControlCore as BaseStyleControl; } }
 
         protected override AppearanceObject GetSourceAppearance()
         {

@@ -7,16 +7,16 @@ namespace DevExpress.XtraEditors.ViewInfo
 {
     public class ButtonEditViewInfo : TextEditViewInfo
     {
-        public const int ButtonWidth = 17;
+        internal const int ButtonWidth = 17;
 
         public ButtonEditViewInfo(RepositoryItem item) : base(item) { }
 
         protected StringInfo StringInfo { get; set; }
 
-        public Rectangle ButtonsRect { get; protected set; }
+        internal Rectangle ButtonsRect { get; set; }
 
         /// <summary>How many buttons the editor draws itself (0 when its inner control has its own).</summary>
-        public int ButtonCount { get; set; }
+        internal int ButtonCount { get; set; }
 
         protected override Rectangle CalcMaskBoxRect(Rectangle content, ref Rectangle contextImageBounds)
         {

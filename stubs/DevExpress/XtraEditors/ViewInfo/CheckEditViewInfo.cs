@@ -19,9 +19,9 @@ namespace DevExpress.XtraEditors.ViewInfo
 
         public new RepositoryItemCheckEdit Item { get { return base.Item as RepositoryItemCheckEdit; } }
 
-        public CheckObjectInfoArgs CheckInfo { get; private set; }
+        internal CheckObjectInfoArgs CheckInfo { get; private set; }
 
-        public BaseCheckObjectPainter CheckPainter { get { EnsurePainters(); return _checkPainter; } }
+        internal BaseCheckObjectPainter CheckPainter { get { EnsurePainters(); return _checkPainter; } }
 
         public CheckState CheckState { get; set; }
 

@@ -26,7 +26,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         internal StringInfo CurrentStringInfo { get { return StringInfo; } }
 
         public Rectangle TextRect { get; protected set; }
-        public Rectangle ImageRect { get; protected set; }
+        internal Rectangle ImageRect { get; set; }
 
         internal LabelControlObjectPainter LabelPainter { get { EnsurePainters(); return labelPainter ?? (labelPainter = new LabelControlObjectPainter()); } }
 

@@ -14,7 +14,7 @@ namespace DevExpress.XtraEditors.ViewInfo
 
         public Rectangle MaskBoxRect { get { return fMaskBoxRect; } }
 
-        public Rectangle ContextImageBounds { get; protected set; }
+        internal Rectangle ContextImageBounds { get; set; }
 
         protected override void CalcContentRect(Rectangle bounds)
         {

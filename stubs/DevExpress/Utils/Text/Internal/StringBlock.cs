@@ -19,7 +19,7 @@ namespace DevExpress.Utils.Text.Internal
         public string Link { get; set; }
         /// <summary>Requested image size; empty means the image's own size.</summary>
         public Size Size { get; set; }
-        public int LineNumber { get; set; }
+        internal int LineNumber { get; set; }
         public string MatchText { get; set; }
         public int MatchIndex { get; set; }
         public Color MatchFore { get; private set; }
