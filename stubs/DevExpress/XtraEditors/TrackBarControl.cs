@@ -33,7 +33,33 @@ namespace DevExpress.XtraEditors
 
         internal override Control InnerControl { get { return _bar; } }
 
-        internal override Rectangle InnerBounds { get { return ClientRectangle; } }
+        /// <summary>The bar, less a strip at the bottom for the labels when they show.</summary>
+        internal override Rectangle InnerBounds
+        {
+            get
+            {
+                var r = ClientRectangle;
+                if (Properties.ShowLabels && Properties.Labels.Count > 0) r.Height = Math.Max(0, r.Height - Font.Height);
+                return r;
+            }
+        }
+
+        /// <summary>Draws each visible label under its value's tick.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            var p = Properties;
+            if (!p.ShowLabels || p.Maximum <= p.Minimum) return;
+            var track = new Rectangle(12, InnerBounds.Bottom, Math.Max(1, Width - 24), Font.Height);
+            foreach (TrackBarLabel label in p.Labels)
+            {
+                if (!label.Visible || string.IsNullOrEmpty(label.Label)) continue;
+                var size = TextRenderer.MeasureText(label.Label, Font);
+                var x = track.X + (label.Value - p.Minimum) * track.Width / (p.Maximum - p.Minimum) - size.Width / 2;
+                x = Math.Max(0, Math.Min(Width - size.Width, x));
+                TextRenderer.DrawText(e.Graphics, label.Label, Font, new Point(x, track.Y), Enabled ? ForeColor : SystemColors.GrayText);
+            }
+        }
 
         public int Value
         {
@@ -88,7 +114,7 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        internal override int CalcAutoHeight() { return 45; }
+        internal override int CalcAutoHeight() { return 45 + (Properties.ShowLabels ? Font.Height : 0); }
 
         protected override void Dispose(bool disposing)
         {
