@@ -6,7 +6,7 @@ using DevExpress.Utils.Drawing;
 
 namespace DevExpress.Utils
 {
-    public partial class AppearanceObject : IDisposable
+    public partial class AppearanceObject
     {
         private Color _backColor = Color.Empty;
         private Color _foreColor = Color.Empty;
@@ -63,11 +63,36 @@ namespace DevExpress.Utils
         public int FontSizeDelta { get { return _fontSizeDelta; } set { _fontSizeDelta = value; _deltaFont = null; RaiseChanged(); } }
         public FontStyle FontStyleDelta { get { return _fontStyleDelta; } set { _fontStyleDelta = value; _deltaFont = null; RaiseChanged(); } }
 
-        public Image Image { get { return _image; } set { _image = value; Options.UseImage = value != null; RaiseChanged(); } }
+        public Image Image { get { return _image; } set { _image = value; RaiseChanged(); } }
         public ContentAlignment ImageAlign { get; set; }
         public Image DisabledImage { get; set; }
         public Image HoverImage { get; set; }
         public Image PressedImage { get; set; }
+
+        /// <summary>Where unset colours and font are taken from (a style controller's appearance).</summary>
+        internal AppearanceObject ParentAppearance { get { return _parent; } set { _parent = value; _deltaFont = null; } }
+
+        internal Font ExplicitFont { get { return _font ?? (_parent != null ? _parent.ExplicitFont : null); } }
+
+        /// <summary>Copies the effective values (own or inherited from the parent).</summary>
+        internal void AssignEffective(AppearanceObject source)
+        {
+            if (source == null) return;
+            _backColor = source.BackColor;
+            _foreColor = source.ForeColor;
+            _font = source.ExplicitFont;
+            _deltaFont = null;
+            _fontSizeDelta = source._fontSizeDelta;
+            _fontStyleDelta = source._fontStyleDelta;
+            _image = source._image;
+            ImageAlign = source.ImageAlign;
+            DisabledImage = source.DisabledImage;
+            HoverImage = source.HoverImage;
+            PressedImage = source.PressedImage;
+            Options.Assign(source.Options);
+            Options.UseFont = _font != null;
+            TextOptions.Assign(source.TextOptions);
+        }
 
         internal void RaiseChanged()
         {
@@ -114,19 +139,9 @@ namespace DevExpress.Utils
             return cache.GetSolidBrush(ForeColor.IsEmpty ? SystemColors.ControlText : ForeColor);
         }
 
-        public Brush GetBackBrush(GraphicsCache cache)
-        {
-            return cache.GetSolidBrush(BackColor);
-        }
-
         public void DrawString(GraphicsCache cache, string text, Rectangle bounds, Brush foreBrush, StringFormat format)
         {
             cache.Graphics.DrawString(text ?? string.Empty, Font, foreBrush, bounds, format);
-        }
-
-        public void DrawString(GraphicsCache cache, string text, Rectangle bounds)
-        {
-            DrawString(cache, text, bounds, GetForeBrush(cache), GetStringFormat());
         }
 
         public void DrawBackground(GraphicsCache cache, Rectangle bounds)
@@ -134,11 +149,5 @@ namespace DevExpress.Utils
             if (!BackColor.IsEmpty) cache.Graphics.FillRectangle(cache.GetSolidBrush(BackColor), bounds);
         }
 
-        public SizeF CalcTextSize(Graphics g, string text, int width)
-        {
-            return g.MeasureString(text ?? string.Empty, Font, width > 0 ? width : int.MaxValue, GetStringFormat());
-        }
-
-        public void Dispose() { }
     }
 }
