@@ -14,7 +14,6 @@ namespace Garvanex.Controls.UserControls
 	[Designer(typeof(PanelHolderDesigner))]
 	public class GarvanexViewFooterControl : XtraUserControl, IPanelHolder
 	{
-		private IContainer components;
 		private GarvanexLine _line;
 		protected Panel _panel;
 
@@ -30,15 +29,6 @@ namespace Garvanex.Controls.UserControls
 		public Panel Panel
 		{
 			get { return _panel; }
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		/// <summary>

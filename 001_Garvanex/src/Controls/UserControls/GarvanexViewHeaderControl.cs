@@ -38,7 +38,6 @@ namespace Garvanex.Controls.UserControls
 			StripeHeading = Stripe | Heading
 		}
 
-		private IContainer components;
 		private GarvanexStripe _stripe;
 		private GarvanexTableLayoutPanel _topTable;
 		private GarvanexLabel _captionLabel;
@@ -249,15 +248,6 @@ namespace Garvanex.Controls.UserControls
 			{
 				ResumeLayout();
 			}
-		}
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
 		}
 
 		#endregion
