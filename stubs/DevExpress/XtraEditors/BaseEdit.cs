@@ -22,6 +22,8 @@ namespace DevExpress.XtraEditors
             TabStop = true;
         }
 
+        protected override Size DefaultSize { get { return new Size(100, 20); } }
+
         public event ChangingEventHandler EditValueChanging;
         public event EventHandler EditValueChanged;
 
@@ -51,7 +53,7 @@ namespace DevExpress.XtraEditors
 
         protected bool IsDisposing { get; private set; }
 
-        public bool IsModified { get; set; }
+        internal bool IsModified { get; set; }
 
         public bool ReadOnly { get { return Properties.ReadOnly; } set { Properties.ReadOnly = value; } }
 
@@ -59,16 +61,21 @@ namespace DevExpress.XtraEditors
 
         public BaseEditViewInfo GetViewInfo() { return ViewInfo; }
 
+        /// <summary>The view info type the editor's registration names (else the repository item's).</summary>
         internal override BaseControlViewInfo CreateViewInfoCore()
         {
-            var vi = Properties.CreateViewInfo();
-            if (vi != null) vi.OwnerEdit = this;
+            var info = EditorClassInfo;
+            var vi = (info != null ? info.CreateViewInfo(Properties) : null) ?? Properties.CreateViewInfo() ?? CreateDefaultViewInfo();
+            vi.OwnerEdit = this;
             return vi;
         }
 
+        internal virtual BaseEditViewInfo CreateDefaultViewInfo() { return new BaseEditViewInfo(Properties); }
+
         protected override BaseControlPainter CreatePainter()
         {
-            return Properties.CreatePainter();
+            var info = EditorClassInfo;
+            return info != null && info.Painter != null ? info.Painter : Properties.CreatePainter();
         }
 
         public virtual object EditValue
@@ -196,6 +203,15 @@ namespace DevExpress.XtraEditors
         /// <summary>Applies the repository item's settings to the inner control.</summary>
         internal virtual void ApplyPropertiesCore() { }
 
+        /// <summary>Makes the inner control's focus changes the editor's own GotFocus/LostFocus.</summary>
+        internal void HookInnerFocus(Control inner)
+        {
+            inner.GotFocus += (s, e) => { if (!_innerFocusing) OnGotFocus(e); };
+            inner.LostFocus += (s, e) => OnLostFocus(e);
+        }
+
+        private bool _innerFocusing;
+
         /// <summary>The control that takes the user's input, or null when the editor draws itself.</summary>
         internal virtual Control InnerControl { get { return null; } }
 
@@ -224,7 +240,15 @@ namespace DevExpress.XtraEditors
         {
             base.OnGotFocus(e);
             var inner = InnerControl;
-            if (inner != null && inner.Parent == this && inner.CanFocus) inner.Focus();
+            if (inner == null || inner.Parent != this || !inner.CanFocus || inner.Focused) return;
+            _innerFocusing = true;
+            try { inner.Focus(); }
+            finally { _innerFocusing = false; }
+        }
+
+        protected override void OnLostFocus(EventArgs e)
+        {
+            if (!_innerFocusing) base.OnLostFocus(e);
         }
 
         protected override void OnForeColorChanged(EventArgs e)
@@ -270,7 +294,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>Copies a repository item's settings into this editor's own.</summary>
-        public void ApplyRepositoryItem(RepositoryItem item) { Properties.Assign(item); }
+        internal void ApplyRepositoryItem(RepositoryItem item) { Properties.Assign(item); }
 
         protected override void Dispose(bool disposing)
         {

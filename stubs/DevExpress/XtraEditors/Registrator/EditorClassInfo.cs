@@ -22,26 +22,28 @@ namespace DevExpress.XtraEditors.Registrator
 
         public string Name { get; private set; }
         public Type EditorType { get; private set; }
-        public Type PropertiesType { get; private set; }
-        public Type ViewInfoType { get; private set; }
+        internal Type PropertiesType { get; private set; }
+        internal Type ViewInfoType { get; private set; }
         public BaseControlPainter Painter { get; private set; }
-        public bool DesignTimeVisible { get; private set; }
+        internal bool DesignTimeVisible { get; private set; }
         public EditImageIndexes ImageIndex { get; private set; }
-        public Type AccessibleType { get; private set; }
+        internal Type AccessibleType { get; private set; }
 
-        public RepositoryItem CreateRepositoryItem()
+        internal RepositoryItem CreateRepositoryItem()
         {
             return (RepositoryItem)Activator.CreateInstance(PropertiesType);
         }
 
-        public BaseEdit CreateEditor()
+        internal BaseEdit CreateEditor()
         {
             return (BaseEdit)Activator.CreateInstance(EditorType);
         }
 
+        /// <summary>A view info of the registered type, or null when that type is no editor view info.</summary>
         public BaseEditViewInfo CreateViewInfo(RepositoryItem item)
         {
-            return ViewInfoType == null ? null : (BaseEditViewInfo)Activator.CreateInstance(ViewInfoType, item);
+            if (ViewInfoType == null || !typeof(BaseEditViewInfo).IsAssignableFrom(ViewInfoType)) return null;
+            return (BaseEditViewInfo)Activator.CreateInstance(ViewInfoType, item);
         }
     }
 }
