@@ -17,7 +17,9 @@ namespace DevExpress.XtraEditors
             InitValue(false);
         }
 
-        public event EventHandler CheckedChanged;
+        protected override Size DefaultSize { get { return new Size(75, 19); } }
+
+        internal event EventHandler CheckedChanged;
         public event EventHandler CheckStateChanged;
 
         public override string EditorTypeName { get { return "CheckEdit"; } }
@@ -25,6 +27,8 @@ namespace DevExpress.XtraEditors
         public new RepositoryItemCheckEdit Properties { get { return (RepositoryItemCheckEdit)base.Properties; } }
 
         public new CheckEditViewInfo ViewInfo { get { return base.ViewInfo as CheckEditViewInfo; } }
+
+        internal override BaseEditViewInfo CreateDefaultViewInfo() { return new CheckEditViewInfo(Properties); }
 
         /// <summary>The caption (the repository item's Caption).</summary>
         public override string Text
@@ -78,7 +82,7 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>A click toggles the state (a radio-group member only turns on).</summary>
-        public void Toggle()
+        internal void Toggle()
         {
             if (Properties.ReadOnly) return;
             if (Properties.RadioGroupIndex >= 0 && Checked) return;

@@ -29,6 +29,7 @@ namespace DevExpress.XtraEditors
             _maskBox.MouseUp += MaskBoxMouseUp;
             _maskBox.GotFocus += (s, e) => UpdatePrompt();
             _maskBox.LostFocus += (s, e) => UpdatePrompt();
+            HookInnerFocus(_maskBox);
             _maskBox.ContextMenuStrip = new ContextMenuStrip();
             _maskBox.ContextMenuStrip.Opening += (s, e) => e.Cancel = true;
             SetStyle(ControlStyles.Selectable, false);
@@ -46,6 +47,8 @@ namespace DevExpress.XtraEditors
         public new TextEditViewInfo ViewInfo { get { return base.ViewInfo as TextEditViewInfo; } }
 
         public TextBoxMaskBox MaskBox { get { return _maskBox; } }
+
+        internal override BaseEditViewInfo CreateDefaultViewInfo() { return new TextEditViewInfo(Properties); }
 
         internal override Control InnerControl { get { return UsesMaskBox ? _maskBox : null; } }
 
@@ -69,8 +72,8 @@ namespace DevExpress.XtraEditors
         }
 
         public int SelectionStart { get { return _maskBox.SelectionStart; } set { _maskBox.SelectionStart = value; } }
-        public int SelectionLength { get { return _maskBox.SelectionLength; } set { _maskBox.SelectionLength = value; } }
-        public string SelectedText { get { return _maskBox.SelectedText; } set { _maskBox.SelectedText = value; } }
+        internal int SelectionLength { get { return _maskBox.SelectionLength; } set { _maskBox.SelectionLength = value; } }
+        internal string SelectedText { get { return _maskBox.SelectedText; } set { _maskBox.SelectedText = value; } }
 
         public void SelectAll() { _maskBox.SelectAll(); }
 

@@ -23,6 +23,7 @@ namespace DevExpress.XtraEditors
             };
             _box.KeyDown += (s, e) => OnKeyDown(e);
             SetStyle(ControlStyles.Selectable, false);
+            HookInnerFocus(_box);
             Controls.Add(_box);
         }
 
@@ -35,7 +36,7 @@ namespace DevExpress.XtraEditors
         internal override Control InnerControl { get { return _box; } }
 
         /// <summary>The tokens of the current value.</summary>
-        public IList<string> GetTokens()
+        internal IList<string> GetTokens()
         {
             var text = EditValue as string ?? string.Empty;
             var result = new List<string>();

@@ -26,11 +26,14 @@ namespace DevExpress.XtraEditors.ViewInfo
         internal StringInfo CurrentStringInfo { get { return StringInfo; } }
 
         public Rectangle TextRect { get; protected set; }
-        public Rectangle ImageRect { get; protected set; }
+        internal Rectangle ImageRect { get; set; }
 
         internal LabelControlObjectPainter LabelPainter { get { EnsurePainters(); return labelPainter ?? (labelPainter = new LabelControlObjectPainter()); } }
 
-        protected override void UpdatePainters()
+        internal override void UpdatePaintersInternal() { UpdatePainters(); }
+
+        /// <summary>Picks the label painter for the look-and-feel style.</summary>
+        protected new virtual void UpdatePainters()
         {
             base.UpdatePainters();
             var lookAndFeel = LookAndFeel;
