@@ -220,11 +220,45 @@ namespace DevExpress.XtraEditors
             }
         }
 
+        /// <summary>GotFocus and LostFocus tell of the editor as a whole: moving focus between the editor and its inner control raises neither.</summary>
         protected override void OnGotFocus(EventArgs e)
         {
-            base.OnGotFocus(e);
+            RaiseEditorFocus(true);
             var inner = InnerControl;
             if (inner != null && inner.Parent == this && inner.CanFocus) inner.Focus();
+        }
+
+        protected override void OnLostFocus(EventArgs e)
+        {
+            if (!ContainsFocus) RaiseEditorFocus(false);
+        }
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            e.Control.GotFocus += InnerGotFocus;
+            e.Control.LostFocus += InnerLostFocus;
+        }
+
+        protected override void OnControlRemoved(ControlEventArgs e)
+        {
+            e.Control.GotFocus -= InnerGotFocus;
+            e.Control.LostFocus -= InnerLostFocus;
+            base.OnControlRemoved(e);
+        }
+
+        private bool _editorFocused;
+
+        private void InnerGotFocus(object sender, EventArgs e) { RaiseEditorFocus(true); }
+
+        private void InnerLostFocus(object sender, EventArgs e) { if (!ContainsFocus) RaiseEditorFocus(false); }
+
+        private void RaiseEditorFocus(bool focused)
+        {
+            if (_editorFocused == focused) return;
+            _editorFocused = focused;
+            if (focused) base.OnGotFocus(EventArgs.Empty);
+            else base.OnLostFocus(EventArgs.Empty);
         }
 
         protected override void OnForeColorChanged(EventArgs e)
