@@ -9,5 +9,14 @@ namespace Garvanex.Infrastructure.Utililities
     public abstract class Formatter : IFormatter
     {
         public abstract string Format(string format, object arg, IFormatProvider formatProvider);
+
+        /// <summary>
+        /// As a format provider the formatter offers itself as the custom formatter, so
+        /// string.Format(formatter, "{0}", value) formats through it.
+        /// </summary>
+        public object GetFormat(Type formatType)
+        {
+            return formatType == typeof(ICustomFormatter) ? this : null;
+        }
     }
 }
