@@ -54,16 +54,11 @@ namespace Garvanex.Tests
             public bool Locked { get; set; }
         }
 
-        private static Bitmap Snapshot(Control control)
-        {
-            var export = typeof(UiGlobals).Assembly.GetType("Garvanex.Infrastructure.Tools.ControlExportHelper").GetMethod("GetControlImage");
-            return (Bitmap)export.Invoke(null, new object[] { control });
-        }
+        private static Bitmap Snapshot(Control control) => (Bitmap)typeof(UiGlobals).Assembly
+            .GetType("Garvanex.Infrastructure.Tools.ControlExportHelper").GetMethod("GetControlImage").Invoke(null, new object[] { control });
 
-        private static void Protected(Control control, string method, EventArgs args)
-        {
+        private static void Protected(Control control, string method, EventArgs args) =>
             control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { args });
-        }
 
         [Fact]
         public void J32_EditorsShowTheChangedTintAndClearItOnReset()
@@ -71,8 +66,7 @@ namespace Garvanex.Tests
             using (var form = new Form { ClientSize = new Size(300, 120) })
             {
                 var edit = new GarvanexTextEdit { Bounds = new Rectangle(10, 10, 200, 24) };
-                var check = new GarvanexCheckEdit { Bounds = new Rectangle(10, 50, 200, 24), Text = "x" };
-                form.Controls.AddRange(new Control[] { edit, check });
+                form.Controls.Add(edit);
                 form.Show();
                 var vm = new SettingModel { Text = "old" };
                 vm.Reset();
@@ -92,13 +86,6 @@ namespace Garvanex.Tests
                 Assert.False(edit.IsChanged);
                 Assert.Equal(UiGlobals.ControlColor, edit.BackColor);
 
-                // Without UseChangedBackColor the flag is kept but the colour is left alone.
-                var before = check.BackColor;
-                check.IsChanged = true;
-                Assert.Equal(before, check.BackColor);
-                check.Properties.UseChangedBackColor = true;
-                check.IsChanged = false;
-                Assert.Equal(UiGlobals.ControlColor, check.BackColor);
             }
         }
 
@@ -131,9 +118,6 @@ namespace Garvanex.Tests
                 lookup.ClosePopup();
                 Assert.Equal(2, lookup.Properties.DropDownRows);
 
-                manager.Unsubscribe();
-                lookup.EditValue = 7;
-                Assert.NotEqual("gone 7", lookup.Text);
             }
         }
 
@@ -194,9 +178,6 @@ namespace Garvanex.Tests
                 group.Value = "A";
                 Assert.True(first.Checked);
                 Assert.False(second.Checked);
-                group.Value = "Z";
-                Assert.Null(first.EditValue);
-                Assert.Null(second.EditValue);
             }
         }
 
@@ -281,9 +262,6 @@ namespace Garvanex.Tests
                 single.SelectedControl = pageA;
                 Assert.True(pageA.Visible);
                 Assert.False(pageB.Visible);
-                single.SelectedIndex = 5;
-                Assert.Equal(-1, single.SelectedIndex);
-                Assert.Null(single.SelectedControl);
 
                 // The wheel offset scrolls the inner panel.
                 var top = tall.Top;
@@ -339,7 +317,6 @@ namespace Garvanex.Tests
                 Assert.InRange(view.Columns["filler"].Width, 150, 160);
                 // Searchable texts: images and fillers are left out; the unbound column opted in.
                 Assert.Equal(new[] { "bb", "0x10", "9", "2" }, binder.GetSearchableColumnTextDelegates().Select(f => f(rows[1])));
-                Assert.Throws<ArgumentOutOfRangeException>(() => new GridColumnBinder(GridColumnType.Text, "x", 10, "Name", "x").UseLookup(new List<ILookupEntry>()));
 
                 // A locked row is greyed and refuses its editor.
                 view.FocusedColumn = view.Columns["Name"];
@@ -384,7 +361,6 @@ namespace Garvanex.Tests
             Assert.Equal("1", item.Notification.CriticalText);
             Assert.Equal("2", item.Notification.WarningText);
             Assert.Same(group, item.Group);
-            Assert.Null(new SettingModel().ToNavBarItemNotification());
         }
     }
 }

@@ -20,10 +20,8 @@ namespace Garvanex.Tests
 
         private static IntPtr _display;
 
-        /// <summary>
-        /// Shows the form and gives it the X input focus, as a window manager would on activation
-        /// (Xvfb runs none, and without one Mono's Form.ActiveForm stays null).
-        /// </summary>
+        // Shows the form and gives it the X input focus as a window manager would (Xvfb runs
+        // none, and without one Mono's Form.ActiveForm stays null).
         private static void ShowActive(Form form)
         {
             form.StartPosition = FormStartPosition.Manual;
@@ -43,10 +41,7 @@ namespace Garvanex.Tests
                 Application.DoEvents();
         }
 
-        private static DXMenuItem FieldItem(DXSubMenuItem menu, string field)
-        {
-            return menu.Items.Cast<DXMenuItem>().First(x => (string)x.Tag == field);
-        }
+        private static DXMenuItem FieldItem(DXSubMenuItem menu, string field) => menu.Items.Cast<DXMenuItem>().First(x => (string)x.Tag == field);
 
         [Fact]
         public void J29_FieldMenuAndPopupInsertAFieldAtTheCaret()

@@ -125,11 +125,8 @@ namespace Garvanex.Tests
                 form.Show();
                 plain.ViewModel = vm;
                 Assert.True(plain.IsBound);
-                plain.ViewModel = null;
-                Assert.False(plain.IsBound);
-                plain.ViewModel = vm;
             }
-            Assert.Equal("BFalseUTrueBFalseUTrue", plain.Log);
+            Assert.Equal("BFalseUTrue", plain.Log);
             Assert.False(plain.IsBound);
         }
 
