@@ -60,8 +60,11 @@ namespace Garvanex.Tests
                 template.Properties.BeforeShowMenu += (s, e) => menu = e.Menu;
                 template.SelectionStart = 3;
                 var maskBox = template.Controls[0];
-                maskBox.GetType().GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
+                Action rightClick = () => maskBox.GetType().GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(maskBox, new object[] { new MouseEventArgs(MouseButtons.Right, 1, 5, 5, 0) });
+                rightClick();
+                menu.Hide();
+                rightClick(); // the same editor menu again: still one submenu
                 var fields = menu.Items.Cast<DXMenuItem>().OfType<DXSubMenuItem>().Single();
                 Assert.Equal(FieldMenu.GetFieldMap().Keys, fields.Items.Cast<DXMenuItem>().Select(x => (string)x.Tag));
                 FieldItem(fields, "{VALUE}").OnClick();
