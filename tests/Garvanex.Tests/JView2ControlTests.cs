@@ -141,7 +141,7 @@ namespace Garvanex.Tests
                 var checks = radio.Controls.OfType<GarvanexCheckEdit>().OrderBy(x => x.Top).ToList();
                 Assert.Equal(new[] { "One", "Two" }, checks.Select(x => x.Text));
                 Assert.Equal(1, radio.SelectedValue);
-                checks[1].Toggle();
+                Protected(checks[1], "OnClick", EventArgs.Empty);
                 Assert.False(checks[0].Checked);
                 var label = radio.Controls.OfType<GarvanexLabel>().Single(x => x.Text == "first");
                 Protected(label, "OnClick", EventArgs.Empty);
@@ -157,8 +157,8 @@ namespace Garvanex.Tests
                 tokens.DataSource = new BindingList<TokenItem> { red, blue };
                 var buttons = DialogDriver.All(tokens).OfType<GarvanexCheckEdit>().ToList();
                 Assert.Equal(Color.Red, buttons[0].BackColor);
-                buttons[1].Toggle();
-                buttons[0].Toggle();
+                Protected(buttons[1], "OnClick", EventArgs.Empty);
+                Protected(buttons[0], "OnClick", EventArgs.Empty);
                 Assert.Equal(new[] { red, blue }, tokens.SelectedItems);
                 tokens.SelectedItems = new[] { blue };
                 Assert.False(buttons[0].Checked);
@@ -168,12 +168,12 @@ namespace Garvanex.Tests
                 var group = new CheckEditGroup<string>();
                 group.Add(first, "A");
                 group.Add(second, "B");
-                first.Toggle();
+                Protected(first, "OnClick", EventArgs.Empty);
                 Assert.Equal("A", group.Value);
-                second.Toggle();
+                Protected(second, "OnClick", EventArgs.Empty);
                 Assert.Equal("B", group.Value);
                 Assert.False(first.Checked);
-                second.Toggle();
+                Protected(second, "OnClick", EventArgs.Empty);
                 Assert.True(second.Checked);
                 group.Value = "A";
                 Assert.True(first.Checked);

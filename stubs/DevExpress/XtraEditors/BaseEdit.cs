@@ -203,15 +203,6 @@ namespace DevExpress.XtraEditors
         /// <summary>Applies the repository item's settings to the inner control.</summary>
         internal virtual void ApplyPropertiesCore() { }
 
-        /// <summary>Makes the inner control's focus changes the editor's own GotFocus/LostFocus.</summary>
-        internal void HookInnerFocus(Control inner)
-        {
-            inner.GotFocus += (s, e) => { if (!_innerFocusing) OnGotFocus(e); };
-            inner.LostFocus += (s, e) => OnLostFocus(e);
-        }
-
-        private bool _innerFocusing;
-
         /// <summary>The control that takes the user's input, or null when the editor draws itself.</summary>
         internal virtual Control InnerControl { get { return null; } }
 
@@ -241,15 +232,7 @@ namespace DevExpress.XtraEditors
         {
             RaiseEditorFocus(true);
             var inner = InnerControl;
-            if (inner == null || inner.Parent != this || !inner.CanFocus || inner.Focused) return;
-            _innerFocusing = true;
-            try { inner.Focus(); }
-            finally { _innerFocusing = false; }
-        }
-
-        protected override void OnLostFocus(EventArgs e)
-        {
-            if (!_innerFocusing) base.OnLostFocus(e);
+            if (inner != null && inner.Parent == this && inner.CanFocus && !inner.Focused) inner.Focus();
         }
 
         protected override void OnLostFocus(EventArgs e)

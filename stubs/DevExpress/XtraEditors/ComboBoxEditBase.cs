@@ -27,7 +27,6 @@ namespace DevExpress.XtraEditors
             _combo.DropDown += ComboDropDown;
             _combo.DropDownClosed += (s, e) => Properties.RaiseClosed(this);
             _combo.Validated += (s, e) => OnComboValidated();
-            HookInnerFocus(_combo);
             Controls.Add(_combo);
         }
 

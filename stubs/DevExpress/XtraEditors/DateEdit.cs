@@ -13,7 +13,6 @@ namespace DevExpress.XtraEditors
         public DateEdit()
         {
             _host = new DateTimePickerHost(this, false);
-            HookInnerFocus(_host.Picker);
             Controls.Add(_host.Picker);
             _host.Show(null);
         }

@@ -16,7 +16,6 @@ namespace DevExpress.XtraEditors
             _spin = new NumericUpDown { Minimum = decimal.MinValue / 10, Maximum = decimal.MaxValue / 10 };
             _spin.ValueChanged += (s, e) => { if (!_updating) SetEditValue(_spin.Value); };
             _spin.KeyDown += (s, e) => OnKeyDown(e);
-            HookInnerFocus(_spin);
             Controls.Add(_spin);
             InitValue(0m);
         }

@@ -29,7 +29,6 @@ namespace DevExpress.XtraEditors
             _maskBox.MouseUp += MaskBoxMouseUp;
             _maskBox.GotFocus += (s, e) => UpdatePrompt();
             _maskBox.LostFocus += (s, e) => UpdatePrompt();
-            HookInnerFocus(_maskBox);
             _maskBox.ContextMenuStrip = new ContextMenuStrip();
             _maskBox.ContextMenuStrip.Opening += (s, e) => e.Cancel = true;
             SetStyle(ControlStyles.Selectable, false);

@@ -13,7 +13,6 @@ namespace DevExpress.XtraEditors
         public TimeEdit()
         {
             _host = new DateTimePickerHost(this, true);
-            HookInnerFocus(_host.Picker);
             Controls.Add(_host.Picker);
             _host.Show(null);
         }

@@ -23,7 +23,6 @@ namespace DevExpress.XtraEditors
             };
             _box.KeyDown += (s, e) => OnKeyDown(e);
             SetStyle(ControlStyles.Selectable, false);
-            HookInnerFocus(_box);
             Controls.Add(_box);
         }
 

@@ -20,7 +20,6 @@ namespace DevExpress.XtraEditors
             _bar.KeyDown += (s, e) => OnKeyDown(e);
             _bar.MouseWheel += (s, e) => { if (!Properties.AllowMouseWheel) ((HandledMouseEventArgs)e).Handled = true; };
             SetStyle(ControlStyles.Selectable, false);
-            HookInnerFocus(_bar);
             Controls.Add(_bar);
             InitValue(0);
         }
