@@ -269,13 +269,15 @@ namespace Garvanex.Infrastructure.Bindings
 		public virtual bool Validate()
 		{
 			// Order matters: placeholders are filled in before the result is published, so
-			// Validated handlers see final messages; IsValid is updated only after Validated
-			// fires, so those handlers still see the previous IsValid.
+			// Validated handlers see final messages and the IsValid of the rules just checked;
+			// IsValid is read again after Validated, so errors those handlers add count.
 			ValidationResult result = DoValidation(true);
 
 			UpdateValidationMessages(result);
 
 			LastValidationResult = result;
+
+			IsValid = result.IsValid;
 
 			OnValidated();
 
