@@ -28,7 +28,7 @@ namespace Garvanex.Tests
 
         /// <summary>
         /// Drives a password dialog: <c>act</c> acts on it; an error box opened meanwhile has its
-        /// text kept in <c>errors</c> and is closed with OK.
+        /// text kept in <c>errors</c>, with the field the dialog focused, and is closed with OK.
         /// </summary>
         private static ViewDialogResult Drive(Control view, List<string> errors, System.Action<Form> act)
         {
@@ -37,7 +37,13 @@ namespace Garvanex.Tests
                 var box = DialogDriver.All(form).OfType<GarvanexMessageBoxView>().FirstOrDefault();
                 if (box != null)
                 {
-                    errors.Add(box.ViewModel is GarvanexMessageBoxViewModel vm ? vm.Info : null);
+                    var owner = Application.OpenForms.Cast<Form>().First(x => x != form && x.Visible);
+                    Control field = owner;
+                    while (field is ContainerControl && ((ContainerControl)field).ActiveControl != null)
+                        field = ((ContainerControl)field).ActiveControl;
+                    while (field != null && !(field is GarvanexTextBox))
+                        field = field.Parent;
+                    errors.Add(((GarvanexMessageBoxViewModel)box.ViewModel).Info + " | focus on " + (field as GarvanexTextBox)?.Caption);
                     Click(form, DialogDriver.All(form).OfType<IButtonControl>().Cast<Control>().First(x => x.Visible).Text);
                     return;
                 }
@@ -66,7 +72,7 @@ namespace Garvanex.Tests
 
             Assert.True(result);
             Assert.Equal("secret", vm.Pass.Value);
-            Assert.Equal(new[] { "Wrong password" }, errors);
+            Assert.Equal(new[] { "Wrong password | focus on " }, errors);
             Assert.True(openAfterError);
             Assert.Contains("pet", description);
         }
@@ -111,7 +117,7 @@ namespace Garvanex.Tests
             Assert.True(openAfterError);
             Assert.Single(errors);
             var mismatch = Garvanex.Properties.Resources.PasswordDialogViewModel_Passwords_do_not_match;
-            Assert.Equal(mismatch, errors[0]);
+            Assert.Equal(mismatch + " | focus on Confirm password", errors[0]);
             Assert.Equal(mismatch, pass2Error);
             Assert.Equal("abc", vm.Pass1.Value);
             Assert.Equal("first pet", vm.Hint.Value);

@@ -96,7 +96,8 @@ namespace DevExpress.XtraEditors.DXErrorProvider
         private string GetBoundProperty(Binding binding, object target)
         {
             var member = binding.BindingMemberInfo.BindingMember;
-            if (ReferenceEquals(binding.DataSource, target)) return binding.BindingMemberInfo.BindingField;
+            // A member with a path (Pass1.Value) names a property of a nested object, not of the target.
+            if (ReferenceEquals(binding.DataSource, target) && member.IndexOf('.') < 0) return binding.BindingMemberInfo.BindingField;
             if (ReferenceEquals(binding.DataSource, _dataSource) && !string.IsNullOrEmpty(_dataMember) && member.StartsWith(_dataMember + ".", StringComparison.Ordinal))
                 return member.Substring(_dataMember.Length + 1);
             var manager = binding.BindingManagerBase;
