@@ -54,7 +54,7 @@ namespace Garvanex.Tests
         [Fact]
         public void EnterPassword_ReturnsTheTypedPassword_AndStaysOpenWhileValidationFuncObjects()
         {
-            var vm = new EnterPasswordDialogViewModel { Hint = "pet", ValidationFunc = null };
+            var vm = new EnterPasswordDialogViewModel { Hint = "pet" };
             vm.ValidationFunc = () => vm.Pass.ValueT == "secret" ? null : "Wrong password";
             var errors = new List<string>();
             bool openAfterError = false;
