@@ -1,6 +1,8 @@
 // Stand-in for DevExpress WinForms: base of the self-painted controls: look-and-feel, style controller, view info and painter.
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
@@ -16,12 +18,41 @@ namespace DevExpress.XtraEditors
         private BaseControlViewInfo _viewInfo;
         private BaseControlPainter _painter;
         private int _initCount;
+        private readonly Dictionary<Binding, PropertyChangedEventHandler> _sourceHandlers = new Dictionary<Binding, PropertyChangedEventHandler>();
 
         protected BaseControl()
         {
             LookAndFeel = new UserLookAndFeel(this);
             LookAndFeel.StyleChanged += (s, e) => OnLookAndFeelChanged();
             SetStyle(ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.SupportsTransparentBackColor, true);
+            DataBindings.CollectionChanged += DataBindingsChanged;
+        }
+
+        /// <summary>
+        /// Mono's Binding does not follow PropertyChanged of a plain data source, so a bound editor
+        /// re-reads its value itself when the source reports the bound member.
+        /// </summary>
+        private void DataBindingsChanged(object sender, CollectionChangeEventArgs e)
+        {
+            var bindings = DataBindings.Cast<Binding>().ToList();
+            foreach (var pair in _sourceHandlers.Where(x => !bindings.Contains(x.Key)).ToList())
+            {
+                ((INotifyPropertyChanged)pair.Key.DataSource).PropertyChanged -= pair.Value;
+                _sourceHandlers.Remove(pair.Key);
+            }
+            foreach (var binding in bindings)
+            {
+                var source = binding.DataSource as INotifyPropertyChanged;
+                if (source == null || _sourceHandlers.ContainsKey(binding)) continue;
+                var member = binding.BindingMemberInfo.BindingMember.Split('.')[0];
+                var b = binding;
+                PropertyChangedEventHandler handler = (o, a) =>
+                {
+                    if (string.IsNullOrEmpty(a.PropertyName) || a.PropertyName == member) b.ReadValue();
+                };
+                source.PropertyChanged += handler;
+                _sourceHandlers.Add(binding, handler);
+            }
         }
 
         public UserLookAndFeel LookAndFeel { get; private set; }

@@ -64,7 +64,8 @@ namespace DevExpress.XtraEditors
                 _bar.TickFrequency = Math.Max(1, p.TickFrequency);
                 _bar.TickStyle = p.TickStyle;
                 _bar.Enabled = Enabled && !p.ReadOnly;
-                _bar.BackColor = BackColor;
+                // A WinForms TrackBar takes no transparent background; it keeps its own then.
+                if (BackColor.A == 255) _bar.BackColor = BackColor;
             }
             finally
             {

@@ -40,11 +40,14 @@ namespace DevExpress.XtraEditors.ViewInfo
         /// <summary>Looks up the painters for the current look-and-feel.</summary>
         protected virtual void UpdatePainters() { }
 
+        /// <summary>Runs the painter update of the most derived slot (see LabelControlViewInfo).</summary>
+        internal virtual void UpdatePaintersCore() { UpdatePainters(); }
+
         internal void EnsurePainters()
         {
             if (_paintersReady) return;
             _paintersReady = true;
-            UpdatePainters();
+            UpdatePaintersCore();
         }
 
         internal void ResetPainters() { _paintersReady = false; }

@@ -30,7 +30,12 @@ namespace DevExpress.XtraEditors.ViewInfo
 
         internal LabelControlObjectPainter LabelPainter { get { EnsurePainters(); return labelPainter ?? (labelPainter = new LabelControlObjectPainter()); } }
 
-        protected override void UpdatePainters()
+        // A slot of its own: label view infos that call BaseControlViewInfo.UpdatePainters through
+        // its function pointer (Mono dispatches such a delegate virtually) reach the base body
+        // instead of their own override again.
+        internal override void UpdatePaintersCore() { UpdatePainters(); }
+
+        protected new virtual void UpdatePainters()
         {
             base.UpdatePainters();
             var lookAndFeel = LookAndFeel;
