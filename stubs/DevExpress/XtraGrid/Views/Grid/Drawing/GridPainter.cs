@@ -1,5 +1,6 @@
 // Stand-in for DevExpress WinForms: draws a grid view (headers, cells, lines, focus, empty area) with GDI+.
 using System.Drawing;
+using DevExpress.XtraEditors.DXErrorProvider;
 using System.Windows.Forms;
 using System.Windows.Forms.VisualStyles;
 using DevExpress.Utils;
@@ -110,6 +111,7 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
                 var appearance = view.GetCellAppearance(rowHandle, column);
                 g.FillRectangle(cache.GetSolidBrush(appearance.BackColor), cell);
                 DrawCellContent(cache, view, rowHandle, column, appearance, cell);
+                DrawCellError(cache, view.GetRow(rowHandle) as IDXDataErrorInfo, column, cell);
 
                 if (view.OptionsView.ShowVerticalLines != DefaultBoolean.False)
                     g.FillRectangle(cache.GetSolidBrush(vi.PaintAppearance.VertLine.BackColor), cell.Right - 1, cell.Top, 1, cell.Height);
@@ -121,6 +123,19 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
 
             if (rowHandle == view.FocusedRowHandle && view.FocusRectStyle != DrawFocusRectStyle.None && view.IsFocusedView)
                 ControlPaint.DrawFocusRectangle(g, new Rectangle(rowBounds.Left, rowBounds.Top, right - rowBounds.Left, rowBounds.Height));
+        }
+
+        /// <summary>A row that reports an error for the cell's field gets the error's icon at the cell's right.</summary>
+        private static void DrawCellError(GraphicsCache cache, IDXDataErrorInfo row, GridColumn column, Rectangle cell)
+        {
+            if (row == null) return;
+            var info = new ErrorInfo();
+            row.GetPropertyError(column.FieldName, info);
+            if (string.IsNullOrWhiteSpace(info.ErrorText) || info.ErrorType == ErrorType.None) return;
+            var icon = info.ErrorType == ErrorType.Critical || info.ErrorType == ErrorType.Default ? SystemIcons.Error
+                : info.ErrorType == ErrorType.Warning ? SystemIcons.Warning : SystemIcons.Information;
+            var size = System.Math.Min(12, cell.Height - 2);
+            cache.Graphics.DrawIcon(icon, new Rectangle(cell.Right - size - 3, cell.Y + (cell.Height - size) / 2, size, size));
         }
 
         /// <summary>Booleans as check boxes, images as pictures, everything else as its display text.</summary>
