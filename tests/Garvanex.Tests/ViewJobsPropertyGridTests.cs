@@ -5,6 +5,8 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using Garvanex.Controls.Controls;
+using Garvanex.Controls.CustomRepositoryItem;
+using Garvanex.Controls.CustomRepositoryItem.Generic;
 using Garvanex.Controls.Grids.CustomPropertyGrid;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
@@ -24,6 +26,14 @@ namespace Garvanex.Tests
             public AdminOnlyAttribute() { Restriction = new Never(); }
         }
 
+        public class StarsControl : UserControl, IEditValue
+        {
+            private object _value;
+            public object EditValue { get { return _value; } set { _value = value; } }
+            public event System.EventHandler EditValueChanged;
+            public void Pick(int stars) { _value = stars; EditValueChanged(this, System.EventArgs.Empty); }
+        }
+
         public class Settings
         {
             [Display(Name = "Full name", Order = 2)]
@@ -32,6 +42,9 @@ namespace Garvanex.Tests
             [Display(Order = 1)]
             [EditorControl(typeof(RepositoryItemMemoEdit))]
             public string Notes { get; set; }
+
+            [EditorControl(typeof(CustomRepositoryItem<StarsControl>), true)]
+            public int Stars { get; set; }
 
             [AdminOnly]
             public string Secret { get; set; }
@@ -55,7 +68,7 @@ namespace Garvanex.Tests
         [Fact]
         public void J17_PropertyGridUsesTheAttributesAndWritesEditsBack()
         {
-            var settings = new Settings { Name = "Ann", Notes = "n", Secret = "s3cret", Colour = Color.Red };
+            var settings = new Settings { Name = "Ann", Notes = "n", Secret = "s3cret", Colour = Color.Red, Stars = 2 };
             using (var form = new Form())
             {
                 var grid = new Grid { Dock = DockStyle.Fill };
@@ -90,10 +103,18 @@ namespace Garvanex.Tests
                 grid.Editor.EditValue = Color.Blue;
                 Assert.Equal(Color.Blue, settings.Back);
 
-                // The restricted Secret would come last: there is no row after Back.
+                // A user control hosted through CustomRepositoryItem<T> shows and edits the value.
                 grid.Key(Keys.Down);
                 grid.Key(Keys.Enter);
-                Assert.Equal(Color.Blue, grid.Editor.EditValue);
+                var stars = grid.Editor.Controls.OfType<StarsControl>().Single();
+                Assert.Equal(2, stars.EditValue);
+                stars.Pick(5);
+                Assert.Equal(5, settings.Stars);
+
+                // The restricted Secret would come last: there is no row after Stars.
+                grid.Key(Keys.Down);
+                grid.Key(Keys.Enter);
+                Assert.Equal(5, grid.Editor.Controls.OfType<StarsControl>().Single().EditValue);
             }
         }
     }

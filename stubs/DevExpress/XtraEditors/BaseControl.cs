@@ -46,9 +46,12 @@ namespace DevExpress.XtraEditors
                 if (source == null || _sourceHandlers.ContainsKey(binding)) continue;
                 var member = binding.BindingMemberInfo.BindingMember.Split('.')[0];
                 var b = binding;
-                PropertyChangedEventHandler handler = (o, a) =>
+                PropertyChangedEventHandler handler = null;
+                handler = (o, a) =>
                 {
-                    if (string.IsNullOrEmpty(a.PropertyName) || a.PropertyName == member) b.ReadValue();
+                    // A disposed editor lets go of the source on its next change.
+                    if (IsDisposed) source.PropertyChanged -= handler;
+                    else if (string.IsNullOrEmpty(a.PropertyName) || a.PropertyName == member) b.ReadValue();
                 };
                 source.PropertyChanged += handler;
                 _sourceHandlers.Add(binding, handler);
