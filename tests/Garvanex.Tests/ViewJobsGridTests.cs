@@ -78,6 +78,18 @@ namespace Garvanex.Tests
                 Assert.Equal(new[] { cid }, vm.GetSelectedItems());
                 vm.Current = ann;
                 Assert.Same(ann, grid.GetFocusedRow());
+                vm.SetSelectedItems(new[] { cid });
+                Assert.Same(cid, grid.GetFocusedRow());
+                Assert.Same(cid, vm.Current);
+
+                // With multi-select the model's selection becomes the grid's, and back.
+                grid.MultiSelect();
+                vm.SetSelectedItems(new[] { ann, cid });
+                Assert.Equal(2, grid.GetSelectedRows().Length);
+                grid.ClearSelection();
+                grid.SelectRow(grid.GetRowHandle(0));
+                Assert.Equal(new[] { ann }, vm.GetSelectedItems());
+                grid.SingleSelect();
 
                 // The header's search box filters after typing pauses: every word in some column.
                 var search = DialogDriver.All(view).OfType<GarvanexSearchControl>().Single();

@@ -88,6 +88,45 @@ namespace Garvanex.Tests
             }
         }
 
+        [Fact]
+        public void J11_RowsAndButtonsFollowVisibilityAndCommands()
+        {
+            var level = new RangeProperty<float>(0f) { Name = "Level", Caption = "Level", Min = 0f, Max = 1f };
+            var canSave = false;
+            var save = new UiCommand(new HardCommand(() => { }, () => canSave)) { Text = "Save" };
+            var vm = new PropertiesViewModel();
+            vm.Properties.Add(level);
+            vm.Commands.Add(save);
+            using (var form = new Form())
+            {
+                var view = new PropertiesView { Dock = DockStyle.Fill };
+                form.Controls.Add(view);
+                form.Show();
+                view.ViewModel = vm;
+                var border = DialogDriver.All(view).OfType<Garvanex.Controls.UserControls.GarvanexBorder>().Single();
+
+                // The command's button follows CanExecute and Text; a new command adds a button.
+                var button = DialogDriver.All(view).OfType<GarvanexSimpleButton>().Single(x => x.Visible);
+                Assert.True(border.Visible);
+                Assert.False(button.Enabled);
+                canSave = true;
+                save.RaiseCanExecuteChanged();
+                Assert.True(button.Enabled);
+                vm.Commands.Add(new UiCommand(new HardCommand(() => { })) { Text = "Close" });
+                Assert.Equal(2, DialogDriver.All(view).OfType<GarvanexSimpleButton>().Count(x => x.Visible));
+                save.Text = "Store";
+                Assert.Equal("Store", button.Text);
+                view.IsCommandPanelVisible = false;
+                Assert.False(border.Visible);
+
+                // A property that is not visible hides its whole row.
+                level.IsVisible = false;
+                level.Update();
+                Assert.False(Find<GarvanexLabel>(view, "_LevelCaption").Visible);
+                Assert.False(Find<GarvanexTextEdit>(view, "_LevelText").Visible);
+            }
+        }
+
         private class Options : PropertyListViewModel
         {
             public readonly LookupProperty<int> Mode = new LookupProperty<int>(0) { Name = "Mode" };

@@ -78,6 +78,12 @@ namespace Garvanex.Tests
                 Assert.False(tree.FindNodeByID(3).Visible);
                 view.Search(null);
                 Assert.True(tree.FindNodeByID(2).Visible);
+
+                // Adds and removals of the model's items rebuild the tree.
+                vm.Items.Add(new Node(5, 4, "walnut"));
+                Assert.Same(tree.FindNodeByID(3), tree.FindNodeByID(4).ParentNode);
+                vm.Items.RemoveAt(0);
+                Assert.Equal(new[] { "apple", "pear", "nuts" }, tree.Nodes.Cast<TreeListNode>().Select(n => ((Node)tree.GetDataRecordByNode(n)).Text));
             }
         }
 
