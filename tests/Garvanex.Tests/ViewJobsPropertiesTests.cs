@@ -52,6 +52,9 @@ namespace Garvanex.Tests
                 Assert.Equal(2, color.Value);
                 color.Value = 1;
                 Assert.Equal(1, lookup.EditValue);
+                color.LookupSource.Add(3);
+                color.Value = 3;
+                Assert.Equal("c3", lookup.Text);
 
                 // The track bar maps Min..Max on 0..10000 and the text shows the value with 2 digits.
                 var track = Find<GarvanexTrackBarControl>(view, "_SizeEdit");
@@ -85,6 +88,11 @@ namespace Garvanex.Tests
                 Assert.Equal("Apply", button.Text);
                 button.PerformClick();
                 Assert.Equal(1, clicks);
+
+                // Another model unbinds the rows: the old editor no longer follows its property.
+                view.ViewModel = new PropertiesViewModel();
+                color.Value = 2;
+                Assert.Equal(3, lookup.EditValue);
             }
         }
 
