@@ -140,7 +140,7 @@ namespace DevExpress.XtraEditors.Repository
         }
 
         /// <summary>A new editor of this item's kind, holding a copy of these settings.</summary>
-        internal virtual BaseEdit CreateEditor()
+        public virtual BaseEdit CreateEditor()
         {
             var info = EditorClassInfo;
             var editor = info != null ? info.CreateEditor() : new TextEdit();
