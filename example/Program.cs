@@ -20,7 +20,9 @@ namespace Garvanex.Example
             var culture = CultureInfoConfiguration.GetPreferredCultureInfo();
             Console.WriteLine("Preferred culture: " + culture.Name);
 
+            // No password exists yet, so the dialog sets one rather than changing it.
             var viewModel = new SetPasswordDialogViewModel();
+            viewModel.ExistingPass.IsApplicable = false;
             var result = DialogUtils.ShowDialogView(new SetPasswordView { ViewModel = viewModel });
             Console.WriteLine("Set password: " + (result ? "accepted" : "cancelled"));
 
