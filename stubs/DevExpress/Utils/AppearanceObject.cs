@@ -78,8 +78,9 @@ namespace DevExpress.Utils
         internal void AssignEffective(AppearanceObject source)
         {
             if (source == null) return;
-            _backColor = source.BackColor;
-            _foreColor = source.ForeColor;
+            // A colour whose Use option is off gives way to the parent's (or the control's).
+            _backColor = source.Options.UseBackColor ? source.BackColor : source._parent != null ? source._parent.BackColor : Color.Empty;
+            _foreColor = source.Options.UseForeColor ? source.ForeColor : source._parent != null ? source._parent.ForeColor : Color.Empty;
             _font = source.ExplicitFont;
             _deltaFont = null;
             _fontSizeDelta = source._fontSizeDelta;
