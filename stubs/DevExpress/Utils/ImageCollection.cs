@@ -14,7 +14,7 @@ namespace DevExpress.Utils
 
         public ImageCollection(IContainer container) { if (container != null) container.Add(this); }
 
-        internal void AddImage(Image image, string name)
+        public void AddImage(Image image, string name)
         {
             _images.Add(image);
             _names.Add(name);
