@@ -22,7 +22,7 @@ namespace Garvanex.Tests
                 {
                     watchdog.Dispose();
                     failure = failure ?? new TimeoutException("The dialog was still open.");
-                    form.Close();
+                    Close(form);
                 };
                 form.FormClosed += (s2, e2) => watchdog.Dispose();
                 form.Shown += (s2, e2) =>
@@ -31,7 +31,7 @@ namespace Garvanex.Tests
                     form.BeginInvoke(new Action(() =>
                     {
                         try { act(form); }
-                        catch (Exception ex) { failure = ex; form.Close(); }
+                        catch (Exception ex) { failure = ex; Close(form); }
                     }));
                 };
             };
@@ -47,6 +47,16 @@ namespace Garvanex.Tests
             {
                 DialogUtils.DialogShowing -= handler;
             }
+        }
+
+        /// <summary>Closes a form, through its view model where it has one (which ignores CanClose).</summary>
+        private static void Close(Form form)
+        {
+            var dialog = form as IDialogView;
+            if (dialog != null && dialog.DialogViewModel != null)
+                dialog.DialogViewModel.Close();
+            else
+                form.Close();
         }
 
         /// <summary>All controls below a parent, depth first.</summary>

@@ -92,6 +92,7 @@ namespace Garvanex.Views {
         // The expander is offered only when it is allowed and there is non-blank detail text to
         // reveal.
         _more.Visible = _showExpandButton && !string.IsNullOrWhiteSpace( model.Info );
+        if( !_showExpandButton ) _scrollable.Visible = !string.IsNullOrWhiteSpace( model.Info );
       });
 
       ControlBindings.AddActionBinding( this, GarvanexMessageBoxViewModel, x => x.Mode, ( view, model ) => {
