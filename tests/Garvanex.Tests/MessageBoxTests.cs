@@ -105,14 +105,23 @@ namespace Garvanex.Tests
             Assert.Equal(DialogResult.Yes, yes.DialogResult);
 
             // A token cancelled on another thread closes the box with the cancel result (None without one).
+            // (The box is shown from a UI thread, with its synchronization context.)
+            var previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-            foreach (var buttons in new[] { MessageBoxButtons.YesNoCancel, MessageBoxButtons.YesNo })
-                using (var cts = new CancellationTokenSource())
-                {
-                    var cancelled = DialogDriver.Drive(() => DialogUtils.ShowMessageBox("C", "H", "T", buttons, MessageBoxIcon.Question, cancellationToken: cts.Token),
-                        form => Task.Run(() => cts.Cancel()));
-                    Assert.Equal(buttons == MessageBoxButtons.YesNo ? DialogResult.None : DialogResult.Cancel, cancelled.DialogResult);
-                }
+            try
+            {
+                foreach (var buttons in new[] { MessageBoxButtons.YesNoCancel, MessageBoxButtons.YesNo })
+                    using (var cts = new CancellationTokenSource())
+                    {
+                        var cancelled = DialogDriver.Drive(() => DialogUtils.ShowMessageBox("C", "H", "T", buttons, MessageBoxIcon.Question, cancellationToken: cts.Token),
+                            form => Task.Run(() => cts.Cancel()));
+                        Assert.Equal(buttons == MessageBoxButtons.YesNo ? DialogResult.None : DialogResult.Cancel, cancelled.DialogResult);
+                    }
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
         }
 
         [Fact]
