@@ -106,10 +106,19 @@ namespace DevExpress.XtraEditors
             }
         }
 
-        /// <summary>The size of the text and image plus padding; wrapped at the proposed width in vertical mode.</summary>
+        /// <summary>
+        /// The size of the text and image plus padding; wrapped at the proposed width in vertical mode. A maximum
+        /// width bounds the wrap width and the result, as for any control.
+        /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
-            return CalcLabelSize(proposedSize.Width);
+            var max = MaximumSize;
+            var width = proposedSize.Width;
+            if (max.Width > 0 && (width <= 0 || width > max.Width)) width = max.Width;
+            var size = CalcLabelSize(width);
+            if (max.Width > 0 && size.Width > max.Width) size.Width = max.Width;
+            if (max.Height > 0 && size.Height > max.Height) size.Height = max.Height;
+            return size;
         }
 
         private Size CalcLabelSize(int proposedWidth)

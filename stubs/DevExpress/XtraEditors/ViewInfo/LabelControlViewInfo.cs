@@ -49,8 +49,16 @@ namespace DevExpress.XtraEditors.ViewInfo
             }
         }
 
+        /// <summary>Vertical auto size wraps the text: the label grows in height to show it whole.</summary>
+        private void UpdateWordWrap()
+        {
+            var owner = OwnerControl;
+            DefaultTextOptions.WordWrap = owner != null && owner.RealAutoSizeMode == LabelAutoSizeMode.Vertical ? WordWrap.Wrap : WordWrap.Default;
+        }
+
         protected override void CalcClientRect(Rectangle bounds)
         {
+            UpdateWordWrap();
             var owner = OwnerControl;
             var client = new Rectangle(bounds.X + (owner == null ? 0 : owner.Padding.Left), bounds.Y + (owner == null ? 0 : owner.Padding.Top),
                 bounds.Width - (owner == null ? 0 : owner.Padding.Horizontal), bounds.Height - (owner == null ? 0 : owner.Padding.Vertical));
@@ -99,6 +107,7 @@ namespace DevExpress.XtraEditors.ViewInfo
         /// <summary>The size the text and image need, wrapped at <paramref name="maxWidth"/> when it is positive.</summary>
         internal Size CalcContentSize(Graphics g, int maxWidth)
         {
+            UpdateWordWrap();
             var owner = OwnerControl;
             var image = owner == null ? null : owner.Image ?? PaintAppearance.Image;
             var text = owner == null ? string.Empty : owner.Text ?? string.Empty;
