@@ -86,6 +86,22 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void MessageBox_LongTextWrapsWithinTheBox()
+        {
+            var text = string.Join(" ", Enumerable.Repeat("A sentence of some length for the box.", 8));
+            bool inside = false, wrapped = false;
+            DialogDriver.Drive(() => DialogUtils.ShowMessageBox("C", "H", text, MessageBoxButtons.OK, MessageBoxIcon.Information), form =>
+            {
+                var info = Named(form, "_info");
+                inside = form.RectangleToClient(info.RectangleToScreen(info.ClientRectangle)).Right <= form.ClientSize.Width;
+                wrapped = info.Height > 3 * info.Font.Height;
+                DialogViewTests.Press(form, Keys.Escape);
+            });
+            Assert.True(inside);
+            Assert.True(wrapped);
+        }
+
+        [Fact]
         public void J3_EscapeGivesTheCancelResultAndACancelledTokenClosesTheBox()
         {
             // Escape clicks the cancel button; a set without one ignores Escape.
