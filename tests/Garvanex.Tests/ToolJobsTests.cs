@@ -12,7 +12,7 @@ using Xunit;
 
 namespace Garvanex.Tests
 {
-    public class JView2ToolTests
+    public class ToolJobsTests
     {
         [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
         [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Garvanex.Tests
 {
-    public class JView2ViewTests
+    public class ViewBindingTests
     {
         public class PersonModel : ChangeableViewModel
         {

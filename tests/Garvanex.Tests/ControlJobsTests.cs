@@ -23,7 +23,7 @@ using Xunit;
 
 namespace Garvanex.Tests
 {
-    public class JView2ControlTests
+    public class ControlJobsTests
     {
         public class SettingModel : ChangeableViewModel
         {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Garvanex.Tests
 {
-    public class Jdlg2PasswordTests
+    public class PasswordDialogTests
     {
         /// <summary>Types into the labelled text box with the given caption, as a user would.</summary>
         private static void Type(Form form, string caption, string text)

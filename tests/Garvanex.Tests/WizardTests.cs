@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Garvanex.Tests
 {
-    public class Jdlg2WizardTests
+    public class WizardTests
     {
         public enum Page
         {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Garvanex.Tests
 {
-    public class JView2FormatterTests
+    public class FormatterTests
     {
         private enum Speed
         {

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Garvanex.Tests
 {
-    public class Jdlg2ProgressTests
+    public class ProgressDialogTests
     {
         /// <summary>
         /// Runs <c>start</c> on a UI thread with a message loop, as a form's event handler would,
