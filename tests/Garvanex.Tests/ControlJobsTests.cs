@@ -19,6 +19,7 @@ using Garvanex.Infrastructure.Utililities;
 using Garvanex.Infrastructure.Validation;
 using DevExpress.Data;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Repository;
 using Xunit;
 
 namespace Garvanex.Tests
@@ -118,6 +119,17 @@ namespace Garvanex.Tests
                 lookup.ClosePopup();
                 Assert.Equal(2, lookup.Properties.DropDownRows);
 
+                // The grid lookup's manager shows its not-in-list text too.
+                var grid = new GarvanexGridLookupEdit { Width = 150 };
+                form.Controls.Add(grid);
+                ((RepositoryItemGridLookUpEdit)grid.Properties)
+                    .BindLookupEditSource(new[] { new LookupEntry<int>(1, "One") })
+                    .HandleNotInList("unknown");
+                grid.EditValue = 1;
+                Assert.Equal("One", grid.Text);
+                grid.EditValue = 9;
+                Assert.Equal("unknown", grid.Text);
+
             }
         }
 
@@ -186,6 +198,11 @@ namespace Garvanex.Tests
         {
             using (var form = new Form())
             {
+                // A header without a caption has an empty text, so it can be shown (Mono's X11
+                // driver hangs on a null window text).
+                var header = new GarvanexTableHeaderControl2();
+                Assert.Equal("", header.Text);
+                form.Controls.Add(header);
                 var search = new GarvanexSearchControl { Width = 150 };
                 form.Controls.Add(search);
                 form.Show();

@@ -100,6 +100,17 @@ namespace Garvanex.Tests
                 Pump();
                 Assert.Null(popups.Owner);
                 Assert.Null(button.Parent);
+
+                // Unregistering the owner hides the button; the other editor still gets it.
+                template.Focus();
+                Pump();
+                popups.Unregister(template);
+                Pump();
+                Assert.Null(popups.Owner);
+                Assert.Null(button.Parent);
+                second.Focus();
+                Pump();
+                Assert.Same(second, popups.Owner);
             }
         }
 
@@ -197,6 +208,9 @@ namespace Garvanex.Tests
             Assert.True(settings.GetValueOrDefault("UpgradeRequired", false));
             Assert.Equal(7, settings.GetValueOrDefault("NoSuchSetting", 7));
             Assert.False(settings.HasProperty("NoSuchSetting"));
+
+            // Console colours are opaque.
+            Assert.Equal(Color.FromArgb(0, 0, 0x80).ToArgb(), ConsoleColor.DarkBlue.ToColor().ToArgb());
         }
     }
 }

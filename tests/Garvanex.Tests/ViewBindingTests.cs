@@ -117,6 +117,28 @@ namespace Garvanex.Tests
             // On the first load texts passed through the UI text mapping (with no model bound yet).
             Assert.Equal("Bob", view.NameBox.Text);
 
+            // A nested view maps its own texts; its parent skips it, so each is mapped once.
+            UiGlobals.TextMapping = t => t + "+";
+            try
+            {
+                using (var form = new Form())
+                {
+                    var outer = new GarvanexXtraView();
+                    var inner = new GarvanexXtraView();
+                    var label = new Label { Text = "x" };
+                    inner.Controls.Add(label);
+                    outer.Controls.Add(inner);
+                    form.Controls.Add(outer);
+                    form.Show();
+                    Application.DoEvents();
+                    Assert.Equal("x+", label.Text);
+                }
+            }
+            finally
+            {
+                UiGlobals.TextMapping = null;
+            }
+
             // The lighter view tracks IsBound itself: true only after BindViewModel.
             var plain = new PlainView();
             using (var form = new Form())

@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
 
@@ -39,6 +41,15 @@ namespace Garvanex.Views
 
         private void ExecuteOnlineHelpCommand()
         {
+            try
+            {
+                // The URL is handed to the shell; failures to launch are ignored.
+                Process.Start(OnlineHelpUrl);
+            }
+            catch (Exception)
+            {
+                // Skip errors
+            }
         }
 
         private bool CanExecuteOnlineHelpCommand()

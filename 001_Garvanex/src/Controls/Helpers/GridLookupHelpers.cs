@@ -131,21 +131,21 @@ namespace Garvanex.Controls.Helpers
                 }
                 if (_isNotInListHandled)
                 {
-                    RepositoryItemLookUpEdit lookupEdit;
+                    RepositoryItemGridLookUpEdit lookupEdit;
                     // The event may come from a standalone editor or from the repository item used
                     // in a grid, so both sender kinds are resolved.
-                    if (sender is LookUpEdit)
+                    if (sender is GridLookUpEdit)
                     {
-                        lookupEdit = (sender as LookUpEdit).Properties;
+                        lookupEdit = (sender as GridLookUpEdit).Properties;
                     }
                     else
                     {
-                        lookupEdit = sender as RepositoryItemLookUpEdit;
+                        lookupEdit = sender as RepositoryItemGridLookUpEdit;
                     }
 
                     // Only values without a matching row get the fallback text; a null editor
                     // leaves the display text unchanged.
-                    if (lookupEdit != null && lookupEdit.GetDataSourceRowByKeyValue(e.Value) == null)
+                    if (lookupEdit != null && lookupEdit.GetRowByKeyValue(e.Value) == null)
                     {
                         e.DisplayText = _notInListText;
                     }

@@ -94,7 +94,7 @@ namespace Garvanex.Controls.UserControls {
 		[Bindable(true)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
 		public sealed override string Text {
-			get { return _headerOptions.Text; }
+			get { return _headerOptions.Text ?? string.Empty; }
 			set { _headerOptions.Text = value; }
 		}
 

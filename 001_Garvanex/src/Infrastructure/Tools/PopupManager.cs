@@ -57,14 +57,13 @@ namespace Garvanex.Infrastructure.Tools
             }
 
             var container = Owner.TopLevelControl as ContainerControl;
-            // Without force and while the window holds focus, hide only once focus is on neither
-            // owner nor popup; otherwise HideOnConteinerLostFocus decides, so even a forced leave
-            // can keep the popup.
+            // A forced leave hides. Otherwise, while the window holds focus, hide only once focus
+            // is on neither owner nor popup; else HideOnConteinerLostFocus decides.
             var hide = force ||
-                       container == null ||
+                       (container == null ||
                        !container.ContainsFocus
                         ? HideOnConteinerLostFocus
-                        : Owner != container.ActiveControl && Popup != container.ActiveControl;
+                        : Owner != container.ActiveControl && Popup != container.ActiveControl);
 
             if (!hide)
             {

@@ -30,9 +30,8 @@ namespace Garvanex.Infrastructure.Tools
 
             foreach (var cn in control.Controls)
             {
-                // Meant to skip GarvanexXtraView children; the test compares against the Type
-                // object itself.
-                if (cn.GetType().IsInstanceOfType(typeof(GarvanexXtraView)))
+                // GarvanexXtraView children are skipped; each maps its own texts.
+                if (cn is GarvanexXtraView)
                 {
                     continue;
                 }
@@ -99,9 +98,7 @@ namespace Garvanex.Infrastructure.Tools
             // The index is the enum's numeric value, so values outside the 16 defined ones throw.
             var colorInt = cColors[(int)c];
 
-            // FromArgb with these ints gives alpha 0, so the resulting colours are fully
-            // transparent.
-            return Color.FromArgb(colorInt);
+            return Color.FromArgb(255, Color.FromArgb(colorInt));
         }
     }
 }
