@@ -76,6 +76,8 @@ namespace Garvanex.Tests
                 Assert.True(tree.FindNodeByID(1).Visible);
                 Assert.False(tree.FindNodeByID(2).Visible);
                 Assert.False(tree.FindNodeByID(3).Visible);
+                // The match's parent stays shown above it.
+                Assert.Equal(2, tree.RowCount);
                 view.Search(null);
                 Assert.True(tree.FindNodeByID(2).Visible);
 
