@@ -95,6 +95,7 @@ namespace Garvanex.Tests
         public void J28_HtmlToolsBuildMarkup()
         {
             Assert.Equal("a <<b>> c", "a <b> c".EscapeHtmlTags());
+            Assert.Equal("a <b> c", "a <b> c".EscapeHtmlTags().FormatWith(new FormatterCollection().HtmlToPlainTextFormatter));
             Assert.Null(((string)null).EscapeHtmlTags());
             Assert.Equal("<b><i><u>x</u></i></b>", "x".Underline().Italize().Bold());
             Assert.Equal("<href=\"http://h\">home</href>", "http://h".Link("home"));

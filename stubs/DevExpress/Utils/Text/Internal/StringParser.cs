@@ -10,7 +10,8 @@ namespace DevExpress.Utils.Text.Internal
 {
     /// <summary>
     /// Tags: b, i, u, s, color=, backcolor=, size=[+|-]n, href=, image=name[;size=w,h], br, nbsp;
-    /// entities &amp;lt; &amp;gt; &amp;amp; &amp;quot;. Text is split into words and white-space runs.
+    /// entities &amp;lt; &amp;gt; &amp;amp; &amp;quot;; a doubled bracket (&lt;&lt; or &gt;&gt;) is the bracket as text.
+    /// Text is split into words and white-space runs.
     /// </summary>
     public static class StringParser
     {
@@ -80,6 +81,7 @@ namespace DevExpress.Utils.Text.Internal
             while (pos < text.Length)
             {
                 var c = text[pos];
+                if ((c == '<' || c == '>') && pos + 1 < text.Length && text[pos + 1] == c) { buffer.Append(c); pos += 2; continue; }
                 if (c == '<')
                 {
                     var end = text.IndexOf('>', pos + 1);
