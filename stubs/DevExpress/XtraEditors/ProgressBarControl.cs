@@ -1,4 +1,4 @@
-// Stand-in for DevExpress WinForms: a progress bar over a WinForms ProgressBar; the position is the EditValue.
+// Stand-in for DevExpress WinForms: a progress bar over a WinForms ProgressBar; the position is the EditValue, and with ShowTitle the display text is drawn over the bar.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -16,6 +16,10 @@ namespace DevExpress.XtraEditors
             _bar = new ProgressBar();
             SetStyle(ControlStyles.Selectable, false);
             TabStop = false;
+            _bar.Paint += (s, e) =>
+            {
+                if (Properties.ShowTitle) TextRenderer.DrawText(e.Graphics, BaseText, EditorFont, _bar.ClientRectangle, EditorForeColor, TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
+            };
             Controls.Add(_bar);
             InitValue(0);
         }
@@ -57,6 +61,7 @@ namespace DevExpress.XtraEditors
         {
             _bar.Value = Math.Min(_bar.Maximum, Math.Max(_bar.Minimum, Position));
             BaseText = Properties.GetDisplayText(EditValue);
+            _bar.Invalidate();
         }
 
         internal override int CalcAutoHeight() { return 18; }
