@@ -362,5 +362,33 @@ namespace Garvanex.Tests
             Assert.Equal("2", item.Notification.WarningText);
             Assert.Same(group, item.Group);
         }
+
+        [Fact]
+        public void J38_LabelCopyMenuCopiesTheText()
+        {
+            using (var form = new Form { StartPosition = FormStartPosition.Manual, Location = Point.Empty, ClientSize = new Size(300, 120) })
+            {
+                var label = new GarvanexLabel { Text = "label text", ShowPopupMenu = true, IsCopyTextAllowed = true, Location = new Point(10, 10) };
+                form.Controls.Add(label);
+                form.Show();
+                Clipboard.SetText("before");
+
+                // A real right-click opens the menu at the pointer; a real click on its item copies.
+                var at = label.PointToScreen(new Point(5, 5));
+                Input("mousemove {0} {1} click 3", at.X, at.Y);
+                Input("mousemove {0} {1} click 1", at.X + 20, at.Y + 10);
+                Assert.Equal("label text", Clipboard.GetText());
+            }
+        }
+
+        private static void Input(string format, params object[] args)
+        {
+            using (var xdotool = System.Diagnostics.Process.Start("xdotool", string.Format(format, args))) xdotool.WaitForExit();
+            for (var i = 0; i < 10; i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Application.DoEvents();
+            }
+        }
     }
 }

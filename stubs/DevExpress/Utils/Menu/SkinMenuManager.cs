@@ -20,8 +20,8 @@ namespace DevExpress.Utils.Menu
             strip.Closed += (s, e) =>
             {
                 menu.Strip = null;
-                menu.OnCloseUp();
-                control.BeginInvokeIfCreated(strip.Dispose);
+                // Mono raises Closed before the clicked item's Click, so CloseUp waits until that has run.
+                control.BeginInvokeIfCreated(() => { menu.OnCloseUp(); strip.Dispose(); });
             };
             strip.Show(control, pos);
         }
