@@ -12,10 +12,12 @@ namespace Garvanex.Tests
             private string _name;
             private int _age;
             private ICommand _save;
+            private PersonModel _partner;
 
             public string Name { get { return _name; } set { SetProperty(ref _name, value); } }
             public int Age { get { return _age; } set { SetProperty(ref _age, value); } }
             public ICommand Save { get { return _save; } set { SetProperty(ref _save, value); } }
+            public PersonModel Partner { get { return _partner; } set { SetProperty(ref _partner, value); } }
         }
 
         private class AdminOnly : IRestriction
@@ -74,6 +76,28 @@ namespace Garvanex.Tests
                 vm.Name = "Eve";
                 Assert.Equal("age 12", label.Text);
                 Assert.Equal("Dee", other.Name);
+            }
+        }
+
+        [Fact]
+        public void J19_EditorFollowsTheObjectsAlongANestedPath()
+        {
+            using (var form = new Form())
+            {
+                var edit = new DevExpress.XtraEditors.TextEdit();
+                form.Controls.Add(edit);
+                form.Show();
+                var first = new PersonModel { Name = "Ann" };
+                var vm = new PersonModel { Partner = first };
+                ControlBindingManager.Default[form].AddBinding(edit, x => x.EditValue, vm, x => x.Partner.Name);
+
+                // A change on an object along the path reaches the editor, also after the path changed.
+                first.Name = "Bob";
+                Assert.Equal("Bob", edit.EditValue);
+                vm.Partner = new PersonModel { Name = "Cid" };
+                Assert.Equal("Cid", edit.EditValue);
+                vm.Partner.Name = "Dee";
+                Assert.Equal("Dee", edit.EditValue);
             }
         }
 

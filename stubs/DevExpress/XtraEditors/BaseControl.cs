@@ -18,7 +18,7 @@ namespace DevExpress.XtraEditors
         private BaseControlViewInfo _viewInfo;
         private BaseControlPainter _painter;
         private int _initCount;
-        private readonly Dictionary<Binding, PropertyChangedEventHandler> _sourceHandlers = new Dictionary<Binding, PropertyChangedEventHandler>();
+        private readonly Dictionary<Binding, Action> _letGo = new Dictionary<Binding, Action>();
 
         protected BaseControl()
         {
@@ -30,32 +30,55 @@ namespace DevExpress.XtraEditors
 
         /// <summary>
         /// Mono's Binding does not follow PropertyChanged of a plain data source, so a bound editor
-        /// re-reads its value itself when the source reports the bound member.
+        /// follows the objects along the binding path itself: it re-reads its value when one of
+        /// them reports the member taken from it, and lets go of them when the binding or an
+        /// object on the path changes.
         /// </summary>
         private void DataBindingsChanged(object sender, CollectionChangeEventArgs e)
         {
             var bindings = DataBindings.Cast<Binding>().ToList();
-            foreach (var pair in _sourceHandlers.Where(x => !bindings.Contains(x.Key)).ToList())
+            foreach (var binding in _letGo.Keys.Where(x => !bindings.Contains(x)).ToList())
+                LetGo(binding);
+            foreach (var binding in bindings.Where(x => x.DataSource is INotifyPropertyChanged && !_letGo.ContainsKey(x)))
+                Follow(binding);
+        }
+
+        private void Follow(Binding binding)
+        {
+            var members = binding.BindingMemberInfo.BindingMember.Split('.');
+            var objects = new List<object> { binding.DataSource };
+            for (var i = 1; i < members.Length && objects[i - 1] != null; i++)
             {
-                ((INotifyPropertyChanged)pair.Key.DataSource).PropertyChanged -= pair.Value;
-                _sourceHandlers.Remove(pair.Key);
+                var property = TypeDescriptor.GetProperties(objects[i - 1])[members[i - 1]];
+                objects.Add(property != null ? property.GetValue(objects[i - 1]) : null);
             }
-            foreach (var binding in bindings)
+            PropertyChangedEventHandler handler = (o, a) =>
             {
-                var source = binding.DataSource as INotifyPropertyChanged;
-                if (source == null || _sourceHandlers.ContainsKey(binding)) continue;
-                var member = binding.BindingMemberInfo.BindingMember.Split('.')[0];
-                var b = binding;
-                PropertyChangedEventHandler handler = null;
-                handler = (o, a) =>
+                var i = objects.IndexOf(o);
+                // A path let go of during this change is not read; a disposed editor lets go of it on its next change.
+                if (!_letGo.ContainsKey(binding)) return;
+                if (IsDisposed) LetGo(binding);
+                else if (i >= 0 && (string.IsNullOrEmpty(a.PropertyName) || a.PropertyName == members[i]))
                 {
-                    // A disposed editor lets go of the source on its next change.
-                    if (IsDisposed) source.PropertyChanged -= handler;
-                    else if (string.IsNullOrEmpty(a.PropertyName) || a.PropertyName == member) b.ReadValue();
-                };
-                source.PropertyChanged += handler;
-                _sourceHandlers.Add(binding, handler);
-            }
+                    if (i < members.Length - 1)
+                    {
+                        LetGo(binding);
+                        Follow(binding);
+                    }
+                    binding.ReadValue();
+                }
+            };
+            foreach (var source in objects.OfType<INotifyPropertyChanged>()) source.PropertyChanged += handler;
+            _letGo.Add(binding, () =>
+            {
+                foreach (var source in objects.OfType<INotifyPropertyChanged>()) source.PropertyChanged -= handler;
+            });
+        }
+
+        private void LetGo(Binding binding)
+        {
+            _letGo[binding]();
+            _letGo.Remove(binding);
         }
 
         public UserLookAndFeel LookAndFeel { get; private set; }
