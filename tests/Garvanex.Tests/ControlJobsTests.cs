@@ -6,6 +6,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Garvanex.Controls;
+using Garvanex.Controls.BaseUserControls;
 using Garvanex.Controls.Controls;
 using Garvanex.Controls.Grids.CustomGrid;
 using Garvanex.Controls.Grids.Heplers;
@@ -178,6 +179,24 @@ namespace Garvanex.Tests
                 group.Value = "A";
                 Assert.True(first.Checked);
                 Assert.False(second.Checked);
+            }
+        }
+
+        [Fact]
+        public void J34_AutoSizedLabelledControlsLayOutOnce()
+        {
+            using (var form = new Form())
+            {
+                var label = new DetailedLabel { AutoSize = true, Caption = "Name", Description = "Shown to others" };
+                var memo = new GarvanexMemoBox { AutoSize = true, Caption = "Notes", Description = "What the notes are for", Top = 150 };
+                // A layout that never settles is cut off by turning the labels' auto size off, so it fails here instead of hanging.
+                var resizes = 0;
+                foreach (var child in new[] { label.CaptionLabel, label.DescriptionLabel, memo.CaptionLabel, memo.DescriptionLabel })
+                    child.Resize += (s, e) => { if (++resizes > 100) child.AutoSize = false; };
+                form.Controls.AddRange(new Control[] { label, memo });
+                form.Show();
+                Application.DoEvents();
+                Assert.InRange(resizes, 1, 50);
             }
         }
 

@@ -97,7 +97,8 @@ namespace DevExpress.XtraEditors
             {
                 var vertical = RealAutoSizeMode == LabelAutoSizeMode.Vertical;
                 var size = CalcLabelSize(vertical ? Width : 0);
-                if (vertical) size.Width = Width;
+                // The width stays in vertical mode, and where the parent's docking sets it.
+                if (vertical || Dock == DockStyle.Top || Dock == DockStyle.Bottom || Dock == DockStyle.Fill) size.Width = Width;
                 if (size != Size) Size = size;
             }
             finally
