@@ -108,7 +108,8 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>
-        /// The size of the text and image plus padding; wrapped at the proposed width in vertical mode. A maximum
+        /// The size of the text and image plus padding; wrapped at the proposed width in vertical mode, where a
+        /// proposed width of 0 or 1 sets no width, as for a WinForms label. A maximum
         /// width bounds the wrap width and the result, as for any control.
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
@@ -128,7 +129,7 @@ namespace DevExpress.XtraEditors
             using (var g = Graphics.FromHwnd(IntPtr.Zero))
             {
                 if (!vi.IsReady) vi.CalcViewInfo(g);
-                var wrapWidth = RealAutoSizeMode == LabelAutoSizeMode.Vertical ? (proposedWidth > 0 ? proposedWidth : Width) - Padding.Horizontal : 0;
+                var wrapWidth = RealAutoSizeMode == LabelAutoSizeMode.Vertical && proposedWidth > 1 ? proposedWidth - Padding.Horizontal : 0;
                 var content = vi.CalcContentSize(g, wrapWidth);
                 return new Size(content.Width + Padding.Horizontal, Math.Max(content.Height, Font.Height) + Padding.Vertical);
             }
