@@ -110,7 +110,7 @@ namespace DevExpress.XtraEditors
         /// <summary>
         /// The size of the text and image plus padding; wrapped at the proposed width in vertical mode, where a
         /// proposed width of 0 or 1 sets no width, as for a WinForms label. A maximum
-        /// width bounds the wrap width and the result, as for any control.
+        /// width bounds the wrap width and the result, and the minimum size bounds the result, as for any control.
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
@@ -120,7 +120,7 @@ namespace DevExpress.XtraEditors
             var size = CalcLabelSize(width);
             if (max.Width > 0 && size.Width > max.Width) size.Width = max.Width;
             if (max.Height > 0 && size.Height > max.Height) size.Height = max.Height;
-            return size;
+            return new Size(Math.Max(size.Width, MinimumSize.Width), Math.Max(size.Height, MinimumSize.Height));
         }
 
         private Size CalcLabelSize(int proposedWidth)
