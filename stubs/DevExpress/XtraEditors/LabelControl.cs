@@ -97,7 +97,8 @@ namespace DevExpress.XtraEditors
             {
                 var vertical = RealAutoSizeMode == LabelAutoSizeMode.Vertical;
                 var size = CalcLabelSize(vertical ? Width : 0);
-                if (vertical) size.Width = Width;
+                // The width stays in vertical mode, and where the parent's docking sets it.
+                if (vertical || Dock == DockStyle.Top || Dock == DockStyle.Bottom || Dock == DockStyle.Fill) size.Width = Width;
                 if (size != Size) Size = size;
             }
             finally
@@ -107,8 +108,9 @@ namespace DevExpress.XtraEditors
         }
 
         /// <summary>
-        /// The size of the text and image plus padding; wrapped at the proposed width in vertical mode. A maximum
-        /// width bounds the wrap width and the result, as for any control.
+        /// The size of the text and image plus padding; wrapped at the proposed width in vertical mode, where a
+        /// proposed width of 0 or 1 sets no width, as for a WinForms label. A maximum
+        /// width bounds the wrap width and the result, and the minimum size bounds the result, as for any control.
         /// </summary>
         public override Size GetPreferredSize(Size proposedSize)
         {
@@ -118,7 +120,7 @@ namespace DevExpress.XtraEditors
             var size = CalcLabelSize(width);
             if (max.Width > 0 && size.Width > max.Width) size.Width = max.Width;
             if (max.Height > 0 && size.Height > max.Height) size.Height = max.Height;
-            return size;
+            return new Size(Math.Max(size.Width, MinimumSize.Width), Math.Max(size.Height, MinimumSize.Height));
         }
 
         private Size CalcLabelSize(int proposedWidth)
@@ -127,7 +129,7 @@ namespace DevExpress.XtraEditors
             using (var g = Graphics.FromHwnd(IntPtr.Zero))
             {
                 if (!vi.IsReady) vi.CalcViewInfo(g);
-                var wrapWidth = RealAutoSizeMode == LabelAutoSizeMode.Vertical ? (proposedWidth > 0 ? proposedWidth : Width) - Padding.Horizontal : 0;
+                var wrapWidth = RealAutoSizeMode == LabelAutoSizeMode.Vertical && proposedWidth > 1 ? proposedWidth - Padding.Horizontal : 0;
                 var content = vi.CalcContentSize(g, wrapWidth);
                 return new Size(content.Width + Padding.Horizontal, Math.Max(content.Height, Font.Height) + Padding.Vertical);
             }
