@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -15,6 +16,24 @@ namespace Garvanex.Tests
 {
     public class MessageBoxTests
     {
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11")] private static extern uint XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XKeyEvent e);
+        [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
+
+        [StructLayout(LayoutKind.Sequential, Size = 192)]
+        private struct XKeyEvent
+        {
+            public int Type;
+            public IntPtr Serial;
+            public int SendEvent;
+            public IntPtr Display, Window, Root, Subwindow, Time;
+            public int X, Y, XRoot, YRoot;
+            public uint State, Keycode;
+            public int SameScreen;
+        }
+
         /// <summary>What the user saw in a message box.</summary>
         private class Seen
         {
@@ -137,6 +156,42 @@ namespace Garvanex.Tests
             finally
             {
                 SynchronizationContext.SetSynchronizationContext(previous);
+            }
+        }
+
+        [Fact]
+        public void J3_TheDefaultButtonKeepsTheFocusAndAnEscapeKeyAnswers()
+        {
+            // The box gets the X input focus once shown, as a window manager would give it (Xvfb
+            // runs none); the key then goes through X to the window holding that focus.
+            var display = XOpenDisplay(IntPtr.Zero);
+            EventHandler<DialogUtils.DialogShowingEventArgs> focus = (s, e) => e.Form.Shown += (s2, e2) =>
+            {
+                XSetInputFocus(display, e.Form.Handle, 2, IntPtr.Zero);
+                XSync(display, false);
+            };
+            string focused = null;
+            DialogUtils.DialogShowing += focus;
+            try
+            {
+                var result = DialogDriver.Drive(() => DialogUtils.ShowMessageBox("C", "H", "T", MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2), form =>
+                {
+                    Application.DoEvents();
+                    focused = DialogDriver.All(form).Where(c => c.Focused).Select(c => c.Text).FirstOrDefault();
+                    var key = new XKeyEvent { Display = display, Window = form.Handle, Keycode = XKeysymToKeycode(display, (IntPtr)0xff1b), SameScreen = 1 };
+                    foreach (var type in new[] { 2, 3 }) // KeyPress, KeyRelease, sent to the input focus
+                    {
+                        key.Type = type;
+                        XSendEvent(display, (IntPtr)1, false, (IntPtr)(type == 2 ? 1 : 2), ref key);
+                    }
+                    XSync(display, false);
+                }, 3000);
+                Assert.Equal(Resources.GarvanexMessageBoxViewModel_DialogResultDisplayName_No, focused);
+                Assert.Equal(DialogResult.Cancel, result.DialogResult);
+            }
+            finally
+            {
+                DialogUtils.DialogShowing -= focus;
             }
         }
 

@@ -32,7 +32,7 @@ namespace DevExpress.XtraEditors
             {
                 if (_closeBox == value) return;
                 _closeBox = value;
-                if (IsHandleCreated) RecreateHandle();
+                if (IsHandleCreated) UpdateStyles();
             }
         }
 
