@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Garvanex.Infrastructure.Bindings;
 
@@ -11,6 +12,43 @@ namespace Garvanex.Tests
     /// </summary>
     internal static class DialogDriver
     {
+        [DllImport("libX11")] private static extern uint XKeysymToKeycode(IntPtr display, IntPtr keysym);
+        [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XInputEvent e);
+        [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
+
+        /// <summary>An X key or button event (the two share this layout; Detail is the keycode or button).</summary>
+        [StructLayout(LayoutKind.Sequential, Size = 192)]
+        private struct XInputEvent
+        {
+            public int Type;
+            public IntPtr Serial;
+            public int SendEvent;
+            public IntPtr Display, Window, Root, Subwindow, Time;
+            public int X, Y, XRoot, YRoot;
+            public uint State, Detail;
+            public int SameScreen;
+        }
+
+        /// <summary>Presses and releases a key (an X keysym) through the X server, to the window holding the X input focus.</summary>
+        public static void XKey(IntPtr display, IntPtr window, int keysym)
+        {
+            XSend(display, (IntPtr)1, window, 2, XKeysymToKeycode(display, (IntPtr)keysym));
+        }
+
+        /// <summary>Presses and releases a mouse button through the X server, at (5, 5) in a window.</summary>
+        public static void XClick(IntPtr display, IntPtr window, uint button)
+        {
+            XSend(display, window, window, 4, button);
+        }
+
+        private static void XSend(IntPtr display, IntPtr destination, IntPtr window, int press, uint detail)
+        {
+            var e = new XInputEvent { Display = display, Window = window, X = 5, Y = 5, Detail = detail, SameScreen = 1 };
+            for (e.Type = press; e.Type <= press + 1; e.Type++) // press then release; their masks are 1 << (type - 2)
+                XSendEvent(display, destination, false, (IntPtr)(1 << (e.Type - 2)), ref e);
+            XSync(display, false);
+        }
+
         public static T Drive<T>(Func<T> show, Action<Form> act, int timeoutMilliseconds = 15000)
         {
             Exception failure = null;

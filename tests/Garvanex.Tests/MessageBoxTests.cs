@@ -18,21 +18,7 @@ namespace Garvanex.Tests
     {
         [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
         [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-        [DllImport("libX11")] private static extern uint XKeysymToKeycode(IntPtr display, IntPtr keysym);
-        [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XKeyEvent e);
         [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
-
-        [StructLayout(LayoutKind.Sequential, Size = 192)]
-        private struct XKeyEvent
-        {
-            public int Type;
-            public IntPtr Serial;
-            public int SendEvent;
-            public IntPtr Display, Window, Root, Subwindow, Time;
-            public int X, Y, XRoot, YRoot;
-            public uint State, Keycode;
-            public int SameScreen;
-        }
 
         /// <summary>What the user saw in a message box.</summary>
         private class Seen
@@ -178,13 +164,7 @@ namespace Garvanex.Tests
                 {
                     Application.DoEvents();
                     focused = DialogDriver.All(form).Where(c => c.Focused).Select(c => c.Text).FirstOrDefault();
-                    var key = new XKeyEvent { Display = display, Window = form.Handle, Keycode = XKeysymToKeycode(display, (IntPtr)0xff1b), SameScreen = 1 };
-                    foreach (var type in new[] { 2, 3 }) // KeyPress, KeyRelease, sent to the input focus
-                    {
-                        key.Type = type;
-                        XSendEvent(display, (IntPtr)1, false, (IntPtr)(type == 2 ? 1 : 2), ref key);
-                    }
-                    XSync(display, false);
+                    DialogDriver.XKey(display, form.Handle, 0xff1b); // Escape
                 }, 3000);
                 Assert.Equal(Resources.GarvanexMessageBoxViewModel_DialogResultDisplayName_No, focused);
                 Assert.Equal(DialogResult.Cancel, result.DialogResult);
