@@ -104,6 +104,38 @@ namespace Garvanex.Tests
         }
 
         [Fact]
+        public void J29_ARightClickOpensTheEditorsMenuAtOnce()
+        {
+            using (var form = new Form { ClientSize = new Size(300, 100) })
+            {
+                var edit = new TextEdit { Bounds = new Rectangle(10, 10, 150, 20), Text = "abc" };
+                form.Controls.Add(edit);
+                ShowActive(form);
+                FieldMenu.Create(edit);
+                DXPopupMenu menu = null, seen = null;
+                edit.Properties.BeforeShowMenu += (s, e) => menu = e.Menu;
+
+                // A right-click through X shows the editor's menu at once; the Escape closes a menu
+                // that held the click before it (the text box's built-in one).
+                var later = new Timer { Interval = 500 };
+                later.Tick += (s, e) =>
+                {
+                    later.Stop();
+                    seen = menu;
+                    DialogDriver.XKey(_display, form.Handle, 0xff1b); // Escape
+                };
+                later.Start();
+                DialogDriver.XClick(_display, edit.MaskBox.Handle, 3);
+                while (later.Enabled)
+                    Application.DoEvents();
+                later.Dispose();
+                Assert.NotNull(seen);
+                Assert.Single(seen.Items.Cast<DXMenuItem>().OfType<DXSubMenuItem>());
+                menu.Hide();
+            }
+        }
+
+        [Fact]
         public void J30_FocusHandlerSwallowsClicksOutsideItsOwner()
         {
             using (var form = new Form { ClientSize = new Size(300, 200) })

@@ -29,8 +29,6 @@ namespace DevExpress.XtraEditors
             _maskBox.MouseUp += MaskBoxMouseUp;
             _maskBox.GotFocus += (s, e) => UpdatePrompt();
             _maskBox.LostFocus += (s, e) => UpdatePrompt();
-            _maskBox.ContextMenuStrip = new ContextMenuStrip();
-            _maskBox.ContextMenuStrip.Opening += (s, e) => e.Cancel = true;
             SetStyle(ControlStyles.Selectable, false);
             SetStyle(ControlStyles.FixedHeight, true);
             if (UsesMaskBox) Controls.Add(_maskBox);

@@ -6,6 +6,8 @@ namespace DevExpress.XtraEditors.Mask
 {
     public class TextBoxMaskBox : TextBox
     {
+        private const int WmContextMenu = 0x7B;
+
         internal TextBoxMaskBox(TextEdit owner)
         {
             OwnerEdit = owner;
@@ -17,5 +19,11 @@ namespace DevExpress.XtraEditors.Mask
         public void MaskBoxSelectAll() { SelectAll(); }
 
         public void RaiseValidating(CancelEventArgs e) { OnValidating(e); }
+
+        /// <summary>The owner shows its own menu on a right-click, so the text box's built-in one never opens.</summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg != WmContextMenu) base.WndProc(ref m);
+        }
     }
 }
