@@ -411,19 +411,9 @@ namespace Garvanex.Tests
 
                 // A real right-click opens the menu at the pointer; a real click on its item copies.
                 var at = label.PointToScreen(new Point(5, 5));
-                Input("mousemove {0} {1} click 3", at.X, at.Y);
-                Input("mousemove {0} {1} click 1", at.X + 20, at.Y + 10);
+                DialogDriver.Input("mousemove {0} {1} click 3", at.X, at.Y);
+                DialogDriver.Input("mousemove {0} {1} click 1", at.X + 20, at.Y + 10);
                 Assert.Equal("label text", Clipboard.GetText());
-            }
-        }
-
-        private static void Input(string format, params object[] args)
-        {
-            using (var xdotool = System.Diagnostics.Process.Start("xdotool", string.Format(format, args))) xdotool.WaitForExit();
-            for (var i = 0; i < 10; i++)
-            {
-                System.Threading.Thread.Sleep(20);
-                Application.DoEvents();
             }
         }
     }

@@ -12,9 +12,15 @@ namespace Garvanex.Tests
     /// </summary>
     internal static class DialogDriver
     {
+        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
+        [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
         [DllImport("libX11")] private static extern uint XKeysymToKeycode(IntPtr display, IntPtr keysym);
         [DllImport("libX11")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XInputEvent e);
-        [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
+
+        private static IntPtr _display;
+
+        private static IntPtr Display => _display == IntPtr.Zero ? (_display = XOpenDisplay(IntPtr.Zero)) : _display;
 
         /// <summary>An X key or button event (the two share this layout; Detail is the keycode or button).</summary>
         [StructLayout(LayoutKind.Sequential, Size = 192)]
@@ -29,24 +35,42 @@ namespace Garvanex.Tests
             public int SameScreen;
         }
 
-        /// <summary>Presses and releases a key (an X keysym) through the X server, to the window holding the X input focus.</summary>
-        public static void XKey(IntPtr display, IntPtr window, int keysym)
+        /// <summary>Gives a window the X input focus as a window manager would (Xvfb runs none).</summary>
+        public static void XFocus(IntPtr window)
         {
-            XSend(display, (IntPtr)1, window, 2, XKeysymToKeycode(display, (IntPtr)keysym));
+            XSetInputFocus(Display, window, 2, IntPtr.Zero);
+            XSync(Display, false);
+        }
+
+        /// <summary>Presses and releases a key (an X keysym) through the X server, to the window holding the X input focus.</summary>
+        public static void XKey(IntPtr window, int keysym)
+        {
+            XSend((IntPtr)1, window, 2, XKeysymToKeycode(Display, (IntPtr)keysym));
         }
 
         /// <summary>Presses and releases a mouse button through the X server, at (5, 5) in a window.</summary>
-        public static void XClick(IntPtr display, IntPtr window, uint button)
+        public static void XClick(IntPtr window, uint button)
         {
-            XSend(display, window, window, 4, button);
+            XSend(window, window, 4, button);
         }
 
-        private static void XSend(IntPtr display, IntPtr destination, IntPtr window, int press, uint detail)
+        private static void XSend(IntPtr destination, IntPtr window, int press, uint detail)
         {
-            var e = new XInputEvent { Display = display, Window = window, X = 5, Y = 5, Detail = detail, SameScreen = 1 };
+            var e = new XInputEvent { Display = Display, Window = window, X = 5, Y = 5, Detail = detail, SameScreen = 1 };
             for (e.Type = press; e.Type <= press + 1; e.Type++) // press then release; their masks are 1 << (type - 2)
-                XSendEvent(display, destination, false, (IntPtr)(1 << (e.Type - 2)), ref e);
-            XSync(display, false);
+                XSendEvent(Display, destination, false, (IntPtr)(1 << (e.Type - 2)), ref e);
+            XSync(Display, false);
+        }
+
+        /// <summary>Real pointer and key input through the X server (xdotool), then lets the UI handle it.</summary>
+        public static void Input(string format, params object[] args)
+        {
+            using (var xdotool = System.Diagnostics.Process.Start("xdotool", string.Format(format, args))) xdotool.WaitForExit();
+            for (var i = 0; i < 10; i++)
+            {
+                System.Threading.Thread.Sleep(20);
+                Application.DoEvents();
+            }
         }
 
         public static T Drive<T>(Func<T> show, Action<Form> act, int timeoutMilliseconds = 15000)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Runtime.InteropServices;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -16,10 +15,6 @@ namespace Garvanex.Tests
 {
     public class MessageBoxTests
     {
-        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-        [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
-
         /// <summary>What the user saw in a message box.</summary>
         private class Seen
         {
@@ -150,12 +145,7 @@ namespace Garvanex.Tests
         {
             // The box gets the X input focus once shown, as a window manager would give it (Xvfb
             // runs none); the key then goes through X to the window holding that focus.
-            var display = XOpenDisplay(IntPtr.Zero);
-            EventHandler<DialogUtils.DialogShowingEventArgs> focus = (s, e) => e.Form.Shown += (s2, e2) =>
-            {
-                XSetInputFocus(display, e.Form.Handle, 2, IntPtr.Zero);
-                XSync(display, false);
-            };
+            EventHandler<DialogUtils.DialogShowingEventArgs> focus = (s, e) => e.Form.Shown += (s2, e2) => DialogDriver.XFocus(e.Form.Handle);
             string focused = null;
             DialogUtils.DialogShowing += focus;
             try
@@ -164,7 +154,7 @@ namespace Garvanex.Tests
                 {
                     Application.DoEvents();
                     focused = DialogDriver.All(form).Where(c => c.Focused).Select(c => c.Text).FirstOrDefault();
-                    DialogDriver.XKey(display, form.Handle, 0xff1b); // Escape
+                    DialogDriver.XKey(form.Handle, 0xff1b); // Escape
                 }, 3000);
                 Assert.Equal(Resources.GarvanexMessageBoxViewModel_DialogResultDisplayName_No, focused);
                 Assert.Equal(DialogResult.Cancel, result.DialogResult);

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Garvanex.Infrastructure.Tools;
 using DevExpress.Utils.Menu;
@@ -14,12 +13,6 @@ namespace Garvanex.Tests
 {
     public class ToolJobsTests
     {
-        [DllImport("libX11")] private static extern IntPtr XOpenDisplay(IntPtr name);
-        [DllImport("libX11")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
-        [DllImport("libX11")] private static extern int XSync(IntPtr display, bool discard);
-
-        private static IntPtr _display;
-
         // Shows the form and gives it the X input focus as a window manager would (Xvfb runs
         // none, and without one Mono's Form.ActiveForm stays null).
         private static void ShowActive(Form form)
@@ -28,10 +21,7 @@ namespace Garvanex.Tests
             form.Location = new Point(40, 40);
             form.Show();
             Application.DoEvents();
-            if (_display == IntPtr.Zero)
-                _display = XOpenDisplay(IntPtr.Zero);
-            XSetInputFocus(_display, form.Handle, 2, IntPtr.Zero);
-            XSync(_display, false);
+            DialogDriver.XFocus(form.Handle);
             Application.DoEvents();
         }
 
@@ -133,10 +123,10 @@ namespace Garvanex.Tests
                 {
                     later.Stop();
                     seen = menu;
-                    DialogDriver.XKey(_display, form.Handle, 0xff1b); // Escape
+                    DialogDriver.XKey(form.Handle, 0xff1b); // Escape
                 };
                 later.Start();
-                DialogDriver.XClick(_display, edit.MaskBox.Handle, 3);
+                DialogDriver.XClick(edit.MaskBox.Handle, 3);
                 while (later.Enabled)
                     Application.DoEvents();
                 later.Dispose();
