@@ -85,9 +85,9 @@ namespace Garvanex.Controls.Buttons
             if (_isRounded)
                 using (var path = new GraphicsPath())
                 {
-                    // Width 40, Height 20, Inflate 2 gives the ellipse bounds (-2, -2, 42, 22),
-                    // spanning x from -2 to 40.
-                    path.AddEllipse(new Rectangle(-_inflate, -_inflate, Width + _inflate, Height + _inflate));
+                    // Width 40, Height 20, Inflate 2 gives the ellipse bounds (-2, -2, 44, 24),
+                    // spanning x from -2 to 42.
+                    path.AddEllipse(new Rectangle(-_inflate, -_inflate, Width + 2 * _inflate, Height + 2 * _inflate));
                     Region = new Region(path);
                 }
         }
