@@ -302,9 +302,10 @@ namespace Garvanex.Controls.Controls
 
         protected override void UpdateHyperlinkCursor(MouseEventArgs e)
         {
-            if (ViewInfo != null)
+            if (ViewInfo != null && ViewInfo.StringInfo != null)
             {
-                ViewInfo.StringInfo.GetLinkByPoint(e.Location);
+                var link = ViewInfo.StringInfo.GetLinkByPoint(e.Location);
+                Cursor = link != null ? Cursors.Hand : Cursors.Default;
             }
         }
 
