@@ -99,7 +99,7 @@ public class GarvanexRepositoryItemComboBoxEdit : RepositoryItemComboBox
                 typeof(GarvanexComboBoxEdit).Name,
                 typeof(GarvanexComboBoxEdit),
                 typeof(GarvanexRepositoryItemComboBoxEdit),
-                typeof(BaseListBoxViewInfo),
+                typeof(ComboBoxViewInfo),
                 new ButtonEditPainter(),
                 true,
                 EditImageIndexes.DateEdit,
