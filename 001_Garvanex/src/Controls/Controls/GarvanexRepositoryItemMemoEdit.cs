@@ -57,9 +57,10 @@ namespace Garvanex.Controls.Controls
                 _preferredHeightLinesCount = value;
                 if (_preferredHeightLinesCount != 0)
                 {
-                    // Needs an owner edit to be attached, and it overwrites any height set
+                    // Applies only when an owner edit is attached, and it overwrites any height set
                     // earlier. For example, 3 lines with a default height of 20 gives 60 px.
-                    OwnerEdit.Height = _preferredHeightLinesCount * ControlStyles.DefaultHeight;
+                    if (OwnerEdit != null)
+                        OwnerEdit.Height = _preferredHeightLinesCount * ControlStyles.DefaultHeight;
                     OnPropertiesChanged();
                 }
             }
