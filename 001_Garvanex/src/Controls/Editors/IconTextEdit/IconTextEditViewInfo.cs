@@ -31,7 +31,7 @@ namespace Garvanex.Controls.Editors.IconTextEdit
         public override Size CalcBestFit(Graphics g)
         {
             var res = base.CalcBestFit(g);
-            res.Width += (SeparatorWidth * IconItems.Count + 1) * IconItems.IconSize.Width;
+            res.Width += (IconItems.IconSize.Width + SeparatorWidth) * IconItems.Count;
             return res;
         }
 
