@@ -209,14 +209,14 @@ namespace Garvanex.Controls.Grids.CustomGrid
         [Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public bool IsAllGroupSelectedOnGroupClick { get; set; }
 
-        [UsedImplicitly, DefaultValue(false), Category("Behavior")]
+        [UsedImplicitly, DefaultValue(true), Category("Behavior")]
         public bool IsGroupHotTrackEnabled
         {
             get { return _isGroupHotTrackEnabled; }
             set { _isGroupHotTrackEnabled = value; }
         }
 
-        [UsedImplicitly, DefaultValue(false), Category("Behavior")]
+        [UsedImplicitly, DefaultValue(true), Category("Behavior")]
         public bool IsHotTrackEnabled
         {
             get { return _isHotTrackEnabled; }
@@ -349,9 +349,9 @@ namespace Garvanex.Controls.Grids.CustomGrid
                     var item = listItems[i];
                     if (_listItems.Add(item))
                     {
-                        // Passes the list index i as a row handle. This matches only while data
-                        // row handles follow list order.
-                        var parentRowHandle = GetParentRowHandle(i);
+                        // Turns the list index i into its row handle, since handles follow the
+                        // sorted and grouped order rather than list order.
+                        var parentRowHandle = GetParentRowHandle(GetRowHandle(i));
                         if (parentRowHandle != GridControl.InvalidRowHandle)
                             ExpandGroupRow(parentRowHandle, true);
                     }
@@ -694,7 +694,7 @@ namespace Garvanex.Controls.Grids.CustomGrid
 
             if (e.IsGetData && csGridColumn.GetterDelegate != null)
                 e.Value = csGridColumn.GetterDelegate(e.Row);
-            else if (csGridColumn.SetterDelegate != null)
+            else if (e.IsSetData && csGridColumn.SetterDelegate != null)
                 csGridColumn.SetterDelegate(e.Row, e.Value);
         }
 
@@ -1075,10 +1075,10 @@ namespace Garvanex.Controls.Grids.CustomGrid
                 }
 
                 var changeWidth = viewInfo.ViewRects.ColumnPanelWidth - width;
-                if (changeWidth < 1 
-                    && autofillColumn.Visible)
+                if (changeWidth < 1)
                 {
-                    autofillColumn.Visible = false;
+                    if (autofillColumn.Visible)
+                        autofillColumn.Visible = false;
                     return;
                 }
                 else if (changeWidth < autofillColumn.MinWidth)
