@@ -111,8 +111,8 @@ GarvanexPropertyGridControl : PropertyGridControl
                     if (item.AllowHtmlDraw == DevExpress.Utils.DefaultBoolean.True && item.HtmlImages == null)
                         item.HtmlImages = UiGlobals.ImageStore16.ImageCollection;
 
-                    // Only checked here, inside the html branch and on first creation, so rows
-                    // reusing a cached item are not made read-only by this step.
+                    // Checked here on first creation; the attribute check below also covers
+                    // rows reusing a cached item and items without html settings.
                     if (!item.Editable)
                         p.ReadOnly = true;
                 }
@@ -126,6 +126,9 @@ GarvanexPropertyGridControl : PropertyGridControl
 
                 RepositoryItems.Add(item);
             }
+
+            if (!attribute.Editable)
+                p.ReadOnly = true;
 
             return item;
         }
