@@ -147,7 +147,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
                 height);
             CalcSelectImage(ri);
             ri.StateImageBounds = new Rectangle(
-                x,
+                ri.SelectImageBounds.Right,
                 ri.SelectImageBounds.Top,
                 RC.StateImageSize.Width,
                 height);
