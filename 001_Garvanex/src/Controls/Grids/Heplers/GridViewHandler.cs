@@ -167,6 +167,17 @@ namespace Garvanex.Controls.Grids.Heplers
 			{
 				_selectable.SelectedItemsChanged -= selectable_SelectedItemsChanged;
 				GridView.SelectionChanged -= GridView_SelectionChanged;
+				GridView.EndSorting -= this.GridView_EndSorting;
+			}
+
+			if(_delete != null)
+			{
+				_delete.Deleted -= _delete_Deleted;
+			}
+
+			if (_searching != null)
+			{
+				_searching.Searching -= this._searching_Searching;
 			}
 		}
 
