@@ -91,7 +91,7 @@ namespace Garvanex.Controls.Helpers
                 control.MinimumSize = new Size(Math.Max(MinimumSize.Value.Width, control.MinimumSize.Width), Math.Max(MinimumSize.Value.Height, control.MinimumSize.Height));
 
             if (MaximumSize != null)
-                control.MaximumSize = new Size(Math.Min(MaximumSize.Value.Width, control.MaximumSize.Width), Math.Min(MaximumSize.Value.Height, control.MaximumSize.Height));
+                control.MaximumSize = new Size(MinLimit(MaximumSize.Value.Width, control.MaximumSize.Width), MinLimit(MaximumSize.Value.Height, control.MaximumSize.Height));
 
             if (Margin != null)
                 control.Margin = Margin.Value;
@@ -103,6 +103,12 @@ namespace Garvanex.Controls.Helpers
             // minimum and maximum.
             if (Height != null)
                 control.Height = Height.Value;
+        }
+
+        private static int MinLimit(int style, int current)
+        {
+            // A current limit of zero means unlimited, so the style's limit applies as is.
+            return current == 0 ? style : Math.Min(style, current);
         }
     }
 }
