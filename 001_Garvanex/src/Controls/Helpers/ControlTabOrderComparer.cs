@@ -33,9 +33,14 @@ namespace Garvanex.Controls.Helpers
 			int depth = 0;
 			// Skips the ancestors both chains share, so the children directly below them decide
 			// the order.
-			for (; ReferenceEquals(aChain[depth], bChain[depth]); depth++)
+			for (; depth < aChain.Count && depth < bChain.Count && ReferenceEquals(aChain[depth], bChain[depth]); depth++)
 			{
 			}
+			// An ancestor sorts before its descendants.
+			if (depth == aChain.Count)
+				return -1;
+			if (depth == bChain.Count)
+				return 1;
 			int comparison = Comparer<int>.Default.Compare(aChain[depth].TabIndex, bChain[depth].TabIndex);
 			if (comparison != 0)
 				return comparison;
