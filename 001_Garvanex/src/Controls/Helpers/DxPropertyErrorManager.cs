@@ -48,7 +48,7 @@ namespace Garvanex.Controls.Helpers
                 {
                     // Turning auto-population back on rebuilds providers from the current source;
                     // turning it off keeps the existing ones.
-                    AssignDataSource(_dataSource);
+                    DataSource = _dataSource;
                 }
             }
         }
