@@ -25,7 +25,7 @@ namespace Garvanex.Controls.Helpers
             // once. For 5 rows from start 2: 2,3,4,0,1.
             if (startRow > gridView.RowCount - 1)
             {
-                startRow = gridView.RowCount - 1;
+                startRow = System.Math.Max(gridView.RowCount - 1, 0);
             }
             for (int i = startRow; i < gridView.RowCount; i++)
             {
