@@ -129,13 +129,13 @@ namespace Garvanex.Controls.Layouts
 								localSize.Width = location.X + c.Size.Width;
 								localSize.Height = Math.Max(localSize.Height, location.Y + c.Size.Height);
 								location.Y = displayRectangle.Y;
-								location.X += c.Width + _settings.Distance.Y;
+								location.X += c.Width + _settings.Distance.X;
 								break;
 							case FlowDirection.TopDown:
 								localSize.Width = Math.Max(localSize.Width, location.X + c.Size.Width);
 								localSize.Height = location.Y + c.Size.Height;
 								location.X = displayRectangle.X;
-								location.Y += c.Height + _settings.Distance.X;
+								location.Y += c.Height + _settings.Distance.Y;
 								break;
 						}
 					}
