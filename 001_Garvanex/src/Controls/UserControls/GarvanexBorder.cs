@@ -8,7 +8,7 @@ namespace Garvanex.Controls.UserControls
   [Designer(typeof(Garvanex.Designers.PanelHolderDesigner))]
   public partial class GarvanexBorder : GarvanexXtraUserControl, Infrastructure.Ui.IPanelHolder
   {
-    private Borders _borders;
+    private Borders _borders = Borders.All;
 
     public GarvanexBorder()
     {
