@@ -63,7 +63,7 @@ namespace Garvanex.Controls.UserControls
         /// Получает или задает текст заголовка.
         /// </summary>
         [System.ComponentModel.Category("Appearance")]
-        [System.ComponentModel.DefaultValue("")]
+        [System.ComponentModel.DefaultValue("View caption")]
         [System.ComponentModel.Bindable(true)]
         [System.ComponentModel.Localizable(true)]
         public string Caption
