@@ -175,12 +175,19 @@ namespace Garvanex.Controls.UserControls
 
                 var controls = new List<Control>();
 
-                foreach (Control item in Controls)
+                var oldControls = Controls.Cast<Control>().ToArray();
+
+                foreach (Control item in oldControls)
                 {
                     item.DataBindings.Clear();
                 }
 
                 Controls.Clear();
+
+                foreach (var oldControl in oldControls)
+                {
+                    oldControl.Dispose();
+                }
                 _checkEdits.Clear();
 
                 for (int i = 0; i < _items.Count; i++)
