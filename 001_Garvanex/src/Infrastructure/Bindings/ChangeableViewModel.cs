@@ -71,6 +71,8 @@ namespace Garvanex.Infrastructure.Bindings
                 resetChangesDelegate();
             }
 
+            IsChanged = GetHasChanges();
+
             OnChangesReset();
         }
 
