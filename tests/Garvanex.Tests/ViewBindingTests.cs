@@ -177,8 +177,7 @@ namespace Garvanex.Tests
                 var info = new ErrorInfo();
                 ((IDXDataErrorInfo)vm).GetPropertyError("Name", info);
                 Assert.Equal("Person name is required", info.ErrorText);
-                // (ToErrorType maps Error to Information, as written.)
-                Assert.Equal(ErrorType.Information, info.ErrorType);
+                Assert.Equal(ErrorType.Default, info.ErrorType);
 
                 // Raising the error focuses the first invalid control in tab order and the
                 // informer lists each field's first error in that order (warnings left out).

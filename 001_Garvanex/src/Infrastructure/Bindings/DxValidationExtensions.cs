@@ -19,6 +19,8 @@ namespace Garvanex.Infrastructure.Bindings
                     return ErrorType.Critical;
                 case ValidationSeverity.Warning:
                     return ErrorType.Warning;
+                case ValidationSeverity.Error:
+                    return ErrorType.Default;
                 case ValidationSeverity.Information:
                     return ErrorType.User1;
                 default:
@@ -41,6 +43,9 @@ namespace Garvanex.Infrastructure.Bindings
                 int criticalCount;
                 // Missing severities leave the count at 0.
                 errorCounts.TryGetValue(ValidationSeverity.Critical, out criticalCount);
+                int errorCount;
+                errorCounts.TryGetValue(ValidationSeverity.Error, out errorCount);
+                criticalCount += errorCount;
                 int warningCount;
                 errorCounts.TryGetValue(ValidationSeverity.Warning, out warningCount);
                 int informationCount;
