@@ -26,8 +26,8 @@ namespace Garvanex.Views.PropertiesView
         public BindingList<T> LookupSource { get; private set; }
 
         /// <summary>
-        /// Null and DBNull become the default. Other values must be IConvertible and be convertible
-        /// to T, or else the value is rejected rather than an exception being thrown.
+        /// Null and DBNull become the default. Values already of type T are kept. Other values must be
+        /// IConvertible and be convertible to T, or else the value is rejected rather than an exception being thrown.
         /// </summary>
         protected override bool ConvertValue(ref object value)
         {
@@ -38,6 +38,8 @@ namespace Garvanex.Views.PropertiesView
                     value = Default;
                     return true;
                 }
+
+                if (value is T) return true;
 
                 var convertible = value as IConvertible;
                 if (convertible == null) return false;
