@@ -98,9 +98,9 @@ namespace Garvanex.Views.PropertiesView
                 {
                     OnIsCommandPanelVisibleChanged();
                     // The bottom bar sits inside _bottomBorder, so hiding the border hides the
-                    // whole bar. It is shown only when the flag is on and at least one button is
-                    // visible.
-                    _bottomBorder.Visible = IsCommandPanelVisible && _bottom.Controls.OfType<Control>().Any(x => x.Visible);
+                    // whole bar. It is shown only when the flag is on and the model has at least
+                    // one command.
+                    _bottomBorder.Visible = IsCommandPanelVisible && HasCommands();
                 }
             }
         }
@@ -338,6 +338,15 @@ namespace Garvanex.Views.PropertiesView
         }
 
         /// <summary>
+        /// Returns true when the bound model has at least one command.
+        /// </summary>
+        private bool HasCommands()
+        {
+            var vm = ViewModel as PropertiesViewModel;
+            return vm != null && vm.Commands.Count > 0;
+        }
+
+        /// <summary>
         /// Изменена видимость кнопки панели действий.
         /// </summary>
         private void control_VisibleChanged(object sender, EventArgs e)
@@ -432,7 +441,7 @@ namespace Garvanex.Views.PropertiesView
                 _bottom.Controls[i].Visible = false;
 
             // Hidden surplus buttons do not count, so with no commands the bar is hidden.
-            _bottomBorder.Visible = IsCommandPanelVisible && _bottom.Controls.OfType<Control>().Any(x => x.Visible);
+            _bottomBorder.Visible = IsCommandPanelVisible && vm.Commands.Count > 0;
         }
 
         /// <summary>
