@@ -255,7 +255,7 @@ namespace Garvanex.Views.Wizards
                 return null;
 
             var viewKind = step.ViewKind;
-            if (!viewKind.GetType().IsEnum)
+            if (viewKind == null || !viewKind.GetType().IsEnum)
                 return null;
 
             var enumAttributes = viewKind.GetEnumAttributes<ViewAttribute>();
