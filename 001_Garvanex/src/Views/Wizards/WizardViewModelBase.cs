@@ -313,7 +313,7 @@ namespace Garvanex.Views.Wizards
             using (_autoForwardMonitor.Use())
             {
                 if (!CanAutoForward()) return;
-                if (CanExecuteNextCommand())
+                if (CanExecuteNextCommand() && !this.IsLastStep)
                 {
                     ExecuteNextCommand();
                     return;
