@@ -131,6 +131,16 @@ namespace Garvanex.Infrastructure.Bindings
                 case ListChangedType.ItemDeleted:
                     RemoveChild(target, e.NewIndex);
                     break;
+
+                case ListChangedType.ItemChanged:
+                    var oldItem = target[e.NewIndex];
+                    var newItem = source[e.NewIndex];
+                    if (!EqualityComparer<T>.Default.Equals(oldItem, newItem))
+                    {
+                        target[e.NewIndex] = newItem;
+                        this[IndexOf(oldItem)] = newItem;
+                    }
+                    break;
             }
         }
 
