@@ -126,9 +126,9 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 		/// <param name="bindingOption">The binding option.</param>
 		private void UpdateControl(Control owner, bool canExecute, BindingOptions bindingOption)
 		{
-			// One canExecute value drives both flags; assignments are skipped when nothing
-			// changes, so VisibleChanged and EnabledChanged are not raised needlessly.
-			if (bindingOption.HasFlag(BindingOptions.Visible) && (_target.Visible != canExecute))
+			// One canExecute value drives both flags; Visible is always assigned because its getter
+			// also reflects the parent, while the Enabled assignment is skipped when nothing changes.
+			if (bindingOption.HasFlag(BindingOptions.Visible))
 			{
 				_target.Visible = canExecute;
 			}
