@@ -118,9 +118,9 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 				}
 			}
 
-			// Target to source is wired only when the source is writable, its mode is
-			// OnPropertyChanged and the target raises PropertyChanged.
-			if ((_sourceSetter != null) && (sourceUpdateMode == ControlUpdateMode.OnPropertyChanged))
+			// Target to source is wired only when the source is writable, the target readable, its
+			// mode is OnPropertyChanged and the target raises PropertyChanged.
+			if ((_sourceSetter != null) && (_targetGetter != null) && (sourceUpdateMode == ControlUpdateMode.OnPropertyChanged))
 			{
 				_targetNotifyPropertyChanged = _target as INotifyPropertyChanged;
 				if (_targetNotifyPropertyChanged != null)
@@ -131,7 +131,7 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 
 			// Source to target is wired under the matching conditions, and the target is filled
 			// from the source at once, so the source wins at start.
-			if (_targetSetter != null && targetUpdateMode == ControlUpdateMode.OnPropertyChanged)
+			if (_targetSetter != null && _sourceGetter != null && targetUpdateMode == ControlUpdateMode.OnPropertyChanged)
 			{
 				_sourceNotifyPropertyChanged = _source as INotifyPropertyChanged;
 				if (_sourceNotifyPropertyChanged != null)
