@@ -278,7 +278,17 @@ namespace Garvanex.Infrastructure.Bindings
 			// later, when the context processes the post, and the task completes with its result
 			// then.
 			var tcs = new TaskCompletionSource<T>();
-			SynchronizationContext.Current.Post(() => tcs.SetResult(method()));
+			SynchronizationContext.Current.Post(() =>
+			{
+				try
+				{
+					tcs.SetResult(method());
+				}
+				catch (Exception ex)
+				{
+					tcs.SetException(ex);
+				}
+			});
 			return tcs.Task;
 		}
 
@@ -299,7 +309,7 @@ namespace Garvanex.Infrastructure.Bindings
 			}
 
 			double result;
-			if (double.TryParse(x.ToString(), out result))
+			if (x != null && double.TryParse(x.ToString(), out result))
 			{
 				return result;
 			}
@@ -333,7 +343,7 @@ namespace Garvanex.Infrastructure.Bindings
 			}
 
 			int result;
-			if (int.TryParse(x.ToString(), out result))
+			if (x != null && int.TryParse(x.ToString(), out result))
 			{
 				return result;
 			}
@@ -364,7 +374,7 @@ namespace Garvanex.Infrastructure.Bindings
 			}
 
 			float result;
-			if (float.TryParse(x.ToString(), out result))
+			if (x != null && float.TryParse(x.ToString(), out result))
 			{
 				return result;
 			}
