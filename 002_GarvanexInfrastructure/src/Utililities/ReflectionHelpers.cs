@@ -140,7 +140,7 @@ namespace Garvanex.Infrastructure.Utililities
                 }
                 catch (Exception)
                 {
-                    value = type.GetProperty(pathItems[count], BindingFlags.FlattenHierarchy);
+                    value = type.GetLowestProperty(pathItems[count]);
                 }
 
                 if (value == null)
