@@ -42,13 +42,20 @@ namespace Garvanex.Infrastructure.Utililities
             if (!_isExiting && _enter == 1 && _isUpdate)
             {
                 _isExiting = true;
+                bool isUpdated = false;
                 try
                 {
                     OnUpdated();
+                    isUpdated = true;
                 }
                 finally
                 {
                     _isExiting = false;
+                    if (!isUpdated)
+                    {
+                        _enter--;
+                        Monitor.Exit(_syncRoot);
+                    }
                 }
             }
 
