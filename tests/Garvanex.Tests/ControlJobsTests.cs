@@ -351,6 +351,17 @@ namespace Garvanex.Tests
                 // The filler takes the width the 340 px of columns leave (less the grid's border).
                 Assert.True(view.Columns["filler"].Visible);
                 Assert.InRange(view.Columns["filler"].Width, 150, 160);
+                // With no room left the filler hides and stays hidden through the next layout.
+                form.ClientSize = new Size(300, 200);
+                Application.DoEvents();
+                view.LayoutChanged();
+                Assert.False(view.Columns["filler"].Visible);
+                form.ClientSize = new Size(500, 200);
+                Application.DoEvents();
+                // Reading a column that only has a setter leaves the row alone.
+                binder.AddColumn(b => new GridColumnBinder(GridColumnType.Text, "Note", 20, UnboundColumnType.String, "Note", null, (x, v) => ((Row)x).Name = (string)v));
+                view.GetRowCellDisplayText(0, "Note");
+                Assert.Equal("a", rows[0].Name);
                 // Searchable texts: images and fillers are left out; the unbound column opted in.
                 Assert.Equal(new[] { "bb", "0x10", "9", "2" }, binder.GetSearchableColumnTextDelegates().Select(f => f(rows[1])));
 

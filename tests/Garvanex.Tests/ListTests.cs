@@ -53,6 +53,10 @@ namespace Garvanex.Tests
             first.Items.Remove("a");
             groups.RemoveAt(1);
             Assert.Equal(new[] { "b", "c" }, all);
+
+            // An item replaced in a child is replaced here too.
+            first.Items[1] = "d";
+            Assert.Equal(new[] { "b", "d" }, all);
         }
 
         [Fact]

@@ -49,6 +49,10 @@ namespace Garvanex.Tests
                 Assert.False(scheduled.Scheduled);
                 Assert.Equal(42, posted.Result);
                 Assert.IsType<InvalidOperationException>(failed.Exception.InnerException);
+                // A method run through ToAsync that throws faults its task.
+                var thrown = new Func<int>(() => { throw new InvalidOperationException(); }).ToAsync();
+                context.RunPending();
+                Assert.IsType<InvalidOperationException>(thrown.Exception.InnerException);
                 Assert.Equal(7, context.Send(() => 7));
 
                 // A disposed action drops a pending run.
@@ -82,6 +86,14 @@ namespace Garvanex.Tests
             using (monitor.Enter()) { }
             Assert.Equal(1, updates);
             Assert.Throws<SynchronizationLockException>(() => monitor.RequestUpdate());
+
+            // An Updated handler that throws still releases the lock for other threads.
+            var failing = new SynchronizedMonitor();
+            failing.Updated += (s, e) => { throw new InvalidOperationException(); };
+            failing.Enter();
+            failing.RequestUpdate();
+            Assert.Throws<InvalidOperationException>(() => failing.Exit());
+            Assert.True(System.Threading.Tasks.Task.Run(() => failing.Enter().Dispose()).Wait(5000));
         }
     }
 }

@@ -131,6 +131,12 @@ namespace Garvanex.Tests
 
             Assert.Equal("Big one", Size2.Big.GetEnumDisplayName());
             Assert.Equal("Small", Size2.Small.GetEnumDisplayName());
+
+            // A container sorts before the controls inside it.
+            var panel = new Panel();
+            var box = new TextBox();
+            panel.Controls.Add(box);
+            Assert.True(new Garvanex.Controls.Helpers.ControlTabOrderComparer().Compare(panel, box) < 0);
         }
     }
 }

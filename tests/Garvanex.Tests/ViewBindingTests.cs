@@ -236,6 +236,12 @@ namespace Garvanex.Tests
             vm.DetectChanges();
             Assert.False(vm.IsChanged);
             Assert.Equal(2, flips);
+
+            // A reset after a detected change clears IsChanged at once.
+            vm.Name = "Cid";
+            vm.DetectChanges();
+            vm.ResetChanges();
+            Assert.False(vm.IsChanged);
         }
     }
 }

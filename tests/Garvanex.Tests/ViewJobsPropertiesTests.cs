@@ -126,6 +126,8 @@ namespace Garvanex.Tests
                 Assert.Equal("Store", button.Text);
                 view.IsCommandPanelVisible = false;
                 Assert.False(border.Visible);
+                view.IsCommandPanelVisible = true;
+                Assert.True(border.Visible);
 
                 // A property that is not visible hides its whole row.
                 level.IsVisible = false;

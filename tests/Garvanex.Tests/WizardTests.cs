@@ -172,5 +172,17 @@ namespace Garvanex.Tests
             Assert.Equal(1, vm.CurrentStepIndex);
             Assert.Equal(Stage.OnForward, Assert.Single(stages));
         }
+
+        [Fact]
+        public void Wizard_AutoForwardFinishesOnAnOptionalLastStep()
+        {
+            var vm = new AccountWizard { Name = "Ann", Agreed = true };
+            vm.Steps.Last().CanExecuteNextStepDelegate = () => true;
+            vm.Start();
+            vm.NextCommand.Execute(null);
+            vm.NextCommand.Execute(null);
+            vm.AutoForward();
+            Assert.True(vm.Result.IsSuccess);
+        }
     }
 }
