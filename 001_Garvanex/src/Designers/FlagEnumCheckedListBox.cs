@@ -66,7 +66,7 @@ namespace Garvanex.Designers
 			// ItemCheck fires before the item's state changes, so CheckedItems still holds the old
 			// state and the new one comes from e.NewValue. Example: with A=1, B=2 and AB=3,
 			// checking A and then B gives 3, and AB shows as checked.
-			if ((int)e.NewValue == 0)
+			if (e.NewValue == CheckState.Unchecked)
 			{
 				intValue &= ~flagValue;
 			}
@@ -104,8 +104,7 @@ namespace Garvanex.Designers
 
 		private int GetCurrentValue()
 		{
-			var result = CheckedItems.Cast<EnumFlagCheckedListBoxItem>().Aggregate(0, (current, item) => current | item.GetIntValue());
-			return result;
+			return CheckedItems.Cast<EnumFlagCheckedListBoxItem>().Aggregate(0, (current, item) => current | item.GetIntValue());
 		}
 
 		private class EnumFlagCheckedListBoxItem

@@ -200,8 +200,7 @@ namespace Garvanex.Views
         private DevExpress.XtraEditors.SimpleButton GetButton(int index)
         {
             if (index < 0) return null;
-            var result = new[] {_button1, _button2, _button3}[index];
-            return result;
+            return new[] {_button1, _button2, _button3}[index];
         }
 
         #region ViewModelDefaultResult

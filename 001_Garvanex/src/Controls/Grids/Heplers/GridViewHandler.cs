@@ -211,11 +211,10 @@ namespace Garvanex.Controls.Grids.Heplers
 		/// </returns>
 		public int[] GetSelectedIndexes()
 		{
-			int[] indexes = GridView.GetSelectedRows()
+			return GridView.GetSelectedRows()
 				.Select(x => GridView.GetDataSourceRowIndex(x))
 				.Distinct()
 				.ToArray();
-			return indexes;
 		}
 
 		/// <summary>
@@ -226,13 +225,12 @@ namespace Garvanex.Controls.Grids.Heplers
 		/// </returns>
 		public IList GetSelectedItems()
 		{
-            IList items = GridView
+            return GridView
                 .GetSelectedRows()
                 .Select(rowHandle => GridView.GetRow(rowHandle))
                 .Where(x => x != null)
                 .Distinct()
                 .ToList();
-			return items;
 		}
 
 		/// <summary>
