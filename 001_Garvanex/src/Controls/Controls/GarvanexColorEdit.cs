@@ -84,7 +84,6 @@ namespace Garvanex.Controls.Controls
                 if(!PropertyChangedNotifier.SetField(ref _isChanged, value))
                     return;
             
-                _isChanged = value;
                 // IsChanged is kept even with tinting off. Enabling tinting later has no effect
                 // until IsChanged changes again.
                 if (!Properties.UseChangedBackColor)

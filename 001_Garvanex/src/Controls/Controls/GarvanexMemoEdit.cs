@@ -66,7 +66,6 @@ namespace Garvanex.Controls.Controls
 				if (!PropertyChangedNotifier.SetField(ref _isChanged, value))
 					return;
 
-				_isChanged = value;
 				if (!Properties.UseChangedBackColor)
 					return;
 

@@ -62,7 +62,6 @@ namespace Garvanex.Controls.Controls
             {
                 if (!PropertyChangedNotifier.SetField(ref _isChanged, value)) return;
 
-                _isChanged = value;
                 // Tinting happens only when the repository item allows it; the flag is stored
                 // either way.
                 if (!Properties.UseChangedBackColor) return;

@@ -48,12 +48,10 @@ namespace Garvanex.Controls.Controls
 			get { return _isChanged; }
 			set
 			{
-				// SetField both stores the value and reports whether it changed, so the assignment
-				// after it repeats the store.
+				// SetField both stores the value and reports whether it changed.
 				if (!PropertyChangedNotifier.SetField(ref _isChanged, value))
 					return;
 
-				_isChanged = value;
 				// When highlighting is off, only the flag changes and the current background
 				// colour is kept.
 				if (!Properties.UseChangedBackColor)
