@@ -113,7 +113,7 @@ namespace Garvanex.Controls.Helpers
             if (errorSource != null)
             {
                 errorSource.ValidationError -= ErrorSourceValidationError;
-                ((IErrorSource) _dataSource).Validated -= ErrorSourceValidated;
+                errorSource.Validated -= ErrorSourceValidated;
             }
             _dataSource = dataSource;
             // Providers belong to the previous source and are disposed here; keeping them would

@@ -76,7 +76,7 @@ namespace Garvanex.Infrastructure.Bindings
         /// </summary>
         public void Dispose()
         {
-            ((IDisposable)_viewDialog)?.Dispose();
+            _viewDialog?.Dispose();
             _cancellationTokenSource.Dispose();
         }
 

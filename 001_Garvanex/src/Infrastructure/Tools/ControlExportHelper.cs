@@ -188,7 +188,7 @@ namespace Garvanex.Infrastructure.Tools
 
         private static bool EnableDoubleBuffer(Control control, bool enable)
         {
-            return EnableControlStyle(control, enable, 0x00020000);
+            return EnableControlStyle(control, enable, (int)ControlStyles.OptimizedDoubleBuffer);
         }
 
 
