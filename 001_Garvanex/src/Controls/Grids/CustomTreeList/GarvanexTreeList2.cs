@@ -384,7 +384,6 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 		
 		}
 
-		// #A-63565 упрощение механизма хранения состояния таблицы
 		protected override void RestoreNodesData(Hashtable nodesData)
 		{
 			if (!AutoRestoreNodesData)
