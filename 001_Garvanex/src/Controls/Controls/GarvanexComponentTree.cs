@@ -95,7 +95,6 @@ namespace Garvanex.Controls.Controls {
         }
         _treeView.BeginUpdate();
         try {
-          var isChecked = e.Node.Checked;
           if (e.Node.Checked) {
             CheckParents(e.Node);
           }

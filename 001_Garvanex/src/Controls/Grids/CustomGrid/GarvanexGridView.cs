@@ -823,7 +823,7 @@ namespace Garvanex.Controls.Grids.CustomGrid
             // moves into an editor. The highlight is cleared only if the pointer really left the
             // rows.
             var pt = GridControl.PointToClient(MousePosition);
-            var hitInfo = CalcHitInfo(new Point(pt.X, pt.Y));
+            var hitInfo = CalcHitInfo(pt);
             if (!hitInfo.InRowCell && !hitInfo.InGroupRow)
                 HotTrackRowHandle = int.MinValue;
         }
