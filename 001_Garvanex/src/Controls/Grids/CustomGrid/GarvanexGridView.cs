@@ -44,7 +44,7 @@ namespace Garvanex.Controls.Grids.CustomGrid
         private readonly Lazy<GridViewHandler> _lazyGridViewHandler;
         private readonly Lazy<GridViewShortKeyHandler> _lazyGridViewShortKeyHandler;
         private bool _autoSelectFocusedRow;
-        private bool _customUnboundColumnDataHandled;
+        private bool _isCustomColumnSortSubscribed;
         private int _dataUpdateLock;
         /// <summary>
         /// int.MinValue means no row is hot tracked. It is the value the mouse handlers set when
@@ -688,14 +688,14 @@ namespace Garvanex.Controls.Grids.CustomGrid
 
         private void CustomGridView_CustomUnboundColumnData(object sender, CustomColumnDataEventArgs e)
         {
-            var csGridColumn = e.Column as GarvanexUnboundGridColumn;
-            if (csGridColumn == null)
+            var unboundColumn = e.Column as GarvanexUnboundGridColumn;
+            if (unboundColumn == null)
                 return;
 
-            if (e.IsGetData && csGridColumn.GetterDelegate != null)
-                e.Value = csGridColumn.GetterDelegate(e.Row);
-            else if (e.IsSetData && csGridColumn.SetterDelegate != null)
-                csGridColumn.SetterDelegate(e.Row, e.Value);
+            if (e.IsGetData && unboundColumn.GetterDelegate != null)
+                e.Value = unboundColumn.GetterDelegate(e.Row);
+            else if (e.IsSetData && unboundColumn.SetterDelegate != null)
+                unboundColumn.SetterDelegate(e.Row, e.Value);
         }
 
         private void DataController_ListChanged(object sender, ListChangedEventArgs e)
@@ -1029,20 +1029,20 @@ namespace Garvanex.Controls.Grids.CustomGrid
 
         private void SubscribeCustomColumnSort()
         {
-            if (_customUnboundColumnDataHandled)
+            if (_isCustomColumnSortSubscribed)
                 return;
 
             CustomColumnSort += GarvanexGridView_CustomColumnSort;
-            _customUnboundColumnDataHandled = true;
+            _isCustomColumnSortSubscribed = true;
         }
 
         private void UnsubscribeCustomColumnSort()
         {
-            if (!_customUnboundColumnDataHandled)
+            if (!_isCustomColumnSortSubscribed)
                 return;
 
             CustomColumnSort -= GarvanexGridView_CustomColumnSort;
-            _customUnboundColumnDataHandled = false;
+            _isCustomColumnSortSubscribed = false;
         }
 
         /// <summary>
@@ -1068,8 +1068,8 @@ namespace Garvanex.Controls.Grids.CustomGrid
                 {
                     if (column.Visible)
                     {
-                        var autoFillColumn = column as GarvanexAutoFillGridColumn;
-                        if (autoFillColumn == null || !autoFillColumn.IsAutoFill)
+                        var candidate = column as GarvanexAutoFillGridColumn;
+                        if (candidate == null || !candidate.IsAutoFill)
                             width += column.Width;
                     }
                 }

@@ -69,11 +69,11 @@ GarvanexPropertyGridControl : PropertyGridControl
 
             // True when any restriction on the member denies access, so the row is hidden; members
             // without restrictions stay visible.
-            var allowRead = Attribute
+            var isReadDenied = Attribute
                 .GetCustomAttributes(memberInfos[0], typeof (RestrictionAttribute), true)
                 .Cast<RestrictionAttribute>()
                 .Any(x => x.Restriction != null && !x.Restriction.CheckAccess());
-            if (allowRead)
+            if (isReadDenied)
                 properties.Row.Visible = false;
         }
 

@@ -336,7 +336,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 			{
 				IsDataReset = true;
 
-				var dataSource = GetPositionData();
+				var savedPosition = GetPositionData();
 
 				ClearInternalSettingsMethodInfo.Invoke(this, null);
 
@@ -365,8 +365,8 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 				}
 				else
 				{
-					TopVisibleNodeIndex = dataSource.TopVisibleNodeIndex;
-					FocusedRowIndex = dataSource.FocusedRowIndex;
+					TopVisibleNodeIndex = savedPosition.TopVisibleNodeIndex;
+					FocusedRowIndex = savedPosition.FocusedRowIndex;
 				}
 
 				CheckIncreaseVisibleRows();
@@ -520,7 +520,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 			UpdateAppearance(e.Node, e.Appearance, true);
 		}
 
-		private void GarvanexTreeListView_Click(object sender, EventArgs e)
+		private void GarvanexTreeList2_Click(object sender, EventArgs e)
 		{
 			var tl = (TreeList)sender;
 			var hinfo = tl.CalcHitInfo(tl.PointToClient(MousePosition));
@@ -573,12 +573,12 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 			}
 		}
 
-		private CheckState GetNextCheckState(CheckState checkState, bool allowInterediate)
+		private CheckState GetNextCheckState(CheckState checkState, bool allowIndeterminate)
 		{
 			switch (checkState)
 			{
 				case CheckState.Unchecked:
-					return allowInterediate ? CheckState.Indeterminate : CheckState.Checked;
+					return allowIndeterminate ? CheckState.Indeterminate : CheckState.Checked;
 
 				case CheckState.Checked:
 					return CheckState.Unchecked;
@@ -626,7 +626,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 			return result;
 		}
 		
-		#region Wtf
+		#region Position data
 
 		private PositionData GetPositionData()
 		{
@@ -638,7 +638,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 			};
 		}
 
-		private void l_ListChanged(object sender, ListChangedEventArgs e)
+		private void DataSource_ListChanged(object sender, ListChangedEventArgs e)
 		{
 			if (e.ListChangedType == ListChangedType.Reset)
 			{
@@ -691,7 +691,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 			Appearance.Row.BackColor = color;
 		}
 
-		private void treeList1_CustomDrawColumnHeader(object sender, CustomDrawColumnHeaderEventArgs e)
+		private void GarvanexTreeList2_CustomDrawColumnHeader(object sender, CustomDrawColumnHeaderEventArgs e)
 		{
 			if (ViewInfo.CheckRect.IsEmpty)
 			{
@@ -799,18 +799,18 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 			{
 				return;
 			}
-			var hasUncheckedNodes = false;
+			var hasDifferentState = false;
 			for (var i = 0; i < node.ParentNode.Nodes.Count; i++)
 			{
 				CheckState state = node.ParentNode.Nodes[i].CheckState;
 				if (!check.Equals(state))
 				{
-					hasUncheckedNodes = true;
+					hasDifferentState = true;
 					break;
 				}
 			}
 
-			var totalState = hasUncheckedNodes ? CheckState.Indeterminate : check;
+			var totalState = hasDifferentState ? CheckState.Indeterminate : check;
 
 			if (!UpdateNode(node, totalState))
 			{
@@ -1019,14 +1019,14 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 
 				if (_showCheckboxInHeader)
 				{
-					CustomDrawColumnHeader -= treeList1_CustomDrawColumnHeader;
+					CustomDrawColumnHeader -= GarvanexTreeList2_CustomDrawColumnHeader;
 				}
 
 				_showCheckboxInHeader = value;
 
 				if (_showCheckboxInHeader)
 				{
-					CustomDrawColumnHeader += treeList1_CustomDrawColumnHeader;
+					CustomDrawColumnHeader += GarvanexTreeList2_CustomDrawColumnHeader;
 				}
 
 				UpdateHeaderCheckEdit();
@@ -1167,12 +1167,12 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 				}
 				if (_allowRowClickToSelect)
 				{
-					Click -= GarvanexTreeListView_Click;
+					Click -= GarvanexTreeList2_Click;
 				}
 				_allowRowClickToSelect = value;
 				if (_allowRowClickToSelect)
 				{
-					Click += GarvanexTreeListView_Click;
+					Click += GarvanexTreeList2_Click;
 				}
 			}
 		}
@@ -1180,7 +1180,7 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 		[DefaultValue(true)]
 		public bool AutoRestoreNodesData { get; set; }
 
-		#region Wth grids data source
+		#region Data source
 
 		public TreeListData Data
 		{
@@ -1209,14 +1209,14 @@ namespace Garvanex.Controls.Grids.CustomTreeList
 				var bindingList = base.DataSource as IBindingList;
 				if (bindingList != null)
 				{
-					bindingList.ListChanged -= l_ListChanged;
+					bindingList.ListChanged -= DataSource_ListChanged;
 				}
 
 				bindingList = value as IBindingList;
 
 				if (bindingList != null)
 				{
-					bindingList.ListChanged += l_ListChanged;
+					bindingList.ListChanged += DataSource_ListChanged;
 				}
 
 				base.DataSource = value;
