@@ -23,7 +23,7 @@ namespace Garvanex.Controls.Controls {
 
       SetTreeListViewBackColor(Appearance.BackColor);
 
-      _treeView.Click += GarvanexTreeListView_Click;
+      _treeView.Click += _treeView_Click;
       Appearance.PaintChanged += Appearance_PaintChanged;
       _treeView.CreateCustomNode += _treeView_CreateCustomNode;
       _treeView.CustomDrawNodeCheckBox += _treeView_CustomDrawNodeCheckBox;
@@ -178,11 +178,11 @@ namespace Garvanex.Controls.Controls {
         OnUpdateStarted();
 
         DoDownUp(node.Nodes, x => {
-          var cx = x as ComponentTreeListNode;
-          if (cx == null) {
+          var componentNode = x as ComponentTreeListNode;
+          if (componentNode == null) {
             return;
           }
-          cx.CheckState = CheckState.Unchecked;
+          componentNode.CheckState = CheckState.Unchecked;
         });
       }
       finally {
@@ -203,9 +203,9 @@ namespace Garvanex.Controls.Controls {
         OnUpdateStarted();
 
         foreach (var node in _treeView.Nodes) {
-          var cnode = node as ComponentTreeListNode;
+          var componentNode = node as ComponentTreeListNode;
 
-          _treeView_NodeChanged(_treeView, new NodeChangedEventArgs(cnode, NodeChangeTypeEnum.CheckedState));
+          _treeView_NodeChanged(_treeView, new NodeChangedEventArgs(componentNode, NodeChangeTypeEnum.CheckedState));
         }
       }
       finally {
@@ -243,7 +243,7 @@ namespace Garvanex.Controls.Controls {
     /// Only clicks on the check box (StateImage) toggle the node. The toggle goes through
     /// UpdateNode, so the BeforeCheckNode veto still applies.
     /// </summary>
-    private void GarvanexTreeListView_Click(object sender, EventArgs e) {
+    private void _treeView_Click(object sender, EventArgs e) {
       var tree = (TreeList) sender;
       var info = tree.CalcHitInfo(tree.PointToClient(MousePosition));
 
@@ -255,9 +255,9 @@ namespace Garvanex.Controls.Controls {
         return;
       }
 
-      var tnode = (ComponentGridItem)GarvanexTreeList.GetDataRecordByNode(info.Node);
+      var item = (ComponentGridItem)GarvanexTreeList.GetDataRecordByNode(info.Node);
 
-      if (!tnode.IsEnabled) {
+      if (!item.IsEnabled) {
         return;
       }
 
@@ -285,10 +285,10 @@ namespace Garvanex.Controls.Controls {
     /// Unchecked goes to Indeterminate when allowed, otherwise to Checked. Checked goes to
     /// Unchecked, and Indeterminate goes to Checked.
     /// </summary>
-    private CheckState GetNextCheckState(CheckState checkState, bool allowInterediate) {
+    private CheckState GetNextCheckState(CheckState checkState, bool allowIndeterminate) {
       switch (checkState) {
         case CheckState.Unchecked:
-          return allowInterediate ? CheckState.Indeterminate : CheckState.Checked;
+          return allowIndeterminate ? CheckState.Indeterminate : CheckState.Checked;
         case CheckState.Checked:
           return CheckState.Unchecked;
         case CheckState.Indeterminate:

@@ -28,8 +28,8 @@ namespace Garvanex.Controls.Controls
             protected override void UpdatePainters() {
                 // A delegate built on the raw function pointer makes a non-virtual call; an
                 // ordinary reflection Invoke would dispatch back to this override and recurse.
-                var rethis = typeof (BaseControlViewInfo).GetMethod("UpdatePainters", BindingFlags.Instance | BindingFlags.NonPublic).MethodHandle.GetFunctionPointer();
-                ((Action)Activator.CreateInstance(typeof(Action), this, rethis)) ();
+                var baseUpdatePaintersPointer = typeof (BaseControlViewInfo).GetMethod("UpdatePainters", BindingFlags.Instance | BindingFlags.NonPublic).MethodHandle.GetFunctionPointer();
+                ((Action)Activator.CreateInstance(typeof(Action), this, baseUpdatePaintersPointer)) ();
 
                 // labelPainter is a private field of the base class, looked up by name; if it is
                 // not found, the base painter is kept.
@@ -40,18 +40,18 @@ namespace Garvanex.Controls.Controls
                 }
             }
 
-            static LabelControlObjectPainter GetPainter(DevExpress.XtraEditors.Controls.BorderStyles style, UserLookAndFeel lookAndFill) {
+            static LabelControlObjectPainter GetPainter(DevExpress.XtraEditors.Controls.BorderStyles style, UserLookAndFeel lookAndFeel) {
                 // A null look-and-feel falls back to the application-wide default.
-                if (lookAndFill == null)
-                    lookAndFill = UserLookAndFeel.Default;
-                switch (lookAndFill.ActiveStyle) {
+                if (lookAndFeel == null)
+                    lookAndFeel = UserLookAndFeel.Default;
+                switch (lookAndFeel.ActiveStyle) {
                     case ActiveLookAndFeelStyle.Office2003:
                     case ActiveLookAndFeelStyle.WindowsXP:
                         return new LabelControlWindowsXPObjectPainter();
                     // Only the skinned style gets the glyph painter; the other styles keep the
                     // standard label painters.
                     case ActiveLookAndFeelStyle.Skin:
-                        return new GlyphLabelControlSkinObjectPainter(lookAndFill);
+                        return new GlyphLabelControlSkinObjectPainter(lookAndFeel);
                     default:
                         return new LabelControlObjectPainter();
                 }

@@ -80,13 +80,13 @@ namespace Garvanex.Controls.Controls
                 action();
 
                 type = typeof(LabelControlViewInfo);
-                FieldInfo fInfo = type.GetField("labelPainter", BindingFlags.NonPublic | BindingFlags.Instance);
-                if (fInfo != null)
+                FieldInfo labelPainterField = type.GetField("labelPainter", BindingFlags.NonPublic | BindingFlags.Instance);
+                if (labelPainterField != null)
                 {
-                    LabelControlObjectPainter new_painter = GetPainter(OwnerControl.BorderStyle,
+                    LabelControlObjectPainter painter = GetPainter(OwnerControl.BorderStyle,
                                                                        OwnerControl.LookAndFeel);
 
-                    fInfo.SetValue(this, new_painter);
+                    labelPainterField.SetValue(this, painter);
                 }
             }
 
@@ -94,19 +94,19 @@ namespace Garvanex.Controls.Controls
             /// A null look-and-feel falls back to the default. Only the Skin style gets the glyph
             /// painter; XP and Office2003 get the XP painter, and all others the plain one.
             /// </summary>
-            private static LabelControlObjectPainter GetPainter(BorderStyles style, UserLookAndFeel lookAndFill)
+            private static LabelControlObjectPainter GetPainter(BorderStyles style, UserLookAndFeel lookAndFeel)
             {
-                if (lookAndFill == null)
-                    lookAndFill = UserLookAndFeel.Default;
+                if (lookAndFeel == null)
+                    lookAndFeel = UserLookAndFeel.Default;
 
-                switch (lookAndFill.ActiveStyle)
+                switch (lookAndFeel.ActiveStyle)
                 {
                     case ActiveLookAndFeelStyle.WindowsXP:
                     case ActiveLookAndFeelStyle.Office2003:
                         return new LabelControlWindowsXPObjectPainter();
 
                     case ActiveLookAndFeelStyle.Skin:
-                        return new GlyphLabelControlSkinObjectPainter(lookAndFill);
+                        return new GlyphLabelControlSkinObjectPainter(lookAndFeel);
 
                     default:
                         return new LabelControlObjectPainter();
@@ -167,12 +167,12 @@ namespace Garvanex.Controls.Controls
             if (stringInfo != null)
             {
                 StringBlock block = null;
-                StringBlock temp;
-                // When the result is -1, temp is null and is not used.
-                int num = GetImageByPoint(e.Location, out temp);
-                if (num >= 0)
+                StringBlock hitBlock;
+                // When the result is -1, hitBlock is null and is not used.
+                int imageIndex = GetImageByPoint(e.Location, out hitBlock);
+                if (imageIndex >= 0)
                 {
-                    var args = new StringBlockMouseEventArgs(stringInfo, num, e.Button, 
+                    var args = new StringBlockMouseEventArgs(stringInfo, imageIndex, e.Button, 
                                                 e.Clicks, e.X, e.Y, e.Delta)
                                                 {
                                                     Process = true
@@ -182,7 +182,7 @@ namespace Garvanex.Controls.Controls
                     // highlight is still cleared below.
                     if (args.Process)
                     {
-                        block = temp;
+                        block = hitBlock;
                         block.SetMatchColorInfo(UiGlobals.IconButtonHoverColor, block.MatchBack);
                     }
                 }
@@ -243,18 +243,18 @@ namespace Garvanex.Controls.Controls
             if (stringInfo != null)
             {
                 StringBlock block = null;
-                StringBlock temp;
-                int num = GetImageByPoint(e.Location, out temp);
-                if (num >= 0)
+                StringBlock hitBlock;
+                int imageIndex = GetImageByPoint(e.Location, out hitBlock);
+                if (imageIndex >= 0)
                 {
-                    var args = new StringBlockMouseEventArgs(stringInfo, num, e.Button, 
+                    var args = new StringBlockMouseEventArgs(stringInfo, imageIndex, e.Button, 
                                                              e.Clicks, e.X, e.Y, e.Delta) 
                                                              {Process = true};
 
                     OnImageMouseDown(args);
                     if (args.Process)
                     {
-                        block = temp;
+                        block = hitBlock;
                         // The pressed tint stays until the next move, press or leave replaces it.
                         block.SetMatchColorInfo(UiGlobals.IconButtonPressedColor, block.MatchBack);
                     }
