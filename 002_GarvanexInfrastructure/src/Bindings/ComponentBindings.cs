@@ -96,8 +96,8 @@ namespace Garvanex.Infrastructure.Bindings
             Expression<Func<TViewModel, TViewModelProperty>> viewModelPropertySelector, Action<TControl, TViewModelProperty> action)
             where TViewModel : INotifyPropertyChanged
         {
-            PropertyInfo viewModelPropertyDescriptor = viewModelPropertySelector.GetPropertyInfo();
-            string property = viewModelPropertyDescriptor.Name;
+            PropertyInfo viewModelPropertyInfo = viewModelPropertySelector.GetPropertyInfo();
+            string property = viewModelPropertyInfo.Name;
 
             PropertyChangedEventHandler handler = (o, e) =>
             {
@@ -105,10 +105,10 @@ namespace Garvanex.Infrastructure.Bindings
                 {
                     // The value is read through reflection each time, so the action always gets
                     // the current value rather than the one at bind time.
-                    action(control, (TViewModelProperty)viewModelPropertyDescriptor.GetValue(viewModel));
+                    action(control, (TViewModelProperty)viewModelPropertyInfo.GetValue(viewModel));
                 }
             };
-            action(control, (TViewModelProperty)viewModelPropertyDescriptor.GetValue(viewModel));
+            action(control, (TViewModelProperty)viewModelPropertyInfo.GetValue(viewModel));
             ActionBinding binding = new ActionBinding(viewModel, control, handler);
             Register(binding);
             return binding;
@@ -269,8 +269,8 @@ namespace Garvanex.Infrastructure.Bindings
             DataBindings.Clear();
 
             // dispose other bindings
-            foreach (var bindin in Bindings.Reverse())
-                foreach (IDisposable binding in bindin.Value.Reverse())
+            foreach (var targetBindings in Bindings.Reverse())
+                foreach (IDisposable binding in targetBindings.Value.Reverse())
                     binding.Dispose();
             Bindings.Clear();
         }

@@ -63,9 +63,9 @@ namespace Garvanex.Infrastructure.Utililities
             var enter = _enter;
             _enter--;
             Monitor.Exit(_syncRoot);
-            bool isEnteredInThreadBefore = Monitor.IsEntered(_syncRoot);
+            bool isStillEntered = Monitor.IsEntered(_syncRoot);
 
-            if (enter == 0 && isEnteredInThreadBefore)
+            if (enter == 0 && isStillEntered)
                 throw new Exception("Invalid state detected");
         }
 

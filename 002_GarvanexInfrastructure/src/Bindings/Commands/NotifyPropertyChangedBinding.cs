@@ -76,13 +76,13 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 			_targetPropertyName = targetProperty;
 			// Properties are looked up by exact name; when one is not found its getter and setter
 			// stay null and that direction is never wired.
-			var targetProperties = _target.GetType().GetProperty(_targetPropertyName);
+			var targetPropertyInfo = _target.GetType().GetProperty(_targetPropertyName);
 			// setter generation
-			if (targetProperties != null)
+			if (targetPropertyInfo != null)
 			{
-				if (targetProperties.CanWrite)
+				if (targetPropertyInfo.CanWrite)
 				{
-					var targetSetMethod = targetProperties.GetSetMethod();
+					var targetSetMethod = targetPropertyInfo.GetSetMethod();
 					// Reflection Invoke wraps any exception thrown by the setter in
 					// TargetInvocationException.
 					_targetSetter = format != null
@@ -91,29 +91,29 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 				}
 
 				// getter generation
-				if (targetProperties.CanRead)
+				if (targetPropertyInfo.CanRead)
 				{
-					var targetGetMethod = targetProperties.GetGetMethod();
+					var targetGetMethod = targetPropertyInfo.GetGetMethod();
 					_targetGetter = parse != null
 					                	? o => parse(targetGetMethod.Invoke(o, null))
 					                	: new Func<object, object>(o => targetGetMethod.Invoke(o, null));
 				}
 			}
 
-			var sourceProperties = _source.GetType().GetProperty(_sourcePropertyName);
+			var sourcePropertyInfo = _source.GetType().GetProperty(_sourcePropertyName);
 			// setter generation
-			if (sourceProperties != null)
+			if (sourcePropertyInfo != null)
 			{
-				if (sourceProperties.CanWrite)
+				if (sourcePropertyInfo.CanWrite)
 				{
-					var sourceSetMethod = sourceProperties.GetSetMethod();
+					var sourceSetMethod = sourcePropertyInfo.GetSetMethod();
 					_sourceSetter = (o, p) => sourceSetMethod.Invoke(o, new[] {p});
 				}
 
 				// getter generation
-				if (sourceProperties.CanRead)
+				if (sourcePropertyInfo.CanRead)
 				{
-					var sourceGetMethod = sourceProperties.GetGetMethod();
+					var sourceGetMethod = sourcePropertyInfo.GetGetMethod();
 					_sourceGetter = o => sourceGetMethod.Invoke(o, null);
 				}
 			}
