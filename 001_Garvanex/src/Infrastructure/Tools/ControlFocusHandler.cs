@@ -22,7 +22,7 @@ namespace Garvanex.Infrastructure.Tools
         /// the cursor is over a control that is neither the owner, one it is related to, nor a
         /// cancel button, and a Clicking handler sets Cancel.
         /// </summary>
-        private bool IsRestreicted()
+        private bool IsRestricted()
         {
             Form activeForm = Form.ActiveForm;
             if (activeForm == null)
@@ -68,7 +68,7 @@ namespace Garvanex.Infrastructure.Tools
             if (_messageFilter != null)
                 throw new InvalidOperationException("Message filter already set");
 
-            _messageFilter = new MessageFilter(IsRestreicted);
+            _messageFilter = new MessageFilter(IsRestricted);
             // The filter is application-wide, so it sees clicks on every form until it is removed.
             Application.AddMessageFilter(_messageFilter);
         }

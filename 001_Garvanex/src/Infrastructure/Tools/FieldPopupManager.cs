@@ -57,7 +57,7 @@ namespace Garvanex.Infrastructure.Tools
             _menu = new DXPopupMenu();
             foreach (var pair in FieldMenu.GetFieldMap(type))
             {
-                _menu.Items.Add(new DXMenuItem(pair.Value, ManuItemClick) { Tag = pair.Key });
+                _menu.Items.Add(new DXMenuItem(pair.Value, MenuItemClick) { Tag = pair.Key });
             }
         }
 
@@ -105,7 +105,7 @@ namespace Garvanex.Infrastructure.Tools
         /// Same insertion as FieldMenu, but into whichever editor currently owns the popup;
         /// non-TextEdit owners are ignored.
         /// </summary>
-        private void ManuItemClick(object sender, EventArgs eventArgs)
+        private void MenuItemClick(object sender, EventArgs eventArgs)
         {
             var editor = Owner as TextEdit;
             if (editor == null)
@@ -129,8 +129,8 @@ namespace Garvanex.Infrastructure.Tools
                 var lookAndFeel = UserLookAndFeel.Default;
                 var popup = (Control)sender;
                 // Opens the list one pixel below the button.
-                var arPopupPos = new Point(0, popup.Height + 1);
-                _menu.Show(new SkinMenuManager(lookAndFeel), popup, arPopupPos);
+                var popupPosition = new Point(0, popup.Height + 1);
+                _menu.Show(new SkinMenuManager(lookAndFeel), popup, popupPosition);
             }
         }
 

@@ -28,21 +28,21 @@ namespace Garvanex.Infrastructure.Tools
             {
             }
 
-            foreach (var cn in control.Controls)
+            foreach (var child in control.Controls)
             {
                 // GarvanexXtraView children are skipped; each maps its own texts.
-                if (cn is GarvanexXtraView)
+                if (child is GarvanexXtraView)
                 {
                     continue;
                 }
 
-                ParseControl((Control)cn);
+                ParseControl((Control)child);
             }
         }
 
         private static bool BrowseForFolderVista(ref string path, IWin32Window owner = null)
         {
-            var d = new CommonOpenFileDialog()
+            var dialog = new CommonOpenFileDialog()
             {
                 IsFolderPicker = true,
                 InitialDirectory = path,
@@ -52,13 +52,13 @@ namespace Garvanex.Infrastructure.Tools
             // Without an owner the dialog is shown unparented.
             var ownerHandle = owner != null ? owner.Handle : IntPtr.Zero;
 
-            var result = ownerHandle == IntPtr.Zero ? d.ShowDialog() : d.ShowDialog(ownerHandle);
+            var result = ownerHandle == IntPtr.Zero ? dialog.ShowDialog() : dialog.ShowDialog(ownerHandle);
             if (result != CommonFileDialogResult.Ok)
             {
                 return false;
             }
 
-            path = d.FileName;
+            path = dialog.FileName;
             return true;
         }
 
