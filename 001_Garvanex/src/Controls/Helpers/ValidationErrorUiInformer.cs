@@ -88,7 +88,7 @@ namespace Garvanex.Controls.Helpers
 
             // Only the first message per source and property is kept, so a field with several
             // failing rules appears once, in its tab position.
-            var firstHighlightedOrOneOfManyMandatoryControls =
+            var firstErrorPerField =
                 orderedErrors
                 .GroupBy(x => new { x.Source, x.PropertyName })
                 .Select(x => x.First())
@@ -97,7 +97,7 @@ namespace Garvanex.Controls.Helpers
             var message =
                 string.Join(
                     Environment.NewLine + Environment.NewLine,
-                    firstHighlightedOrOneOfManyMandatoryControls.Select(x => x.Message));
+                    firstErrorPerField.Select(x => x.Message));
 
             // No message means every error was filtered out, and no empty dialog is shown.
             if (string.IsNullOrEmpty(message))

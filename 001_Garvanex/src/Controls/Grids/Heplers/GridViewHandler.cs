@@ -390,10 +390,10 @@ namespace Garvanex.Controls.Grids.Heplers
 		private void _searching_Searching(object sender, SearchingEventArgs e)
 		{
 			// get the matching formattters
-			bool isColumnFormattersSet =
+			bool hasDataColumns =
 				GridView.DataController.Columns.Count > 0;
 
-			e.SearchDelegates = isColumnFormattersSet ?
+			e.SearchDelegates = hasDataColumns ?
 				GridView.Columns.OfType<GarvanexGridColumn>()
 					.Where(c => c.Visible && c.IsSearchable && c.GetSearchFormatter() != null)
 					.OrderBy(c => c.VisibleIndex)

@@ -89,21 +89,21 @@ namespace Garvanex.Controls.Grids.Heplers
 
         public void PushCurrent()
         {
-            RespondGridViewFocusedRowChanged();
+            RespondFocusedNodeChanged();
         }
 
         public void SetFocusedIndex(int index)
         {
             // Node IDs are taken as list indexes, so this assumes nodes map one-to-one to the data
             // source list order.
-            var flatNode = TreeList.FindNodeByID(index);
-            TreeList.SetFocusedNode(flatNode);
+            var node = TreeList.FindNodeByID(index);
+            TreeList.SetFocusedNode(node);
 
             // If focus landed on a different node than requested (for example index -1 from a
             // missing item), the current item is pushed back to match what the tree shows.
             if (TreeList.FocusedNode != null && TreeList.FocusedNode.Id != index)
             {
-                RespondGridViewFocusedRowChanged();
+                RespondFocusedNodeChanged();
             }
         }
 
@@ -115,7 +115,7 @@ namespace Garvanex.Controls.Grids.Heplers
 
         private void _treeList_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
         {
-            RespondGridViewFocusedRowChanged();
+            RespondFocusedNodeChanged();
         }
 
         private void CurrentCurrentChanged(object sender, EventArgs e)
@@ -133,7 +133,7 @@ namespace Garvanex.Controls.Grids.Heplers
             SetFocusedItem(_current.Current);
         }
 
-        private void RespondGridViewFocusedRowChanged()
+        private void RespondFocusedNodeChanged()
         {
             if (_treeList.Disposing)
                 return;
