@@ -35,7 +35,7 @@ namespace Garvanex.Controls.Controls
                 ControlStyle = Helpers.ControlStyleKind.DefaultEditor,
                 UiStyleConrtollerStyle = Style.Editor,
             };
-            TextChanged += SearchControl_TextChanged;
+            TextChanged += GarvanexSearchControl_TextChanged;
         }
 
         [Category("Appearance")]
@@ -62,11 +62,11 @@ namespace Garvanex.Controls.Controls
             ImageSearch = Images.icon_16_search_inactive;
             Properties.Image = ImageSearch;
 
-            IconClick += SearchControl2_IconClick;
+            IconClick += GarvanexSearchControl_IconClick;
             _timer.Tick += _timer_Tick;
         }
 
-        private void SearchControl2_IconClick(object sender, MouseEventArgs e)
+        private void GarvanexSearchControl_IconClick(object sender, MouseEventArgs e)
         {
             // The icon shows clear only while text is present; a click on the search icon does
             // nothing.
@@ -93,7 +93,7 @@ namespace Garvanex.Controls.Controls
             ProcessChanges();
         }
 
-        private void SearchControl_TextChanged(object sender, EventArgs e)
+        private void GarvanexSearchControl_TextChanged(object sender, EventArgs e)
         {
             _isSearch = !String.IsNullOrEmpty(Text);
             Properties.Image = _isSearch ? ImageClear : ImageSearch;

@@ -28,7 +28,7 @@ namespace Garvanex.Controls.Controls
 				ControlStyle = ControlStyleKind.Default,
 				UiStyleConrtollerStyle = Helpers.StyleControllers.Style.Editor
 			};
-			Layout += GarvanexTextEdit_Layout;
+			Layout += GarvanexTimeSpanEdit_Layout;
 			EditValueChanged += GarvanexTimeSpanEdit_EditValueChanged;
 		}
 
@@ -70,13 +70,13 @@ namespace Garvanex.Controls.Controls
 			get { return base.Properties as GarvanexRepositoryItemTimeSpanEdit; }
 		}
 
-		private static readonly EditorClassInfo GarvanexTextEditEditorClassInfo = new EditorClassInfo("GarvanexTimeSpanEdit",
+		private static readonly EditorClassInfo GarvanexTimeSpanEditEditorClassInfo = new EditorClassInfo("GarvanexTimeSpanEdit",
 			typeof (GarvanexTimeSpanEdit), typeof (GarvanexRepositoryItemTimeSpanEdit), typeof (TimeSpanEditViewInfo),
 			new TimeSpanEditPainter(), true, EditImageIndexes.TimeSpanEdit, typeof (TimeSpanEditAccessible));
 
 		protected override EditorClassInfo EditorClassInfo
 		{
-			get { return GarvanexTextEditEditorClassInfo; }
+			get { return GarvanexTimeSpanEditEditorClassInfo; }
 		}
 
 		[UsedImplicitly, Category("Appearance"),
@@ -111,7 +111,7 @@ namespace Garvanex.Controls.Controls
 		/// Every layout empties the cache, so a font or style change cannot leave a stale size
 		/// behind.
 		/// </summary>
-		private void GarvanexTextEdit_Layout(object sender, LayoutEventArgs e)
+		private void GarvanexTimeSpanEdit_Layout(object sender, LayoutEventArgs e)
 		{
 			_preferredSizes.Clear();
 		}

@@ -19,7 +19,7 @@ namespace Garvanex.Controls.Layouts
 		public SingleControlPanel()
 		{
 			InitializeComponent();
-			HandleCreated += ViewCollection_HandleCreated;
+			HandleCreated += SingleControlPanel_HandleCreated;
 		}
 
 		public new ControlCollection Controls
@@ -95,7 +95,7 @@ namespace Garvanex.Controls.Layouts
 					Controls[i].Visible = false;
 		}
 
-		private void ViewCollection_HandleCreated(object sender, EventArgs e)
+		private void SingleControlPanel_HandleCreated(object sender, EventArgs e)
 		{
 			UpdateSelectedControl();
 		}

@@ -23,8 +23,8 @@ namespace Garvanex.Views.Grids
             _tree.DefaultUi();
             _tree.SingleSelect().Readonly().ColumnAutoWidth(true).CapitalizeColumnCaptions();
 
-            ViewModelBinding += TreeListView_ViewModelBinding;
-            ViewModelUnbinding += TreeListView_ViewModelUnbinding;
+            ViewModelBinding += TreeListViewBase_ViewModelBinding;
+            ViewModelUnbinding += TreeListViewBase_ViewModelUnbinding;
 
             _tree.OptionsBehavior.EnableFiltering = true;
             _tree.FilterNode += _tree_FilterNode;
@@ -159,7 +159,7 @@ namespace Garvanex.Views.Grids
             }
         }
 
-        private void TreeListView_ViewModelBinding(object sender, EventArgs e)
+        private void TreeListViewBase_ViewModelBinding(object sender, EventArgs e)
         {
             BaseGridViewModel.Refreshed += GridViewModel_Refreshed;
             BaseGridViewModel.Searching += ViewModel_Searching;
@@ -223,7 +223,7 @@ namespace Garvanex.Views.Grids
         /// Runs while ViewModel is still the bound model, so handlers are removed from the same
         /// objects they were added to.
         /// </summary>
-        private void TreeListView_ViewModelUnbinding(object sender, EventArgs e)
+        private void TreeListViewBase_ViewModelUnbinding(object sender, EventArgs e)
         {
             _tree.DataSource = null;
 

@@ -31,7 +31,7 @@ namespace Garvanex.Views.Passwords
 			this.SetCommand(x => x.CancelCommand, new HardCommand(ExecuteCancelCommand));
 
             // ValidationFunc runs from this handler, only after the built-in rules pass.
-            Validated += SetPasswordDialogViewModel_Validated;
+            Validated += EnterPasswordDialogViewModel_Validated;
             Caption = Resources.PasswordDialogViewModel_Enter_password;
             // Heading starts equal to the caption but can be set separately afterwards.
             Heading = Caption;
@@ -132,7 +132,7 @@ namespace Garvanex.Views.Passwords
 			Pass.Description = s;
     	}
 
-        private void SetPasswordDialogViewModel_Validated(object sender, System.EventArgs e)
+        private void EnterPasswordDialogViewModel_Validated(object sender, System.EventArgs e)
         {
             // The extra check runs only when the built-in rules pass. A non-null message is
             // appended to LastValidationResult as an error.

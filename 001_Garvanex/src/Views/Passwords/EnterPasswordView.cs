@@ -32,8 +32,8 @@ namespace Garvanex.Views.Passwords
             // The binding handler casts ViewModel to EnterPasswordDialogViewModel, so a view model
             // of another type throws there.
             ViewModelType = typeof(EnterPasswordDialogViewModel);
-            ViewModelBinding += SetPasswordView_ViewModelBinding;
-            ViewModelUnbinding += SetPasswordView_ViewModelUnbinding;
+            ViewModelBinding += EnterPasswordView_ViewModelBinding;
+            ViewModelUnbinding += EnterPasswordView_ViewModelUnbinding;
         }
 
         #endregion
@@ -66,7 +66,7 @@ namespace Garvanex.Views.Passwords
         #endregion
         #region Event handlers (View)
 
-        void SetPasswordView_ViewModelBinding(object sender, System.EventArgs e)
+        void EnterPasswordView_ViewModelBinding(object sender, System.EventArgs e)
         {
             var viewModel = (EnterPasswordDialogViewModel)ViewModel;
             ControlBindings.AddOneWayBinding(_header, x => x.Text, viewModel, x => x.Heading);
@@ -88,7 +88,7 @@ namespace Garvanex.Views.Passwords
             ControlBindings.Register(new Garvanex.Controls.Helpers.ValidationErrorUiInformer(this) { DataSource = viewModel, });
         }
 
-        void SetPasswordView_ViewModelUnbinding(object sender, System.EventArgs e)
+        void EnterPasswordView_ViewModelUnbinding(object sender, System.EventArgs e)
         {
             // Clears what binding added, so that a later binding does not stack a second set of
             // bindings.
