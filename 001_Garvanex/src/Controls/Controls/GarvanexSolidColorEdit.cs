@@ -53,13 +53,13 @@ namespace Garvanex.Controls.Controls
         /// </summary>
         protected override PopupBaseForm CreatePopupForm()
         {
-            PopupBaseForm colorEdit = base.CreatePopupForm();
+            PopupBaseForm popupForm = base.CreatePopupForm();
             // The matching colours are copied into a list first because removing items while
             // enumerating the live item collection would break the enumeration.
-            foreach (var listBox in colorEdit.EnumerateControls().OfType<ColorListBox>())
+            foreach (var listBox in popupForm.EnumerateControls().OfType<ColorListBox>())
                 foreach (var color in listBox.Items.OfType<Color>().Where(x => x.A != 255).ToList())
                     listBox.Items.Remove(color);
-            return colorEdit;
+            return popupForm;
         }
     }
 

@@ -150,9 +150,9 @@ namespace Garvanex.Controls.UserControls
     private void UpdateItems()
     {
       // ToList() copies the buttons before the collection is cleared
-      var btns = _flowLayoutPanel.Controls.OfType<GarvanexCheckEdit>().ToList();
+      var oldButtons = _flowLayoutPanel.Controls.OfType<GarvanexCheckEdit>().ToList();
       _flowLayoutPanel.Controls.Clear();
-      foreach (var button in btns)
+      foreach (var button in oldButtons)
       {
         // Removed buttons are unhooked and disposed here, because clearing the collection does not
         // dispose them.
@@ -202,13 +202,13 @@ namespace Garvanex.Controls.UserControls
           var tokenItem = button.Tag as TokenItem;
           if (tokenItem != null)
           {
-            var flag = _selectedItems.Contains(tokenItem);
-            if (!Equals(button.EditValue, flag))
+            var isSelected = _selectedItems.Contains(tokenItem);
+            if (!Equals(button.EditValue, isSelected))
             {
               // The handler is detached while syncing, so a change made in code does not rebuild
               // SelectedItems and raise the event again.
               button.EditValueChanged -= button_EditValueChanged;
-              button.EditValue = flag;
+              button.EditValue = isSelected;
               button.EditValueChanged += button_EditValueChanged;
             }
           }

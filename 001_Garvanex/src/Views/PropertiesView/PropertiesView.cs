@@ -201,14 +201,14 @@ namespace Garvanex.Views.PropertiesView
             Control editControl = null;
             if (property is LookupProperty) // LookupProperty
             {
-                var lookupEdit = (LookupProperty) property;
+                var lookupProperty = (LookupProperty) property;
                 GarvanexLookupEdit edit = new GarvanexLookupEdit
                 {
                     GarvanexControlProperties = { ControlStyle = ControlStyleKind.DefaultEditor, UiStyleConrtollerStyle = Style.Editor },
                     Dock = DockStyle.Top,
                     Margin = new Padding(5),
                     MinimumSize = new Size(0, 30),
-                    Name = "_" + lookupEdit.Name + "Edit"
+                    Name = "_" + lookupProperty.Name + "Edit"
                 };
                 edit.Properties.BorderStyle = DevExpress.XtraEditors.Controls.BorderStyles.NoBorder;
                 // A lookup with no value shows an empty field.
@@ -222,18 +222,18 @@ namespace Garvanex.Views.PropertiesView
                 // for this row.
                 showTextEdit = false;
 
-                PropertiesViewBindingHelpers.BindLookup(ControlBindings, edit, lookupEdit);
+                PropertiesViewBindingHelpers.BindLookup(ControlBindings, edit, lookupProperty);
             }
             else if (property is RangeProperty) // RangeProperty
             {
-                var rangeEdit = (RangeProperty) property;
+                var rangeProperty = (RangeProperty) property;
                 GarvanexTrackBarControl trackBar = new GarvanexTrackBarControl
                 {
                     Dock = DockStyle.Top,
                     Location = new Point(95, 5),
                     Margin = new Padding(5),
                     MinimumSize = new Size(0, 30),
-                    Name = "_" + rangeEdit.Name + "Edit"
+                    Name = "_" + rangeProperty.Name + "Edit"
                 };
                 // Keeps the mouse wheel from changing a slider's value while the pointer is over
                 // it.
@@ -259,7 +259,7 @@ namespace Garvanex.Views.PropertiesView
                 if (digits == -1)
                 {
                     // Вычисляем округление, в зависимости от максимальной и минимальной границы.
-                    double range = (Convert.ToDouble(rangeEdit.Max) - Convert.ToDouble(rangeEdit.Min)) / 100;
+                    double range = (Convert.ToDouble(rangeProperty.Max) - Convert.ToDouble(rangeProperty.Min)) / 100;
                     int digitIndex = 0;
                     for (; digitIndex < 9; digitIndex++)
                     {
@@ -275,7 +275,7 @@ namespace Garvanex.Views.PropertiesView
                 // The converter rounds slider values to digits places, so 0.4567 becomes 0.46. The
                 // same formatter goes to the slider and to the text binding below, so both use one
                 // pattern.
-                PropertiesViewBindingHelpers.BindTrackBar(ControlBindings, trackBar, rangeEdit, converter, formatter);
+                PropertiesViewBindingHelpers.BindTrackBar(ControlBindings, trackBar, rangeProperty, converter, formatter);
 
                 ControlBindings.AddBinding<GarvanexTextEdit, object, Property, object>(
                     textEdit,
