@@ -126,16 +126,7 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 		/// <param name="bindingOption">The binding option.</param>
 		private void UpdateControl(Control owner, bool canExecute, BindingOptions bindingOption)
 		{
-			// One canExecute value drives both flags; Visible is always assigned because its getter
-			// also reflects the parent, while the Enabled assignment is skipped when nothing changes.
-			if (bindingOption.HasFlag(BindingOptions.Visible))
-			{
-				_target.Visible = canExecute;
-			}
-			if (bindingOption.HasFlag(BindingOptions.Enabled) && (_target.Enabled != canExecute))
-			{
-				_target.Enabled = canExecute;
-			}
+			CommandBinding.UpdateControl(_target, canExecute, bindingOption);
 		}
 	}
 }
