@@ -283,6 +283,8 @@ namespace Garvanex.Tests
                 Assert.Equal(new Point(75, 40), centered.Location);
                 center.ContentAlignment = ContentAlignment.TopLeft;
                 Assert.Equal(Point.Empty, centered.Location);
+                center.Padding = new Padding(10);
+                Assert.Equal(new Point(10, 10), centered.Location);
 
                 Assert.Equal(new Point(5, 5), left.Location);
                 Assert.Equal(new Point(55, 5), right.Location);

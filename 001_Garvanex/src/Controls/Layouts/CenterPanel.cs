@@ -108,8 +108,7 @@ namespace Garvanex.Controls.Layouts
 							switch (_settings.ContentAlignment)
 							{
 								case ContentAlignment.TopLeft:
-									c.Location = displayRectangle.Location +
-									             new Size(control.Padding.Left, control.Padding.Top);
+									c.Location = displayRectangle.Location;
 									break;
 								case ContentAlignment.MiddleCenter:
 									// Centres in ClientRectangle, so padding is ignored here:
