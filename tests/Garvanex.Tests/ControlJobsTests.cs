@@ -364,6 +364,8 @@ namespace Garvanex.Tests
                 binder.AddColumn(b => new GridColumnBinder(GridColumnType.Text, "Note", 20, UnboundColumnType.String, "Note", null, (x, v) => ((Row)x).Name = (string)v));
                 view.GetRowCellDisplayText(0, "Note");
                 Assert.Equal("a", rows[0].Name);
+                // Row iteration from before the first row starts at row 0.
+                Assert.Equal(new[] { 0, 1 }, view.IterateRows(-1));
                 // Searchable texts: images and fillers are left out; the unbound column opted in.
                 Assert.Equal(new[] { "bb", "0x10", "9", "2" }, binder.GetSearchableColumnTextDelegates().Select(f => f(rows[1])));
 

@@ -21,8 +21,9 @@ namespace Garvanex.Controls.Helpers
 
         public static IEnumerable<int> IterateRows(this GridView gridView, int startRow)
         {
-            // A start past the end is clamped to the last row, so the loop still visits every row
-            // once. For 5 rows from start 2: 2,3,4,0,1.
+            // A negative start begins at row 0, and a start past the end is clamped to the last
+            // row, so the loop still visits every row once. For 5 rows from start 2: 2,3,4,0,1.
+            startRow = System.Math.Max(startRow, 0);
             if (startRow > gridView.RowCount - 1)
             {
                 startRow = System.Math.Max(gridView.RowCount - 1, 0);
