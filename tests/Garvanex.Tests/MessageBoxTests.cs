@@ -82,6 +82,8 @@ namespace Garvanex.Tests
                 result = Answer(() => DialogUtils.ShowMessageBox("C", "H", "T", set.Key, MessageBoxIcon.Information, buttonCaptions: captions), "Do " + last, out seen);
                 Assert.Equal(last, result.DialogResult);
                 Assert.Equal(set.Value.Select(x => "Do " + x), seen.Buttons);
+                // Only the single-button box can be closed from its title bar.
+                Assert.Equal(set.Key == MessageBoxButtons.OK, new GarvanexMessageBoxViewModel(buttons: set.Key).CanClose);
             }
         }
 

@@ -121,6 +121,7 @@ namespace Garvanex.Views
                     _dialogResults.Add(DialogResult.Retry);
                     _dialogResults.Add(DialogResult.Cancel);
                     CancelButtonIndex = 1;
+                    CanClose = false;
                     break;
 
                 default:
