@@ -261,13 +261,17 @@ namespace Garvanex.Tests
             Assert.Equal("line 1\nline 2", copied);
 
             // Without the expander the details show at once.
-            var shown = false;
+            bool shown = false, reachable = false;
             DialogDriver.Drive(() => DialogUtils.ShowMessageBox2("C", "H", "details", MessageBoxButtons.OK, MessageBoxIcon.Information, showExpand: false), form =>
             {
                 shown = Named(form, "_scrollable").Visible && !Named(form, "_more").Visible;
+                // Allowing the expander later offers it, with the details collapsed.
+                DialogDriver.All(form).OfType<GarvanexMessageBoxView2>().First().ShowExpandButton = true;
+                reachable = Named(form, "_more").Visible && !Named(form, "_scrollable").Visible;
                 DialogViewTests.Press(form, Keys.Escape);
             });
             Assert.True(shown);
+            Assert.True(reachable);
         }
 
         [Fact]

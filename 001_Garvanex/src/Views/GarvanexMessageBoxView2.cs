@@ -62,8 +62,10 @@ namespace Garvanex.Views {
         if (!PropertyChangedNotifier.SetField( ref _showExpandButton, value ))
           return;
         // Without the expander, non-blank details are shown at once. With it, the details start
-        // collapsed. This runs only when the value actually changes.
+        // collapsed, and the expander is offered as the Info binding offers it. This runs only
+        // when the value actually changes.
         _scrollable.Visible = !_showExpandButton && !string.IsNullOrWhiteSpace( _info.Text );
+        _more.Visible = _showExpandButton && !string.IsNullOrWhiteSpace( _info.Text );
       }
     }
 
