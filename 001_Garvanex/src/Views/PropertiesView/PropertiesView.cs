@@ -460,7 +460,10 @@ namespace Garvanex.Views.PropertiesView
             _table.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             _table.RowCount = 0;
             _table.ColumnCount = 3;
+            var oldControls = _table.Controls.Cast<Control>().ToArray();
             _table.Controls.Clear();
+            foreach (var oldControl in oldControls)
+                oldControl.Dispose();
             _controlInfos.Clear();
 
             // An empty property list leaves an empty table.
