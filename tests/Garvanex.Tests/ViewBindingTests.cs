@@ -67,6 +67,12 @@ namespace Garvanex.Tests
             }
         }
 
+        public class ActionView : GarvanexXtraView
+        {
+            public int Runs;
+            protected override void BindViewModel() { ControlBindings.AddActionBinding(this, (PersonModel)ViewModel, (v, m) => Runs++); }
+        }
+
         public class PlainView : GarvanexView
         {
             public string Log = "";
@@ -150,6 +156,22 @@ namespace Garvanex.Tests
             }
             Assert.Equal("BFalseUTrue", plain.Log);
             Assert.False(plain.IsBound);
+
+            // A view kept and shown again binds once per showing, and nothing runs once it closes.
+            var kept = new ActionView { ViewModel = vm };
+            for (var i = 0; i < 3; i++)
+            {
+                using (var form = new Form())
+                {
+                    form.Controls.Add(kept);
+                    form.Shown += (s, e) => { kept.Runs = 0; vm.Name = "shown" + i; form.Close(); };
+                    form.ShowDialog();
+                    form.Controls.Remove(kept);
+                }
+                Assert.Equal(1, kept.Runs);
+                vm.Name = "closed" + i;
+                Assert.Equal(1, kept.Runs);
+            }
         }
 
         [Fact]

@@ -52,12 +52,11 @@ namespace Garvanex.Infrastructure.Bindings
         private void OwnerHandleDestroyed(object sender, EventArgs e)
         {
             var control = (Control)sender;
-            // Every control in the table has exactly one handler attached here, so the lookup
-            // finds its entry; the handler is detached and the bindings disposed after removal.
-            var bindings = _bindingManagers[control];
+            // Every control in the table has exactly one handler attached here. Only the entry and
+            // the handler go: the bindings clear themselves on the same event and stay usable, so
+            // a control that keeps them can bind again when its handle is recreated.
             _bindingManagers.Remove(control);
             control.HandleDestroyed -= OwnerHandleDestroyed;
-            bindings.Dispose();
         }
     }
 }
