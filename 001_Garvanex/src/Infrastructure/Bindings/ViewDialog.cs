@@ -287,7 +287,10 @@ namespace Garvanex.Infrastructure.Bindings
 		/// </summary>
 		private void ViewDialog_Disposed(object sender, EventArgs e)
 		{
-			ControlBindings.Dispose();
+			// Only Bind's view branch makes bindings; asking for them otherwise would create an
+			// entry just to dispose it.
+			if (_displayView != null && DialogViewModel != null)
+				ControlBindings.Dispose();
 
 			if (DialogViewModel != null)
 			{
