@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using Garvanex.Infrastructure.Bindings;
 using Garvanex.Infrastructure.Bindings.Commands;
+using Garvanex.Infrastructure.Utililities.Controls;
 using Xunit;
 
 namespace Garvanex.Tests
@@ -143,6 +144,19 @@ namespace Garvanex.Tests
                 command.RaiseCanExecuteChanged();
                 Assert.True(okButton.Enabled);
                 Assert.True(hideButton.Visible);
+
+                // A change while the parent is disabled still reaches the button.
+                var panel = new Panel();
+                var inPanel = new Button();
+                panel.Controls.Add(inPanel);
+                form.Controls.Add(panel);
+                bindings.AddCommandBinding(inPanel, command);
+                using (new Disable(panel))
+                {
+                    admin.IsAdmin = false;
+                    command.RaiseCanExecuteChanged();
+                }
+                Assert.False(inPanel.Enabled);
             }
         }
 

@@ -34,14 +34,13 @@ namespace Garvanex.Infrastructure.Bindings.Commands
 
 		/// <summary>
 		/// Sets Visible and/or Enabled of the control to <paramref name="canExecute"/>, as the
-		/// options ask. Visible is always written, because its getter also reflects the parent;
-		/// an unchanged Enabled is not written again.
+		/// options ask. Both are always written, because their getters also reflect the parent.
 		/// </summary>
 		public static void UpdateControl(Control control, bool canExecute, BindingOptions bindingOption)
 		{
 			if (bindingOption.HasFlag(BindingOptions.Visible))
 				control.Visible = canExecute;
-			if (bindingOption.HasFlag(BindingOptions.Enabled) && control.Enabled != canExecute)
+			if (bindingOption.HasFlag(BindingOptions.Enabled))
 				control.Enabled = canExecute;
 		}
 
