@@ -131,6 +131,16 @@ namespace Garvanex.Tests
                 grid.EditValue = 9;
                 Assert.Equal("unknown", grid.Text);
 
+                // With the word-by-word filter, typed words each match anywhere in a row's text.
+                var words = new GarvanexLookupEdit { Width = 150 };
+                form.Controls.Add(words);
+                words.Properties.BindLookupEditSource(new[] { new LookupEntry<int>(1, "Rome Lobby"), new LookupEntry<int>(2, "Rome Gate"), new LookupEntry<int>(3, "Oslo Lobby") });
+                words.Properties.UseCustomDataAdapterFilter = true;
+                words.Properties.TextEditStyle = DevExpress.XtraEditors.Controls.TextEditStyles.Standard;
+                var combo = words.Controls.OfType<ComboBox>().Single();
+                combo.Text = "lo rom";
+                Assert.Equal(new[] { "Rome Lobby" }, combo.Items.Cast<object>().Select(x => x.ToString()));
+
             }
         }
 

@@ -90,14 +90,10 @@ namespace DevExpress.XtraEditors
         internal override void ApplyPropertiesCore()
         {
             var p = Properties;
-            _entries = CreateEntries();
             _updating = true;
             try
             {
-                _combo.BeginUpdate();
-                _combo.Items.Clear();
-                foreach (var entry in _entries) _combo.Items.Add(entry);
-                _combo.EndUpdate();
+                FillItems();
                 _combo.MaxDropDownItems = Math.Max(1, DropDownRows);
                 if (DropDownItemHeight > 0) _combo.ItemHeight = DropDownItemHeight;
                 _combo.Font = EditorFont;
@@ -111,6 +107,33 @@ namespace DevExpress.XtraEditors
                 _updating = false;
             }
             ShowEditValue();
+        }
+
+        private void FillItems()
+        {
+            _entries = CreateEntries();
+            _combo.BeginUpdate();
+            _combo.Items.Clear();
+            foreach (var entry in _entries) _combo.Items.Add(entry);
+            _combo.EndUpdate();
+        }
+
+        /// <summary>Lists the entries again (after the typed filter changed), keeping the typed text and caret.</summary>
+        internal void RefreshEntries()
+        {
+            var text = _combo.Text;
+            var caret = _combo.SelectionStart;
+            _updating = true;
+            try
+            {
+                FillItems();
+                if (_combo.Text != text) _combo.Text = text;
+                _combo.SelectionStart = caret;
+            }
+            finally
+            {
+                _updating = false;
+            }
         }
 
         internal override void ShowEditValue()
@@ -131,7 +154,7 @@ namespace DevExpress.XtraEditors
             Invalidate();
         }
 
-        private void CommitSelection()
+        internal void CommitSelection()
         {
             if (_updating) return;
             var i = _combo.SelectedIndex;

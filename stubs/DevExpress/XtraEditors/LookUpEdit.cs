@@ -34,19 +34,23 @@ namespace DevExpress.XtraEditors
 
         internal override bool ValueEquals(object a, object b) { return RepositoryItemLookUpEditBase.KeyEquals(a, b); }
 
-        /// <summary>Typed text filters through the data adapter; a text matching a row's display text selects it.</summary>
+        /// <summary>Typed text filters the list through the data adapter; a text matching a row's display text selects it.</summary>
         internal override void OnTextTyped(string text)
         {
             var key = Properties.GetKeyValueByDisplayText(text);
             if (key != null) SetEditValue(key);
-            else Properties.DataAdapter.FilterPrefix = text;
+            else
+            {
+                Properties.DataAdapter.FilterPrefix = text;
+                RefreshEntries();
+            }
         }
 
         internal override void OnComboValidated()
         {
             if (string.IsNullOrEmpty(Properties.DataAdapter.FilterPrefix)) return;
             Properties.DataAdapter.FilterPrefix = string.Empty;
-            ShowEditValue();
+            ApplyPropertiesCore();
         }
 
         /// <summary>The data source row of the current value, or null.</summary>

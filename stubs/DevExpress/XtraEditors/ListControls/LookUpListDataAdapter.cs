@@ -1,6 +1,7 @@
 // Stand-in for DevExpress WinForms: filters a lookup's rows by the text typed into it.
 using System;
 using System.Collections;
+using System.Text.RegularExpressions;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 
@@ -39,22 +40,22 @@ namespace DevExpress.XtraEditors.ListControls
             return string.Format("[{0}] Like '" + pattern + "'", FilterField, FilterPrefix.Replace("'", "''"));
         }
 
-        /// <summary>The rows whose display text matches the prefix as the filter mode says.</summary>
+        /// <summary>The rows that <see cref="FilterExpression"/> accepts: "[Field] Like 'pattern'" terms joined by " AND ", '%' any run, letters without case.</summary>
         internal IList GetFilteredRows()
         {
             var rows = Item.GetRows();
-            if (string.IsNullOrEmpty(FilterPrefix)) return rows;
-            var words = Item.PopupFilterMode == PopupFilterMode.Contains ? FilterPrefix.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new[] { FilterPrefix };
+            var terms = Regex.Matches(FilterExpression ?? string.Empty, @"\G\[([^\]]+)\] Like '((?:[^']|'')*)'(?: AND |$)");
+            if (terms.Count == 0) return rows;
             var result = new ArrayList();
             foreach (var row in rows)
             {
-                var value = Item.GetRowValue(row, FilterField);
-                var text = value == null ? string.Empty : value.ToString();
                 var match = true;
-                foreach (var word in words)
+                foreach (Match term in terms)
                 {
-                    var i = text.IndexOf(word, StringComparison.CurrentCultureIgnoreCase);
-                    if (i < 0 || (Item.PopupFilterMode != PopupFilterMode.Contains && i != 0)) { match = false; break; }
+                    var value = Item.GetRowValue(row, term.Groups[1].Value);
+                    var parts = term.Groups[2].Value.Replace("''", "'").Split('%');
+                    var pattern = "^" + string.Join(".*", Array.ConvertAll(parts, Regex.Escape)) + "$";
+                    if (!Regex.IsMatch(value == null ? string.Empty : value.ToString(), pattern, RegexOptions.IgnoreCase | RegexOptions.Singleline)) { match = false; break; }
                 }
                 if (match) result.Add(row);
             }
