@@ -118,8 +118,8 @@ namespace DevExpress.XtraEditors
             _combo.EndUpdate();
         }
 
-        /// <summary>Lists the entries again (after the typed filter changed), keeping the typed text and caret.</summary>
-        internal void RefreshEntries()
+        /// <summary>Lists the entries again (after the typed filter changed), opening the list if asked, keeping the typed text and caret.</summary>
+        internal void RefreshEntries(bool open = false)
         {
             var text = _combo.Text;
             var caret = _combo.SelectionStart;
@@ -127,6 +127,8 @@ namespace DevExpress.XtraEditors
             try
             {
                 FillItems();
+                // Opening picks the first entry that starts with the text; the typed text is put back below.
+                if (open && !IsPopupOpen) ShowPopup();
                 if (_combo.Text != text) _combo.Text = text;
                 _combo.SelectionStart = caret;
             }

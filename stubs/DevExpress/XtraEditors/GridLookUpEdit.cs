@@ -47,8 +47,7 @@ namespace DevExpress.XtraEditors
                 return;
             }
             _filterText = text;
-            RefreshEntries();
-            if (Properties.ImmediatePopup && !IsPopupOpen) ShowPopup();
+            RefreshEntries(Properties.ImmediatePopup);
         }
 
         /// <summary>Enter takes the row picked in the open list.</summary>
