@@ -379,6 +379,14 @@ namespace Garvanex.Tests
                 view.ShowEditor();
                 Assert.True(view.IsEditing);
                 view.CloseEditor();
+
+                // Grouped by Kind, ExpandNewRows opens only the group of a row added since its last call.
+                view.Columns["Kind"].GroupIndex = 0;
+                view.ExpandNewRows();
+                view.CollapseAllGroups();
+                rows.Add(new Row { Name = "c", Kind = 9 });
+                view.ExpandNewRows();
+                Assert.Equal(new object[] { null, null, rows[1], rows[2] }, Enumerable.Range(0, view.RowCount).Select(i => view.GetRow(view.GetVisibleRowHandle(i))));
             }
         }
 

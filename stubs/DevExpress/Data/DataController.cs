@@ -41,10 +41,6 @@ namespace DevExpress.Data
         /// <summary>Raised after the rows are rebuilt and before Refreshed, so the owner can fix its focus.</summary>
         internal event EventHandler RowsRebuilt;
 
-        /// <summary>The number of visible rows before the change being refreshed.</summary>
-        internal int PreviousVisibleCount { get; private set; }
-
-        private bool _previousCountTaken;
         private int _updateLock;
         private bool _keptByLock;
         private bool _changedWhileLocked;
@@ -124,12 +120,6 @@ namespace DevExpress.Data
             return true;
         }
 
-        /// <summary>Selected row handles in display order.</summary>
-        internal int[] GetSelectedRowHandles()
-        {
-            return _selection.Select(GetRowHandle).Where(x => x != InvalidRow).OrderBy(x => x).ToArray();
-        }
-
         internal IEnumerable<int> SelectedListRows
         {
             get { return _selection; }
@@ -153,7 +143,6 @@ namespace DevExpress.Data
                 _bindingList.ListChanged += BindingList_ListChanged;
 
             PopulateColumns();
-            TakePreviousCount();
             Reset();
             DoRefresh(false);
         }
@@ -173,7 +162,6 @@ namespace DevExpress.Data
         internal void BeginUpdate()
         {
             if (_updateLock++ > 0) return;
-            TakePreviousCount();
             RowsKeeper.Save();
             _keptByLock = true;
         }
@@ -202,7 +190,6 @@ namespace DevExpress.Data
                 return;
             }
 
-            TakePreviousCount();
             switch (e.ListChangedType)
             {
                 case ListChangedType.ItemAdded:
@@ -259,12 +246,6 @@ namespace DevExpress.Data
 
         #region Refresh
 
-        private void TakePreviousCount()
-        {
-            PreviousVisibleCount = _visibleRows.Length;
-            _previousCountTaken = true;
-        }
-
         internal void DoRefresh(bool useRowsKeeper)
         {
             if (_updateLock > 0)
@@ -272,10 +253,6 @@ namespace DevExpress.Data
                 _changedWhileLocked = true;
                 return;
             }
-
-            if (!_previousCountTaken)
-                TakePreviousCount();
-            _previousCountTaken = false;
 
             var rebuilding = RowsRebuilding;
             if (rebuilding != null)

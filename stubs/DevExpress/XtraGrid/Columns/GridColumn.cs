@@ -62,6 +62,17 @@ namespace DevExpress.XtraGrid.Columns
             set { fieldName = value ?? string.Empty; OnChanged(); }
         }
 
+        /// <summary>The grouping level of the view's rows by this column; -1 when the view does not group by it.</summary>
+        public int GroupIndex
+        {
+            get { return view != null ? view.SortInfo.GetGroupIndex(this) : -1; }
+            set
+            {
+                if (view != null)
+                    view.SetSortInfo(this, SortOrder, value);
+            }
+        }
+
         public bool IsLoading
         {
             get { return view != null && view.IsLoading; }
@@ -92,7 +103,7 @@ namespace DevExpress.XtraGrid.Columns
             set { sortMode = value; OnChanged(); }
         }
 
-        /// <summary>The direction the view sorts by this column; setting it makes it the view's only sort column.</summary>
+        /// <summary>The direction the view sorts by this column; setting it makes it the view's only sort column after the grouping ones.</summary>
         public ColumnSortOrder SortOrder
         {
             get

@@ -1,4 +1,4 @@
-// Stand-in for DevExpress WinForms: a view of columns over the rows of a data controller: focus, selection, cell values, sort, filter and in-place editing.
+// Stand-in for DevExpress WinForms: a view of columns over the rows of a data controller: focus, selection, cell values, sort, grouping, filter and in-place editing.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -18,6 +18,7 @@ namespace DevExpress.XtraGrid.Views.Base
         private readonly GridColumnCollection _columns;
         private readonly List<GridColumn> _visibleColumns = new List<GridColumn>();
         private readonly GridColumnSortInfoCollection _sortInfo = new GridColumnSortInfoCollection();
+        private readonly RowTree _rowTree = new RowTree();
         private int _focusedRowHandle = GridControl.InvalidRowHandle;
         private GridColumn _focusedColumn;
         private int _selectionLock;
@@ -87,10 +88,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public ColumnViewOptionsFind OptionsFind { get; private set; }
 
-        /// <summary>Visible rows; the stand-in makes no group rows, so all are data rows.</summary>
+        /// <summary>The rows shown: group rows and the data rows not inside a collapsed group.</summary>
         public int RowCount
         {
-            get { return _dataController.VisibleCount; }
+            get { return _rowTree.VisibleCount; }
         }
 
         public int DataRowCount
@@ -104,7 +105,7 @@ namespace DevExpress.XtraGrid.Views.Base
             set
             {
                 if (value != GridControl.InvalidRowHandle && !IsValidRowHandle(value))
-                    value = RowCount == 0 ? GridControl.InvalidRowHandle : Math.Max(0, Math.Min(value, RowCount - 1));
+                    value = GetVisibleRowHandle(Math.Max(0, Math.Min(value, RowCount - 1)));
                 if (value == _focusedRowHandle) return;
                 CloseEditor();
                 DoChangeFocusedRow(_focusedRowHandle, value, true);
@@ -218,17 +219,21 @@ namespace DevExpress.XtraGrid.Views.Base
         private void DataController_RowsRebuilding(object sender, EventArgs e)
         {
             _selectionBeforeRefresh = new HashSet<int>(_dataController.SelectedListRows);
-            _rowCountBeforeRefresh = _dataController.PreviousVisibleCount;
+            _rowCountBeforeRefresh = RowCount;
         }
 
-        /// <summary>Keeps the focus on the same list row, else near the old position, and reports the changes.</summary>
+        /// <summary>Groups the rows again; keeps the focus on the same list row or group row, else near the old position, and reports the changes.</summary>
         private void DataController_RowsRebuilt(object sender, EventArgs e)
         {
             HideEditor();
             var old = _focusedRowHandle;
+            var groupColumns = _sortInfo.Take(_sortInfo.GroupCount).Select(x => x.Column).ToList();
+            var focusedGroup = _rowTree.Build(DataRowCount, groupColumns, (row, column) => GetListRowCellValue(GetDataSourceRowIndex(row), column), OptionsBehavior.AutoExpandAllGroups, old);
             var handle = _dataController.GetRowHandle(_dataController.CurrentListRow);
+            if (handle == GridControl.InvalidRowHandle)
+                handle = focusedGroup;
             if (handle == GridControl.InvalidRowHandle && RowCount > 0)
-                handle = old < 0 ? 0 : Math.Min(old, RowCount - 1);
+                handle = GetVisibleRowHandle(old < 0 ? 0 : Math.Min(old, RowCount - 1));
             _focusedRowHandle = handle;
             _dataController.CurrentListRow = _dataController.GetListSourceRowIndex(handle);
 
@@ -262,9 +267,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         #region Rows and cells
 
+        /// <summary>True for a data row or a group row, shown or not.</summary>
         internal bool IsValidRowHandle(int rowHandle)
         {
-            return rowHandle >= 0 && rowHandle < RowCount;
+            return rowHandle >= 0 ? rowHandle < DataRowCount : IsGroupRow(rowHandle);
         }
 
         public object GetRow(int rowHandle)
@@ -290,12 +296,13 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public int GetVisibleRowHandle(int rowVisibleIndex)
         {
-            return IsValidRowHandle(rowVisibleIndex) ? rowVisibleIndex : GridControl.InvalidRowHandle;
+            return _rowTree.GetVisibleRowHandle(rowVisibleIndex);
         }
 
+        /// <summary>The position of a shown row; -1 for a row hidden in a collapsed group or no row.</summary>
         internal int GetVisibleIndex(int rowHandle)
         {
-            return IsValidRowHandle(rowHandle) ? rowHandle : -1;
+            return _rowTree.GetVisibleIndex(rowHandle);
         }
 
         public object GetRowCellValue(int rowHandle, GridColumn column)
@@ -403,49 +410,98 @@ namespace DevExpress.XtraGrid.Views.Base
 
         #endregion
 
-        #region Group rows (the stand-in makes none)
+        #region Group rows
 
         public bool IsGroupRow(int rowHandle)
         {
-            return false;
+            return _rowTree[rowHandle] != null;
         }
 
+        /// <summary>The rows directly inside a group row: its inner group rows, or its data rows.</summary>
         public int GetChildRowCount(int rowHandle)
         {
-            return 0;
+            var group = _rowTree[rowHandle];
+            return group != null ? group.Children.Count : 0;
         }
 
         public int GetChildRowHandle(int rowHandle, int childIndex)
         {
-            return GridControl.InvalidRowHandle;
+            var group = _rowTree[rowHandle];
+            return group != null && childIndex >= 0 && childIndex < group.Children.Count ? group.Children[childIndex] : GridControl.InvalidRowHandle;
         }
 
+        /// <summary>The group row holding the row; InvalidRowHandle at the top level.</summary>
         public int GetParentRowHandle(int rowHandle)
         {
-            return GridControl.InvalidRowHandle;
+            return _rowTree.GetParent(rowHandle);
         }
 
+        /// <summary>0 for the outermost group rows; data rows are at level SortInfo.GroupCount.</summary>
         public int GetRowLevel(int rowHandle)
         {
-            return 0;
+            return _rowTree.GetLevel(rowHandle);
         }
 
-        /// <summary>A data row handle is returned as is; there are no group rows to resolve.</summary>
+        /// <summary>The first data row inside a group row; a data row handle is returned as is.</summary>
         public int GetDataRowHandleByGroupRowHandle(int rowHandle)
         {
+            var group = _rowTree[rowHandle];
+            if (group != null) return group.FirstDataRow;
             return IsValidRowHandle(rowHandle) ? rowHandle : GridControl.InvalidRowHandle;
         }
 
-        public void ExpandGroupRow(int rowHandle, bool recursive) { }
+        public void ExpandGroupRow(int rowHandle, bool recursive)
+        {
+            SetRowExpanded(rowHandle, true, recursive);
+        }
 
-        public void ExpandAllGroups() { }
+        public void ExpandAllGroups()
+        {
+            SetGroupsExpanded(null, true, false);
+        }
 
-        public void CollapseAllGroups() { }
+        public void CollapseAllGroups()
+        {
+            SetGroupsExpanded(null, false, false);
+        }
 
+        internal bool GetRowExpanded(int rowHandle)
+        {
+            var group = _rowTree[rowHandle];
+            return group != null && group.Expanded;
+        }
+
+        internal void SetRowExpanded(int rowHandle, bool expanded, bool recursive)
+        {
+            var group = _rowTree[rowHandle];
+            if (group != null)
+                SetGroupsExpanded(group, expanded, recursive);
+        }
+
+        /// <summary>A focused row that a collapse hides hands the focus to the group row that hides it.</summary>
+        private void SetGroupsExpanded(RowTree.Group group, bool expanded, bool recursive)
+        {
+            _rowTree.SetExpanded(group, expanded, recursive);
+            var focused = _focusedRowHandle;
+            while (IsValidRowHandle(focused) && GetVisibleIndex(focused) < 0)
+                focused = GetParentRowHandle(focused);
+            if (focused != _focusedRowHandle)
+                FocusedRowHandle = focused;
+            LayoutChanged();
+        }
+
+        /// <summary>By default "Caption: value" of the grouping column of the row's level.</summary>
         protected virtual string GetGroupRowDisplayText(int rowHandle, bool fullText, out string groupValueDisplayText)
         {
-            groupValueDisplayText = string.Empty;
-            return string.Empty;
+            var group = _rowTree[rowHandle];
+            groupValueDisplayText = group != null ? GetDisplayTextByColumnValue(group.Column, group.Value) : string.Empty;
+            return group != null ? group.Column.GetCaption() + ": " + groupValueDisplayText : string.Empty;
+        }
+
+        internal string GetGroupRowDisplayText(int rowHandle)
+        {
+            string groupValueDisplayText;
+            return GetGroupRowDisplayText(rowHandle, true, out groupValueDisplayText);
         }
 
         #endregion
@@ -474,35 +530,37 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void MoveNext()
         {
-            if (FocusedRowHandle + 1 < RowCount)
-                FocusedRowHandle = FocusedRowHandle < 0 ? 0 : FocusedRowHandle + 1;
+            var index = GetVisibleIndex(FocusedRowHandle) + 1;
+            if (index < RowCount)
+                FocusedRowHandle = GetVisibleRowHandle(index);
         }
 
         internal void MovePrev()
         {
-            if (FocusedRowHandle > 0)
-                FocusedRowHandle = FocusedRowHandle - 1;
+            var index = GetVisibleIndex(FocusedRowHandle);
+            if (index > 0)
+                FocusedRowHandle = GetVisibleRowHandle(index - 1);
         }
 
         internal void MoveFirst()
         {
-            if (RowCount > 0) FocusedRowHandle = 0;
+            if (RowCount > 0) FocusedRowHandle = GetVisibleRowHandle(0);
         }
 
         internal void MoveLast()
         {
-            if (RowCount > 0) FocusedRowHandle = RowCount - 1;
+            if (RowCount > 0) FocusedRowHandle = GetVisibleRowHandle(RowCount - 1);
         }
 
         #endregion
 
         #region Selection
 
-        /// <summary>Selected row handles in display order; without multi-select, the focused row.</summary>
+        /// <summary>Selected group and data row handles in display order; without multi-select, the focused row.</summary>
         public int[] GetSelectedRows()
         {
             if (IsMultiSelect)
-                return _dataController.GetSelectedRowHandles();
+                return _rowTree.Rows.Where(IsRowSelected).ToArray();
             return IsValidRowHandle(FocusedRowHandle) ? new[] { FocusedRowHandle } : new int[0];
         }
 
@@ -510,22 +568,34 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (!IsValidRowHandle(rowHandle)) return false;
             if (!IsMultiSelect) return rowHandle == FocusedRowHandle;
-            return _dataController.IsListRowSelected(GetDataSourceRowIndex(rowHandle));
+            var group = _rowTree[rowHandle];
+            return group != null ? group.Selected : _dataController.IsListRowSelected(GetDataSourceRowIndex(rowHandle));
         }
 
         /// <summary>Adds the row to the selection; without multi-select the selection is the focused row.</summary>
         public virtual void SelectRow(int rowHandle)
         {
             if (!IsMultiSelect || !IsValidRowHandle(rowHandle)) return;
-            if (_dataController.SetListRowSelected(GetDataSourceRowIndex(rowHandle), true))
+            if (SetRowSelected(rowHandle, true))
                 OnSelectionChanged(CollectionChangeAction.Add, rowHandle);
         }
 
         internal void UnselectRow(int rowHandle)
         {
             if (!IsMultiSelect || !IsValidRowHandle(rowHandle)) return;
-            if (_dataController.SetListRowSelected(GetDataSourceRowIndex(rowHandle), false))
+            if (SetRowSelected(rowHandle, false))
                 OnSelectionChanged(CollectionChangeAction.Remove, rowHandle);
+        }
+
+        /// <summary>Returns true if the selection changed.</summary>
+        private bool SetRowSelected(int rowHandle, bool selected)
+        {
+            var group = _rowTree[rowHandle];
+            if (group == null)
+                return _dataController.SetListRowSelected(GetDataSourceRowIndex(rowHandle), selected);
+            if (group.Selected == selected) return false;
+            group.Selected = selected;
+            return true;
         }
 
         public virtual void InvertRowSelection(int rowHandle)
@@ -542,8 +612,8 @@ namespace DevExpress.XtraGrid.Views.Base
             BeginSelection();
             try
             {
-                for (var i = 0; i < RowCount; i++)
-                    SelectRow(i);
+                foreach (var rowHandle in _rowTree.Rows)
+                    SelectRow(rowHandle);
             }
             finally
             {
@@ -551,13 +621,16 @@ namespace DevExpress.XtraGrid.Views.Base
             }
         }
 
+        /// <summary>Selects the shown rows from one row to the other.</summary>
         internal void SelectRange(int startRowHandle, int endRowHandle)
         {
+            var start = GetVisibleIndex(startRowHandle);
+            var end = GetVisibleIndex(endRowHandle);
             BeginSelection();
             try
             {
-                for (var i = Math.Min(startRowHandle, endRowHandle); i <= Math.Max(startRowHandle, endRowHandle); i++)
-                    SelectRow(i);
+                for (var i = Math.Min(start, end); i <= Math.Max(start, end); i++)
+                    SelectRow(GetVisibleRowHandle(i));
             }
             finally
             {
@@ -567,7 +640,10 @@ namespace DevExpress.XtraGrid.Views.Base
 
         public void ClearSelection()
         {
-            if (_dataController.ClearSelection())
+            var groupSelected = _rowTree.Groups.Any(x => x.Selected);
+            foreach (var group in _rowTree.Groups)
+                group.Selected = false;
+            if (_dataController.ClearSelection() | groupSelected)
                 OnSelectionChanged(CollectionChangeAction.Refresh, GridControl.InvalidRowHandle);
         }
 
@@ -590,7 +666,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>With multi-select and nothing selected, selects the focused row.</summary>
         public void CheckSelectFocusedRow()
         {
-            if (IsMultiSelect && _dataController.GetSelectedRowHandles().Length == 0 && IsValidRowHandle(FocusedRowHandle))
+            if (IsMultiSelect && GetSelectedRows().Length == 0 && IsValidRowHandle(FocusedRowHandle))
                 SelectRow(FocusedRowHandle);
         }
 
@@ -660,17 +736,25 @@ namespace DevExpress.XtraGrid.Views.Base
 
         #region Sorting
 
+        /// <summary>Makes the column the only sort column after the grouping ones; a grouping column only changes direction.</summary>
         internal void SetSortOrder(GridColumn column, ColumnSortOrder order)
         {
-            _sortInfo.Clear();
-            if (order != ColumnSortOrder.None)
-                _sortInfo.Set(column, order);
+            var groupIndex = _sortInfo.GetGroupIndex(column);
+            if (groupIndex < 0)
+                _sortInfo.ClearSorting();
+            SetSortInfo(column, order, groupIndex);
+        }
+
+        /// <summary>Groups by the column at that level (-1: not grouped) and sorts by it in that direction; the rows are ordered and grouped again.</summary>
+        internal void SetSortInfo(GridColumn column, ColumnSortOrder order, int groupIndex)
+        {
+            _sortInfo.Set(column, order, groupIndex);
             ApplySort();
         }
 
         internal void ClearSorting()
         {
-            _sortInfo.Clear();
+            _sortInfo.ClearSorting();
             ApplySort();
         }
 
@@ -758,7 +842,7 @@ namespace DevExpress.XtraGrid.Views.Base
             _visibleColumns.Remove(column);
             column.SetVisibleState(false, -1);
             if (_focusedColumn == column) _focusedColumn = null;
-            if (_sortInfo[column] != null) SetSortOrder(column, ColumnSortOrder.None);
+            if (_sortInfo[column] != null) SetSortInfo(column, ColumnSortOrder.None, -1);
             UpdateVisibleIndexes();
             OnColumnsCollectionChanged(sender, new CollectionChangeEventArgs(CollectionChangeAction.Remove, column));
         }
@@ -767,7 +851,11 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             _visibleColumns.Clear();
             _focusedColumn = null;
-            if (_sortInfo.Count > 0) ClearSorting();
+            if (_sortInfo.Count > 0)
+            {
+                _sortInfo.Clear();
+                ApplySort();
+            }
             OnColumnsCollectionChanged(sender, new CollectionChangeEventArgs(CollectionChangeAction.Refresh, null));
         }
 
@@ -796,7 +884,7 @@ namespace DevExpress.XtraGrid.Views.Base
         /// <summary>Opens an editor in the focused cell, if the view, the column and ShowingEditor allow it.</summary>
         public virtual void ShowEditor()
         {
-            if (IsEditing || GridControl == null || !IsValidRowHandle(FocusedRowHandle)) return;
+            if (IsEditing || GridControl == null || !IsValidRowHandle(FocusedRowHandle) || IsGroupRow(FocusedRowHandle)) return;
             var column = _focusedColumn ?? _visibleColumns.FirstOrDefault(x => x.OptionsColumn.AllowFocus);
             if (column == null || !CanEditColumn(column)) return;
 

@@ -1,4 +1,5 @@
-// Stand-in for DevExpress WinForms: draws a grid view (headers, cells, lines, focus, empty area) with GDI+.
+// Stand-in for DevExpress WinForms: draws a grid view (headers, cells, group rows, lines, focus, empty area) with GDI+.
+using System.Collections.Generic;
 using System.Drawing;
 using DevExpress.XtraEditors.DXErrorProvider;
 using System.Windows.Forms;
@@ -38,11 +39,21 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
 
             g.SetClip(vi.ViewRects.Rows);
             var y = vi.ViewRects.Rows.Y;
+            var groupRows = new List<GridGroupRowInfo>();
             for (var index = view.TopRowIndex; index < view.RowCount && y < vi.ViewRects.Rows.Bottom; index++)
             {
-                DrawRow(cache, vi, view.GetVisibleRowHandle(index), new Rectangle(vi.ViewRects.Rows.X, y, vi.ViewRects.Rows.Width, vi.RowHeight));
+                var bounds = new Rectangle(vi.ViewRects.Rows.X, y, vi.ViewRects.Rows.Width, vi.RowHeight);
+                var rowHandle = view.GetVisibleRowHandle(index);
+                if (view.IsGroupRow(rowHandle))
+                    groupRows.Add(DrawGroupRow(cache, vi, index, bounds));
+                else
+                    DrawRow(cache, vi, rowHandle, bounds);
                 y += vi.RowHeight;
             }
+            // A group row's lines may reach into the row below, so they go over all rows.
+            foreach (var ri in groupRows)
+                foreach (var line in ri.Lines)
+                    g.FillRectangle(cache.GetSolidBrush(line.Value.BackColor), line.Key);
 
             if (view.RowCount == 0)
             {
@@ -123,6 +134,36 @@ namespace DevExpress.XtraGrid.Views.Grid.Drawing
 
             if (rowHandle == view.FocusedRowHandle && view.FocusRectStyle != DrawFocusRectStyle.None && view.IsFocusedView)
                 ControlPaint.DrawFocusRectangle(g, new Rectangle(rowBounds.Left, rowBounds.Top, right - rowBounds.Left, rowBounds.Height));
+        }
+
+        /// <summary>Across the row: the expand button, then the text; a CustomDrawGroupRow handler may change the look or draw it itself.</summary>
+        private GridGroupRowInfo DrawGroupRow(GraphicsCache cache, GridViewInfo vi, int visibleIndex, Rectangle bounds)
+        {
+            var view = View;
+            var g = cache.Graphics;
+            var ri = vi.CalcGroupRowInfo(visibleIndex, bounds);
+            var appearance = new AppearanceObject();
+            appearance.Assign(vi.PaintAppearance.Row);
+            if (view.RaiseCustomDrawGroupRow(new RowObjectCustomDrawEventArgs(cache, ri.RowHandle, ri, ri.TotalBounds, appearance)))
+                return ri;
+
+            g.FillRectangle(cache.GetSolidBrush(appearance.BackColor), ri.TotalBounds);
+            if (!ri.ButtonBounds.IsEmpty)
+            {
+                var box = new Rectangle(ri.ButtonBounds.X + (ri.ButtonBounds.Width - 9) / 2, ri.ButtonBounds.Y + (ri.ButtonBounds.Height - 9) / 2, 8, 8);
+                var pen = cache.GetPen(SystemColors.ControlDarkDark);
+                g.DrawRectangle(pen, box);
+                g.DrawLine(pen, box.X + 2, box.Y + 4, box.Right - 2, box.Y + 4);
+                if (!view.GetRowExpanded(ri.RowHandle))
+                    g.DrawLine(pen, box.X + 4, box.Y + 2, box.X + 4, box.Bottom - 2);
+            }
+            using (var format = appearance.GetStringFormat())
+            {
+                format.Trimming = StringTrimming.EllipsisCharacter;
+                format.FormatFlags |= StringFormatFlags.NoWrap;
+                g.DrawString(ri.Text, appearance.Font, cache.GetSolidBrush(appearance.ForeColor), ri.TextBounds, format);
+            }
+            return ri;
         }
 
         /// <summary>A row that reports an error for the cell's field gets the error's icon at the cell's right.</summary>

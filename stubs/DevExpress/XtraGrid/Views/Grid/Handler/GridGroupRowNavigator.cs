@@ -1,4 +1,5 @@
-// Stand-in for DevExpress WinForms: handles clicks on group rows (the stand-in makes none, so only subclasses' rules run).
+// Stand-in for DevExpress WinForms: handles clicks on group rows: a click focuses and selects the row as on a data row; a click on its expand button expands or collapses it.
+using System.Windows.Forms;
 using DevExpress.Utils;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 
@@ -11,15 +12,16 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
         public override bool OnMouseDown(GridHitInfo hitInfo, DXMouseEventArgs e)
         {
             if (!hitInfo.InGroupRow) return false;
-            View.FocusedRowHandle = hitInfo.RowHandle;
+            if (hitInfo.HitTest != GridHitTest.RowGroupButton)
+                FocusAndSelect(hitInfo, e.Button);
             return true;
         }
 
         public override bool OnMouseUp(GridHitInfo hitInfo, DXMouseEventArgs e)
         {
             if (!hitInfo.InGroupRow) return false;
-            if (hitInfo.HitTest == GridHitTest.RowGroupButton)
-                View.ExpandGroupRow(hitInfo.RowHandle, false);
+            if (hitInfo.HitTest == GridHitTest.RowGroupButton && e.Button == MouseButtons.Left)
+                View.SetRowExpanded(hitInfo.RowHandle, !View.GetRowExpanded(hitInfo.RowHandle), false);
             return true;
         }
     }

@@ -114,8 +114,8 @@ namespace DevExpress.XtraGrid.Views.Grid.Handler
             {
                 case Keys.Up: view.MovePrev(); break;
                 case Keys.Down: view.MoveNext(); break;
-                case Keys.PageUp: view.FocusedRowHandle = Math.Max(0, old - visibleRows); break;
-                case Keys.PageDown: view.FocusedRowHandle = Math.Min(view.RowCount - 1, old + visibleRows); break;
+                case Keys.PageUp: view.FocusedRowHandle = view.GetVisibleRowHandle(Math.Max(0, view.GetVisibleIndex(old) - visibleRows)); break;
+                case Keys.PageDown: view.FocusedRowHandle = view.GetVisibleRowHandle(Math.Min(view.RowCount - 1, view.GetVisibleIndex(old) + visibleRows)); break;
                 case Keys.Home: if (e.Control) view.MoveFirst(); else return; break;
                 case Keys.End: if (e.Control) view.MoveLast(); else return; break;
                 case Keys.A:

@@ -22,5 +22,11 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
         {
             get { return _lines; }
         }
+
+        internal Rectangle ButtonBounds { get; set; }
+
+        internal Rectangle TextBounds { get; set; }
+
+        internal string Text { get; set; }
     }
 }

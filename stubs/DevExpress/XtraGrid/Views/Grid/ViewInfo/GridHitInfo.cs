@@ -30,10 +30,10 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             get { return HitTest == GridHitTest.RowCell; }
         }
 
-        /// <summary>The stand-in makes no group rows.</summary>
+        /// <summary>Over a group row (group rows have negative handles).</summary>
         public bool InGroupRow
         {
-            get { return false; }
+            get { return InRow && RowHandle < 0; }
         }
 
         public bool InColumn

@@ -11,6 +11,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
     public class GridViewInfo : BaseViewInfo
     {
         internal const int CellTextIndent = 4;
+        internal const int GroupLevelIndent = 16;
         private readonly List<KeyValuePair<GridColumn, Rectangle>> _columns = new List<KeyValuePair<GridColumn, Rectangle>>();
 
         public GridViewInfo(GridView view) : base(view)
@@ -197,6 +198,12 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 
             hit.RowHandle = rowHandle;
             hit.HitTest = GridHitTest.Row;
+            if (View.IsGroupRow(rowHandle))
+            {
+                if (GetGroupButtonBounds(GetRowBounds(rowHandle), View.GetRowLevel(rowHandle)).Contains(pt))
+                    hit.HitTest = GridHitTest.RowGroupButton;
+                return hit;
+            }
             foreach (var info in _columns)
             {
                 if (pt.X >= info.Value.Left && pt.X < info.Value.Right)
@@ -222,7 +229,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
                     width = TextRenderer.MeasureText(g, column.GetCaption(), headerFont).Width + 2 * CellTextIndent;
                 }
                 var font = column.AppearanceCell.Options.UseFont ? column.AppearanceCell.Font : PaintAppearance.Row.Font;
-                for (var i = 0; i < View.RowCount; i++)
+                for (var i = 0; i < View.DataRowCount; i++)
                     width = Math.Max(width, TextRenderer.MeasureText(g, View.GetRowCellDisplayText(i, column), font).Width + padding);
             }
             return Math.Max(width, column.MinWidth);
@@ -236,9 +243,35 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
             return Math.Min(viewRect.Height, height);
         }
 
-        /// <summary>Lays out a group row; the stand-in makes none, so this is only reached by subclasses' own calls.</summary>
+        /// <summary>Lays out a group row: its expand button at the row's level, then its text.</summary>
         protected virtual void CalcGroupRow(GridGroupRowInfo ri, GridRow row, GridRow nextRow)
         {
+            if (ri == null) return;
+            ri.ButtonBounds = GetGroupButtonBounds(ri.Bounds, row.Level);
+            var left = ri.Bounds.X + (row.Level + (ri.ButtonBounds.IsEmpty ? 0 : 1)) * GroupLevelIndent + CellTextIndent;
+            ri.TextBounds = new Rectangle(left, ri.Bounds.Y, Math.Max(0, ri.Bounds.Right - left), ri.Bounds.Height);
+            ri.Text = View.GetGroupRowDisplayText(ri.RowHandle);
+        }
+
+        /// <summary>The layout of the shown group row at that position, made through CalcGroupRow.</summary>
+        internal GridGroupRowInfo CalcGroupRowInfo(int visibleIndex, Rectangle bounds)
+        {
+            var ri = new GridGroupRowInfo(View.GetVisibleRowHandle(visibleIndex), bounds);
+            CalcGroupRow(ri, CreateGridRow(visibleIndex), visibleIndex + 1 < View.RowCount ? CreateGridRow(visibleIndex + 1) : null);
+            return ri;
+        }
+
+        private GridRow CreateGridRow(int visibleIndex)
+        {
+            var rowHandle = View.GetVisibleRowHandle(visibleIndex);
+            return new GridRow(rowHandle, visibleIndex, View.GetRowLevel(rowHandle));
+        }
+
+        /// <summary>The expand button of a group row at that level, or empty where the view shows none.</summary>
+        private Rectangle GetGroupButtonBounds(Rectangle row, int level)
+        {
+            if (row.IsEmpty || !View.OptionsView.ShowGroupExpandCollapseButtons) return Rectangle.Empty;
+            return new Rectangle(row.X + level * GroupLevelIndent, row.Y, GroupLevelIndent, row.Height);
         }
 
         private Graphics CreateGraphics()
