@@ -12,6 +12,9 @@ namespace Garvanex.Infrastructure.Tools
     /// </summary>
     public enum FieldMenuPopupType
     {
+        /// <summary>
+        /// Default is 0 and is what an unset field holds.
+        /// </summary>
         Default,
         TwoFactorAuth
     }
