@@ -131,6 +131,16 @@ namespace Garvanex.Tests
                 grid.EditValue = 9;
                 Assert.Equal("unknown", grid.Text);
 
+                // A binding list is bound as is, so rows added later show in both editors.
+                var entries = new BindingList<LookupEntry<int>>();
+                lookup.Properties.BindLookupEditSource(entries);
+                ((RepositoryItemGridLookUpEdit)grid.Properties).BindLookupEditSource(entries);
+                entries.Add(new LookupEntry<int>(5, "Five"));
+                lookup.EditValue = 5;
+                grid.EditValue = 5;
+                Assert.Equal("Five", lookup.Text);
+                Assert.Equal("Five", grid.Text);
+
                 // With the word-by-word filter, typed words each match anywhere in a row's text.
                 var words = new GarvanexLookupEdit { Width = 150 };
                 form.Controls.Add(words);

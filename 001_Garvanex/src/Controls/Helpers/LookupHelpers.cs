@@ -21,7 +21,16 @@ namespace Garvanex.Controls.Helpers
             lookupEdit.FormatForLookupEntry();
             var manager = new RepositoryItemLookUpEditManager(lookupEdit);
 
-            manager.BindLookupEditSource(dataSource);
+            // A binding list takes its own overload, so its changes keep reaching the editor.
+            var bindingList = dataSource as IBindingList;
+            if (bindingList != null)
+            {
+                manager.BindLookupEditSource(bindingList);
+            }
+            else
+            {
+                manager.BindLookupEditSource(dataSource);
+            }
             return manager;
         }
 
